@@ -82,7 +82,7 @@ namespace ZallaFen
                 char[] cryptkeychrs = cCryptoKey.ToCharArray();
                 for (int i = 0; i < crypchrs.Length; i++)
                 {
-                    iL = (int)cryptkeychrs[i];
+                    iL = (int)cryptkeychrs[i % cryptkeychrs.Length];
                     iR = (int)crypchrs[i];
 
                     if (iL == iR || (iL ^ iR) == 124)
@@ -323,7 +323,7 @@ namespace ZallaFen
                         || string.Compare(Format, "t", false) == 0
                         || string.Compare(Format, "dd.mm.yyyy", true) == 0
                         || string.Compare(Format, "dd.mm.yy", true) == 0)
-                        return CDate(vVal).ToString(Format);
+                        return CDate(vVal).ToString(Format.Replace('m', 'M'));
                     if (IsNumeric(vVal))
                         return Convert.ToDouble(vVal).ToString(Format);
                     return string.Format("{0:" + Format + "}", vVal);
@@ -441,7 +441,7 @@ namespace ZallaFen
         {
             if (String.IsNullOrEmpty(Measure))
                 return false;
-            string[] TrueVals = { "tag", "tg", "tg.", "d", "d.", "day", "stdn." };
+            string[] TrueVals = { "tag", "tg", "tg.", "d", "d.", "day" };
             for (int i = 0; i < TrueVals.Length; i++)
             {
                 if (string.Compare(Measure.ToLower(), TrueVals[i], false) == 0)
@@ -526,7 +526,7 @@ namespace ZallaFen
         public static bool IsNumericType(System.Type type)
         {
             string typeName = type.Name.ToUpper();
-            if (typeName == "DECIMAL" || typeName == "INT16" || typeName == "UINT16" || typeName == "UINT64" || typeName == "INT32" || typeName == "SINGLE")
+            if (typeName == "DECIMAL" || typeName == "INT16" || typeName == "UINT16" || typeName == "UINT64" || typeName == "INT32" || typeName == "INT64" || typeName == "SINGLE" || typeName == "DOUBLE")
                 return true;
             return false;
         }
@@ -584,6 +584,8 @@ namespace ZallaFen
                     return DataTypes.enuSDTypeCodes.TypeInt16;
                 case "INT32":
                     return DataTypes.enuSDTypeCodes.TypeInt32;
+                case "INT64":
+                    return DataTypes.enuSDTypeCodes.TypeInt64;
                 case "UINT64":
                     return DataTypes.enuSDTypeCodes.TypeUInt64;
                 case "SINGLE":

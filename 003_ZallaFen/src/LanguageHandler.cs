@@ -100,13 +100,12 @@ namespace ZallaFen
                 // rather than the previous language.
                 _currentlanguageDict = null;
                 _language = language;
-                // Builds the path with a backslash, so it only matches Windows-style separators;
-                // e.g. "de" gives "<dir>\de.lng".
-                _languageFilePath = _languageDirPath + @"\" + _language + ".lng";
+                // e.g. "de" gives "<dir>/de.lng".
+                _languageFilePath = Path.Combine(_languageDirPath, _language + ".lng");
                 if (File.Exists(_languageFilePath))
                 {
                     settingsFileHandler = new IniFileHandler();
-                    settingsFileHandler.Read(_languageFilePath);
+                    settingsFileHandler.Read(_languageFilePath, IniFileHandler.enuExHandling.ExIgnore);
                     // A file with no items counts as not available, and IsLoaded stays false.
                     if (settingsFileHandler.IniItemList.Count > 0)
                     {
@@ -124,7 +123,7 @@ namespace ZallaFen
         {
             _currentlanguageDict = new Dictionary<string, string>();
 
-            IEnumerable<IniFileHandler.IniItem> result = settingsFileHandler!.IniItemList;
+            IEnumerable<IniFileHandler.IniItem> result = settingsFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
             foreach (var res in result)
             {
                 // Add throws on a repeated field name, so a duplicate key in the file makes the

@@ -1,4 +1,3 @@
-using SDLanguageHandlerABT.Abstract;
 
 namespace GlobalSettings
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using GlobalSettings;
-using SDLanguageHandlerABT.Abstract;
 
 namespace ZallaFen
 {
@@ -72,11 +71,12 @@ namespace ZallaFen
         }
 
         /// <summary>
-        /// Starts unset, so reading it before anything assigns it yields null.
+        /// Unless set before, the first read creates the default handler ("Languages" folder beside
+        /// the library, language "en").
         /// </summary>
         public LanguageHandler LanguageHandler
         {
-            get => _LaguageHandler;
+            get => _LaguageHandler ??= new LanguageHandler();
             set => _LaguageHandler = value;
         }
 

@@ -1,0 +1,38 @@
+using GlobalSettings;
+using ZallaFen;
+
+namespace SDBase.Tests;
+
+public class SettingsTests
+{
+    [Fact]
+    public void GlobalSettingsKeepStylesPerProcess()
+    {
+        var gs = GlobalSettingsAdv.Instance;
+        Assert.Same(gs, GlobalSettingsAdv.Instance);
+        Assert.NotNull(gs.LanguageHandler);
+        gs.AddPoisonStyle("p1", new PoisonStyleAbstract(1, 2));
+        gs.AddPoisonStyle("p1", new PoisonStyleAbstract(3, 4)); // last call wins
+        Assert.Equal(3, GlobalSettingsAdv.Instance.PoisonStyles["p1"].PoisonColorStyle);
+        gs.RemovePoisonStyle("p1");
+        gs.RemovePoisonStyle("p1");
+        Assert.False(gs.PoisonStyles.ContainsKey("p1"));
+        Assert.Throws<ArgumentNullException>(() => gs.AddPoisonStyle(null, new PoisonStyleAbstract()));
+    }
+
+    [Fact]
+    public void VBESettingsKeepEnvironmentsByGuid()
+    {
+        var id = Guid.NewGuid();
+        GlobalVBESettings.Instance.CurrentVBEEnvironments[id] = new VBEEnvironmentAbstract(null, id) { VBEEnvironmentName = "n" };
+        Assert.Equal("n", GlobalVBESettings.Instance.CurrentVBEEnvironments[id].VBEEnvironmentName);
+        GlobalVBESettings.Instance.CurrentVBEEnvironments.Remove(id);
+    }
+
+    [Fact]
+    public void UniqueProcessIdJoinsHostAndProcess()
+    {
+        Assert.Equal("PC1_Excel", UniqueIdentifiers.GenerateUniqueProcessId("PC1", "Excel"));
+        Assert.Equal(UniqueIdentifiers.GetMaschineName() + "_" + UniqueIdentifiers.GetProcessName(), UniqueIdentifiers.GenerateUniqueProcessId());
+    }
+}
