@@ -4,7 +4,7 @@ using System.Data;
 
 namespace ZallaFen
 {
-    public class DataHandlerExtensions
+    public static class DataHandlerExtensions
     {
         /// <summary>
         /// Values start at 1, so an uninitialised SupportedDatabases (0) matches no case below.
@@ -19,6 +19,8 @@ namespace ZallaFen
             SQLite = 4,
             PostgreSQL = 5,
             SQLAzure = 6,
+            Oracle = 7,
+            DB2 = 8,
         }
 
         /// <summary>
@@ -163,7 +165,7 @@ namespace ZallaFen
         {
             try
             {
-                if (DataHandler.IsDate(vVal))
+                if (DataHandlerBase.IsDate(vVal))
                 {
                     DateTime tyVal = Convert.ToDateTime(vVal);
                     switch (database)
@@ -193,11 +195,11 @@ namespace ZallaFen
         /// Hour is 0–23, so the time is written on a 24-hour clock. Fractions of a second are
         /// dropped.
         /// </summary>
-        public static string CSqlDateTime(object vVal, DataHandlerExtensions.SupportedDatabases database)
+        public static string CSqlDateTime(this object vVal, DataHandlerExtensions.SupportedDatabases database)
         {
             try
             {
-                if (DataHandler.IsDate(vVal))
+                if (DataHandlerBase.IsDate(vVal))
                 {
                     DateTime tyVal = Convert.ToDateTime(vVal);
                     switch (database)
@@ -263,7 +265,7 @@ namespace ZallaFen
         /// Returns an int, not a string. Access stores True as -1, so true becomes -1 there and 1
         /// on every other engine. False is always 0.
         /// </summary>
-        public static object CSqlBool(object val, DataHandlerExtensions.SupportedDatabases database)
+        public static object CSqlBool(this object val, DataHandlerExtensions.SupportedDatabases database)
         {
             if (DataHandlerBase.CBoolean(val))
             {
@@ -279,7 +281,7 @@ namespace ZallaFen
         /// reads a backslash as an escape inside string literals. For example, O'Brien →
         /// 'O''Brien', and for MySQL a\b → 'a\\b'. A failure yields the empty literal ''.
         /// </summary>
-        public static string CSqlString(object vVal, DataHandlerExtensions.SupportedDatabases database)
+        public static string CSqlString(this object vVal, DataHandlerExtensions.SupportedDatabases database)
         {
             try
             {
@@ -331,11 +333,11 @@ namespace ZallaFen
             // either way.
             switch (iTypeCode)
             {
-                case DataTypes.enuSDTypeCodes.SDftbool:
-                case DataTypes.enuSDTypeCodes.SDftbit:
+                case DataTypes.enuSDTypeCodes.TypeBoolean:
+                case DataTypes.enuSDTypeCodes.TypeUInt64:
                     return CSqlBool(vVal, database);
-                case DataTypes.enuSDTypeCodes.SDftstr:
-                case DataTypes.enuSDTypeCodes.SDftchar:
+                case DataTypes.enuSDTypeCodes.TypeString:
+                case DataTypes.enuSDTypeCodes.TypeUCaseString:
                     string sVal = "";
                     // A null value becomes the empty literal '' here, not SQL NULL.
                     if (vVal != null)
@@ -352,21 +354,21 @@ namespace ZallaFen
                     }
 
                     return string.Format("'{0}'", sVal);
-                case DataTypes.enuSDTypeCodes.SDftInt16:
-                case DataTypes.enuSDTypeCodes.SDftInt32:
-                case DataTypes.enuSDTypeCodes.SDftInt64:
-                case DataTypes.enuSDTypeCodes.SDftSingle:
-                case DataTypes.enuSDTypeCodes.SDftDouble:
-                case DataTypes.enuSDTypeCodes.SDftDecimal:
+                case DataTypes.enuSDTypeCodes.TypeInt16:
+                case DataTypes.enuSDTypeCodes.TypeInt32:
+                case DataTypes.enuSDTypeCodes.TypeInt64:
+                case DataTypes.enuSDTypeCodes.TypeSingle:
+                case DataTypes.enuSDTypeCodes.TypeDouble:
+                case DataTypes.enuSDTypeCodes.TypeDecimal:
                     return CSqlNum(vVal);
-                // Whatever the names say, SDftDateTime and SDftDateOnly are written as date-only
-                // literals. SDftDate and SDftDateTimeNoMs (below) keep hours, minutes and seconds.
+                // TypeDateOrNull and TypeDate are written as date-only
+                // literals. TypeDateTime and TypeDateTimeOrNull (below) keep hours, minutes and seconds.
                 // CSDType2DbType follows the same split.
-                case DataTypes.enuSDTypeCodes.SDftDateTime:
-                case DataTypes.enuSDTypeCodes.SDftDateOnly:
+                case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                case DataTypes.enuSDTypeCodes.TypeDate:
                     return CSqlDate(vVal, database);
-                case DataTypes.enuSDTypeCodes.SDftTimeOnly:
-                    if (DataHandler.IsDate(vVal))
+                case DataTypes.enuSDTypeCodes.TypeTime:
+                    if (DataHandlerBase.IsDate(vVal))
                     {
                         DateTime tyVal = Convert.ToDateTime(vVal);
                         // The same 'HH:mm:ss' literal is produced for every engine.
@@ -376,8 +378,8 @@ namespace ZallaFen
                     {
                         return "null";
                     }
-                case DataTypes.enuSDTypeCodes.SDftDate:
-                case DataTypes.enuSDTypeCodes.SDftDateTimeNoMs:
+                case DataTypes.enuSDTypeCodes.TypeDateTime:
+                case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                     return CSqlDateTime(vVal, database);
                 default:
                     // A byte array's ToString() is "System.Byte[]". For MySQL that text is
@@ -397,12 +399,12 @@ namespace ZallaFen
         /// Replacing that separator with "." gives, for example, "1234,5" → "1234.5" under a comma
         /// culture. If conversion throws, the result is "0", not null.
         /// </summary>
-        public static string CSqlNum(object vVal)
+        public static string CSqlNum(this object vVal)
         {
             try
             {
                 decimal dcRtn = DataHandlerBase.CDecimal(vVal);
-                return dcRtn.ToString().Replace(DataHandler.SysDecimalSign, ".");
+                return dcRtn.ToString().Replace(DataHandlerBase.SysDecimalSign, ".");
             }
             catch
             {
@@ -414,36 +416,36 @@ namespace ZallaFen
         {
             switch (iType)
             {
-                case DataTypes.enuSDTypeCodes.SDftbool:
+                case DataTypes.enuSDTypeCodes.TypeBoolean:
                     return System.Data.DbType.Boolean;
-                case DataTypes.enuSDTypeCodes.SDftInt16:
+                case DataTypes.enuSDTypeCodes.TypeInt16:
                     return System.Data.DbType.Int16;
-                case DataTypes.enuSDTypeCodes.SDftInt32:
+                case DataTypes.enuSDTypeCodes.TypeInt32:
                     return System.Data.DbType.Int32;
-                case DataTypes.enuSDTypeCodes.SDftInt64:
+                case DataTypes.enuSDTypeCodes.TypeInt64:
                     return System.Data.DbType.Int64;
-                case DataTypes.enuSDTypeCodes.SDftSingle:
+                case DataTypes.enuSDTypeCodes.TypeSingle:
                     return System.Data.DbType.Single;
-                case DataTypes.enuSDTypeCodes.SDftDouble:
+                case DataTypes.enuSDTypeCodes.TypeDouble:
                     return System.Data.DbType.Double;
-                case DataTypes.enuSDTypeCodes.SDftDecimal:
+                case DataTypes.enuSDTypeCodes.TypeDecimal:
                     return System.Data.DbType.Decimal;
-                case DataTypes.enuSDTypeCodes.SDftDate:
-                case DataTypes.enuSDTypeCodes.SDftDateTimeNoMs:
+                case DataTypes.enuSDTypeCodes.TypeDateTime:
+                case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                     return System.Data.DbType.DateTime;
-                case DataTypes.enuSDTypeCodes.SDftstr:
-                case DataTypes.enuSDTypeCodes.SDftmstr:
-                case DataTypes.enuSDTypeCodes.SDftchar:
-                case DataTypes.enuSDTypeCodes.SDftSidEx:
+                case DataTypes.enuSDTypeCodes.TypeString:
+                case DataTypes.enuSDTypeCodes.TypeMemo:
+                case DataTypes.enuSDTypeCodes.TypeUCaseString:
+                case DataTypes.enuSDTypeCodes.TypeEncryptedString:
                     return System.Data.DbType.AnsiString;
-                case DataTypes.enuSDTypeCodes.SDftTimeOnly:
+                case DataTypes.enuSDTypeCodes.TypeTime:
                     return System.Data.DbType.Time;
-                case DataTypes.enuSDTypeCodes.SDftDateTime:
-                case DataTypes.enuSDTypeCodes.SDftDateOnly:
+                case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                case DataTypes.enuSDTypeCodes.TypeDate:
                     return System.Data.DbType.Date;
-                case DataTypes.enuSDTypeCodes.SDftObject:
+                case DataTypes.enuSDTypeCodes.TypeObject:
                     return System.Data.DbType.Object;
-                case DataTypes.enuSDTypeCodes.SDftbit:
+                case DataTypes.enuSDTypeCodes.TypeUInt64:
                     return System.Data.DbType.UInt64;
                 default:
                     return System.Data.DbType.AnsiString;
@@ -452,45 +454,45 @@ namespace ZallaFen
 
         /// <summary>
         /// Types not listed become 0. CInt2SDType maps 0, and any other number it does not list, to
-        /// SDftObject.
+        /// TypeObject.
         /// </summary>
         public static int CSDType2Int(DataTypes.enuSDTypeCodes iType)
         {
             switch (iType)
             {
-                case DataTypes.enuSDTypeCodes.SDftbool:
+                case DataTypes.enuSDTypeCodes.TypeBoolean:
                     return 1;
-                case DataTypes.enuSDTypeCodes.SDftInt16:
+                case DataTypes.enuSDTypeCodes.TypeInt16:
                     return 7;
-                case DataTypes.enuSDTypeCodes.SDftInt32:
+                case DataTypes.enuSDTypeCodes.TypeInt32:
                     return 9;
-                case DataTypes.enuSDTypeCodes.SDftInt64:
+                case DataTypes.enuSDTypeCodes.TypeInt64:
                     return 10;
-                case DataTypes.enuSDTypeCodes.SDftSingle:
+                case DataTypes.enuSDTypeCodes.TypeSingle:
                     return 11;
-                case DataTypes.enuSDTypeCodes.SDftDouble:
+                case DataTypes.enuSDTypeCodes.TypeDouble:
                     return 12;
-                case DataTypes.enuSDTypeCodes.SDftDecimal:
+                case DataTypes.enuSDTypeCodes.TypeDecimal:
                     return 13;
-                case DataTypes.enuSDTypeCodes.SDftDate:
+                case DataTypes.enuSDTypeCodes.TypeDateTime:
                     return 14;
-                case DataTypes.enuSDTypeCodes.SDftstr:
+                case DataTypes.enuSDTypeCodes.TypeString:
                     return 18;
-                case DataTypes.enuSDTypeCodes.SDftchar:
+                case DataTypes.enuSDTypeCodes.TypeUCaseString:
                     return 24;
-                case DataTypes.enuSDTypeCodes.SDftDateTime:
+                case DataTypes.enuSDTypeCodes.TypeDateOrNull:
                     return 25;
-                case DataTypes.enuSDTypeCodes.SDftTimeOnly:
+                case DataTypes.enuSDTypeCodes.TypeTime:
                     return 26;
-                case DataTypes.enuSDTypeCodes.SDftDateOnly:
+                case DataTypes.enuSDTypeCodes.TypeDate:
                     return 27;
-                case DataTypes.enuSDTypeCodes.SDftmstr:
+                case DataTypes.enuSDTypeCodes.TypeMemo:
                     return 28;
-                case DataTypes.enuSDTypeCodes.SDftDateTimeNoMs:
+                case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                     return 29;
-                case DataTypes.enuSDTypeCodes.SDftSidEx:
+                case DataTypes.enuSDTypeCodes.TypeEncryptedString:
                     return 36;
-                case DataTypes.enuSDTypeCodes.SDftbit:
+                case DataTypes.enuSDTypeCodes.TypeUInt64:
                     return 12;
                 default:
                     return 0;
@@ -502,39 +504,39 @@ namespace ZallaFen
             switch (iType)
             {
                 case 1:
-                    return DataTypes.enuSDTypeCodes.SDftbool;
+                    return DataTypes.enuSDTypeCodes.TypeBoolean;
                 case 7:
-                    return DataTypes.enuSDTypeCodes.SDftInt16;
+                    return DataTypes.enuSDTypeCodes.TypeInt16;
                 case 9:
-                    return DataTypes.enuSDTypeCodes.SDftInt32;
+                    return DataTypes.enuSDTypeCodes.TypeInt32;
                 case 10:
-                    return DataTypes.enuSDTypeCodes.SDftInt64;
+                    return DataTypes.enuSDTypeCodes.TypeInt64;
                 case 11:
-                    return DataTypes.enuSDTypeCodes.SDftSingle;
+                    return DataTypes.enuSDTypeCodes.TypeSingle;
                 case 12:
-                    return DataTypes.enuSDTypeCodes.SDftDouble;
+                    return DataTypes.enuSDTypeCodes.TypeDouble;
                 case 13:
-                    return DataTypes.enuSDTypeCodes.SDftDecimal;
+                    return DataTypes.enuSDTypeCodes.TypeDecimal;
                 case 14:
-                    return DataTypes.enuSDTypeCodes.SDftDate;
+                    return DataTypes.enuSDTypeCodes.TypeDateTime;
                 case 18:
-                    return DataTypes.enuSDTypeCodes.SDftstr;
+                    return DataTypes.enuSDTypeCodes.TypeString;
                 case 24:
-                    return DataTypes.enuSDTypeCodes.SDftchar;
+                    return DataTypes.enuSDTypeCodes.TypeUCaseString;
                 case 25:
-                    return DataTypes.enuSDTypeCodes.SDftDateTime;
+                    return DataTypes.enuSDTypeCodes.TypeDateOrNull;
                 case 26:
-                    return DataTypes.enuSDTypeCodes.SDftTimeOnly;
+                    return DataTypes.enuSDTypeCodes.TypeTime;
                 case 27:
-                    return DataTypes.enuSDTypeCodes.SDftDateOnly;
+                    return DataTypes.enuSDTypeCodes.TypeDate;
                 case 28:
-                    return DataTypes.enuSDTypeCodes.SDftmstr;
+                    return DataTypes.enuSDTypeCodes.TypeMemo;
                 case 29:
-                    return DataTypes.enuSDTypeCodes.SDftDateTimeNoMs;
+                    return DataTypes.enuSDTypeCodes.TypeDateTimeOrNull;
                 case 36:
-                    return DataTypes.enuSDTypeCodes.SDftSidEx;
+                    return DataTypes.enuSDTypeCodes.TypeEncryptedString;
                 default:
-                    return DataTypes.enuSDTypeCodes.SDftObject;
+                    return DataTypes.enuSDTypeCodes.TypeObject;
             }
         }
 
@@ -553,7 +555,7 @@ namespace ZallaFen
             for (int rowNo = 0; rowNo < rowCount; rowNo++)
             {
                 if (rowNo > 0) rtn += ",";
-                rtn += CSqlVal(dt.Rows[rowNo][FieldName], DataHandler.CSystem2SDType(dt.Columns[FieldName].DataType));
+                rtn += CSqlVal(dt.Rows[rowNo][FieldName], DataHandlerBase.CSystem2SDType(dt.Columns[FieldName].DataType));
             }
             // rtn is non-empty only if " IN (" was opened, so the closing bracket is added only
             // then.
@@ -590,7 +592,7 @@ namespace ZallaFen
                 if (i > 0) rtn += ",";
                 // Each string is quoted with its apostrophes doubled. The Access default means
                 // backslashes are not doubled.
-                rtn += CSqlVal(lstIds[i], DataTypes.enuSDTypeCodes.SDftstr);
+                rtn += CSqlVal(lstIds[i], DataTypes.enuSDTypeCodes.TypeString);
             }
             if (!string.IsNullOrEmpty(rtn)) rtn += ")";
             return rtn;

@@ -154,7 +154,7 @@ namespace ZallaFen
 						sbParam.Append("|");
 					DataTypes.enuSDTypeCodes df = _arrFields[i].TypeCode;
 
-                    if (df == DataTypes.enuSDTypeCodes.SDTypeCurrency | df == DataTypes.enuSDTypeCodes.SDTypeDecimal | df == DataTypes.enuSDTypeCodes.SDTypeNumeric)
+                    if (df == DataTypes.enuSDTypeCodes.TypeDecimal)
 					{
 						if (_arrFields[i].Fieldname.ToLower().Contains("price") || _arrFields[i].Fieldname.ToLower().Contains("quantity") || _arrFields[i].Fieldname.ToLower().Contains("weight"))
 							sbParam.Append(_arrFields[i].Fieldname + "=" + DataHandlerBase.FormatValue(_arrFields[i].Val, "#,####0.0000"));
@@ -322,7 +322,7 @@ namespace ZallaFen
 			}
             if (throwException)
             {
-                _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.MsgFieldNotFound, "Field " + this.Tablename + "." + fieldname + " doesn't exist ! Please check the database.");
+                _clsExHandler.ThrowException((ExHandler.enuMsgNoPs)888, "Field " + this.Tablename + "." + fieldname + " doesn't exist ! Please check the database.");
             }
 			return -1;
 
@@ -359,7 +359,7 @@ namespace ZallaFen
 				int iIndex = FieldIndex(Fieldname);
 				if (iIndex == -1)
 				{
-					_clsExHandler.ThrowException(ExHandler.enuMsgNoPs.MsgFieldNotFound, "Field " + this.Tablename + "." + Fieldname + " doesn't exist ! Please check the database.");
+					_clsExHandler.ThrowException((ExHandler.enuMsgNoPs)888, "Field " + this.Tablename + "." + Fieldname + " doesn't exist ! Please check the database.");
 				    return ""; 
 				}
 				else
@@ -400,7 +400,7 @@ namespace ZallaFen
 				this._arrFields[i].DefaultVal = dcol.DefaultValue;
 				this._arrFields[i].AllowNull = dcol.AllowDBNull;
 				this._arrFields[i].ReadOnly = dcol.AutoIncrement;
-				this._arrFields[i].PrimaryKey = dcol.Unique;
+				this._arrFields[i].PrimaryKey = Array.IndexOf(dt.PrimaryKey, dcol) >= 0;
 				this._arrFields[i].ValChanged = false;
 				this._arrFields[i].MaxLength = dcol.MaxLength;
 				this._arrFields[i].FormatString = "";
@@ -410,25 +410,25 @@ namespace ZallaFen
                     case "DateTime":
 					    if (dcol.AllowDBNull)
 					    {
-						    this._arrFields[i].TypeCode = DataTypes.enuSDTypeCodes.SDTypeDateShortDate;
+						    this._arrFields[i].TypeCode = DataTypes.enuSDTypeCodes.TypeDateTimeOrNull;
 					    }
 					    else
 					    {
-						    this._arrFields[i].TypeCode = DataHandler.CSystem2SDType(dcol.DataType);
+						    this._arrFields[i].TypeCode = DataHandlerBase.CSystem2SDType(dcol.DataType);
 					    }
 					    break;
                     case "MySqlDateTime":   
                         if (dcol.AllowDBNull)
 					    {
-						    this._arrFields[i].TypeCode = DataTypes.enuSDTypeCodes.SDTypeDateShortDate;
+						    this._arrFields[i].TypeCode = DataTypes.enuSDTypeCodes.TypeDateTimeOrNull;
 					    }
 					    else
 					    {
-						    this._arrFields[i].TypeCode = DataHandler.CSystem2SDType(dcol.DataType);
+						    this._arrFields[i].TypeCode = DataHandlerBase.CSystem2SDType(dcol.DataType);
 					    }
 					    break;
 				    case "String":
-					    _arrFields[i].TypeCode = DataHandler.CSystem2SDType(dcol.DataType);
+					    _arrFields[i].TypeCode = DataHandlerBase.CSystem2SDType(dcol.DataType);
 					    //this also fixes another problem for adding records when an "NULL" default value
 					    //is passed back from the database
 					    if (dcol.AllowDBNull && String.Compare(DataHandlerBase.CString(dcol.DefaultValue), @"null", true) == 0)
@@ -437,14 +437,8 @@ namespace ZallaFen
 					    }
 					    break;
 				    default:
-					    this._arrFields[i].TypeCode = DataHandler.CSystem2SDType(dcol.DataType);
-                        if (this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeInteger ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeReal ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeDouble ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeLong ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeCurrency ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeDecimal ||
-                            this._arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.SDTypeNumeric)
+					    this._arrFields[i].TypeCode = DataHandlerBase.CSystem2SDType(dcol.DataType);
+                        if (DataHandlerBase.IsNumericType(this._arrFields[i].TypeCode))
 					    {
 						    if (Convert.IsDBNull(dcol.DefaultValue) || dcol.DefaultValue == null)
 						    {
@@ -689,20 +683,19 @@ namespace ZallaFen
                         {
                             switch (_arrFields[i].TypeCode)
                             {
-                                case DataTypes.enuSDTypeCodes.SDTypeBoolean:
-                                case DataTypes.enuSDTypeCodes.SDTypeInteger:
-                                case DataTypes.enuSDTypeCodes.SDTypeReal:
-                                case DataTypes.enuSDTypeCodes.SDTypeDouble:
-                                case DataTypes.enuSDTypeCodes.SDTypeLong:
-                                case DataTypes.enuSDTypeCodes.SDTypeFloat:
-                                case DataTypes.enuSDTypeCodes.SDTypeCurrency:
-                                case DataTypes.enuSDTypeCodes.SDTypeDecimal:
-                                case DataTypes.enuSDTypeCodes.SDTypeNumeric:
-                                case DataTypes.enuSDTypeCodes.SDTypeMoney:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateShortDate:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateNoSeconds:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateLongDate:
-                                case DataTypes.enuSDTypeCodes.SDTypeDate:
+                                case DataTypes.enuSDTypeCodes.TypeBoolean:
+                                case DataTypes.enuSDTypeCodes.TypeInt16:
+                                case DataTypes.enuSDTypeCodes.TypeInt32:
+                                case DataTypes.enuSDTypeCodes.TypeInt64:
+                                case DataTypes.enuSDTypeCodes.TypeUInt64:
+                                case DataTypes.enuSDTypeCodes.TypeSingle:
+                                case DataTypes.enuSDTypeCodes.TypeDouble:
+                                case DataTypes.enuSDTypeCodes.TypeDecimal:
+                                case DataTypes.enuSDTypeCodes.TypeDateTime:
+                                case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                                case DataTypes.enuSDTypeCodes.TypeTime:
+                                case DataTypes.enuSDTypeCodes.TypeDate:
+                                case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                                     sb.Append(string.Format("{0},", DataHandlerExtensions.CSqlVal(this._arrFields[i].Val, this._arrFields[i].TypeCode, mDatabaseType)));
                                     break;
                                 default:
@@ -761,20 +754,19 @@ namespace ZallaFen
                                 {
                                     switch (_arrFields[i].TypeCode)
                                     {
-                                        case DataTypes.enuSDTypeCodes.SDTypeBoolean:
-                                        case DataTypes.enuSDTypeCodes.SDTypeInteger:
-                                        case DataTypes.enuSDTypeCodes.SDTypeReal:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDouble:
-                                        case DataTypes.enuSDTypeCodes.SDTypeLong:
-                                        case DataTypes.enuSDTypeCodes.SDTypeFloat:
-                                        case DataTypes.enuSDTypeCodes.SDTypeCurrency:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDecimal:
-                                        case DataTypes.enuSDTypeCodes.SDTypeNumeric:
-                                        case DataTypes.enuSDTypeCodes.SDTypeMoney:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateShortDate:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateNoSeconds:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateLongDate:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDate:
+                                        case DataTypes.enuSDTypeCodes.TypeBoolean:
+                                        case DataTypes.enuSDTypeCodes.TypeInt16:
+                                        case DataTypes.enuSDTypeCodes.TypeInt32:
+                                        case DataTypes.enuSDTypeCodes.TypeInt64:
+                                        case DataTypes.enuSDTypeCodes.TypeUInt64:
+                                        case DataTypes.enuSDTypeCodes.TypeSingle:
+                                        case DataTypes.enuSDTypeCodes.TypeDouble:
+                                        case DataTypes.enuSDTypeCodes.TypeDecimal:
+                                        case DataTypes.enuSDTypeCodes.TypeDateTime:
+                                        case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                                        case DataTypes.enuSDTypeCodes.TypeTime:
+                                        case DataTypes.enuSDTypeCodes.TypeDate:
+                                        case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                                             sbUpdate.Append(string.Format("{0},", DataHandlerExtensions.CSqlVal(this._arrFields[i].NewKeyVal, this._arrFields[i].TypeCode, mDatabaseType)));
                                             break;
                                         default:
@@ -793,20 +785,19 @@ namespace ZallaFen
                                 {
                                     switch (_arrFields[i].TypeCode)
                                     {
-                                        case DataTypes.enuSDTypeCodes.SDTypeBoolean:
-                                        case DataTypes.enuSDTypeCodes.SDTypeInteger:
-                                        case DataTypes.enuSDTypeCodes.SDTypeReal:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDouble:
-                                        case DataTypes.enuSDTypeCodes.SDTypeLong:
-                                        case DataTypes.enuSDTypeCodes.SDTypeFloat:
-                                        case DataTypes.enuSDTypeCodes.SDTypeCurrency:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDecimal:
-                                        case DataTypes.enuSDTypeCodes.SDTypeNumeric:
-                                        case DataTypes.enuSDTypeCodes.SDTypeMoney:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateShortDate:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateNoSeconds:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDateLongDate:
-                                        case DataTypes.enuSDTypeCodes.SDTypeDate:
+                                        case DataTypes.enuSDTypeCodes.TypeBoolean:
+                                        case DataTypes.enuSDTypeCodes.TypeInt16:
+                                        case DataTypes.enuSDTypeCodes.TypeInt32:
+                                        case DataTypes.enuSDTypeCodes.TypeInt64:
+                                        case DataTypes.enuSDTypeCodes.TypeUInt64:
+                                        case DataTypes.enuSDTypeCodes.TypeSingle:
+                                        case DataTypes.enuSDTypeCodes.TypeDouble:
+                                        case DataTypes.enuSDTypeCodes.TypeDecimal:
+                                        case DataTypes.enuSDTypeCodes.TypeDateTime:
+                                        case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                                        case DataTypes.enuSDTypeCodes.TypeTime:
+                                        case DataTypes.enuSDTypeCodes.TypeDate:
+                                        case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                                             sbUpdate.Append(string.Format("{0},", DataHandlerExtensions.CSqlVal(this._arrFields[i].Val, this._arrFields[i].TypeCode, mDatabaseType)));
                                             break;
                                         default:
@@ -874,20 +865,19 @@ namespace ZallaFen
                         {
                             switch (_arrFields[i].TypeCode)
                             {
-                                case DataTypes.enuSDTypeCodes.SDTypeBoolean:
-                                case DataTypes.enuSDTypeCodes.SDTypeInteger:
-                                case DataTypes.enuSDTypeCodes.SDTypeReal:
-                                case DataTypes.enuSDTypeCodes.SDTypeDouble:
-                                case DataTypes.enuSDTypeCodes.SDTypeLong:
-                                case DataTypes.enuSDTypeCodes.SDTypeFloat:
-                                case DataTypes.enuSDTypeCodes.SDTypeCurrency:
-                                case DataTypes.enuSDTypeCodes.SDTypeDecimal:
-                                case DataTypes.enuSDTypeCodes.SDTypeNumeric:
-                                case DataTypes.enuSDTypeCodes.SDTypeMoney:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateShortDate:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateNoSeconds:
-                                case DataTypes.enuSDTypeCodes.SDTypeDateLongDate:
-                                case DataTypes.enuSDTypeCodes.SDTypeDate:
+                                case DataTypes.enuSDTypeCodes.TypeBoolean:
+                                case DataTypes.enuSDTypeCodes.TypeInt16:
+                                case DataTypes.enuSDTypeCodes.TypeInt32:
+                                case DataTypes.enuSDTypeCodes.TypeInt64:
+                                case DataTypes.enuSDTypeCodes.TypeUInt64:
+                                case DataTypes.enuSDTypeCodes.TypeSingle:
+                                case DataTypes.enuSDTypeCodes.TypeDouble:
+                                case DataTypes.enuSDTypeCodes.TypeDecimal:
+                                case DataTypes.enuSDTypeCodes.TypeDateTime:
+                                case DataTypes.enuSDTypeCodes.TypeDateOrNull:
+                                case DataTypes.enuSDTypeCodes.TypeTime:
+                                case DataTypes.enuSDTypeCodes.TypeDate:
+                                case DataTypes.enuSDTypeCodes.TypeDateTimeOrNull:
                                     sb.Append(string.Format("{0}={1}", this._arrFields[i].Fieldname, DataHandlerExtensions.CSqlVal(this._arrFields[i].Val, this._arrFields[i].TypeCode, mDatabaseType)));
                                     break;
                                 default:

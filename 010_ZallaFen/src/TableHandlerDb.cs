@@ -81,7 +81,7 @@ namespace ZallaFen
                
                 if (_conDb.State == ConnectionState.Closed)
                 {
-                    if (_clsExHandler.DlgQuestion(ExHandler.enuMsgNoPs.S1110, "", "", false) == DialogResult.Yes)
+                    if (_clsExHandler.DlgQuestion(ExHandler.enuMsgNoPs.QstReconnectDatabase, "", "", false) == DialogResult.Yes)
                     {
                         _conDb.Open();
                     }
@@ -126,7 +126,7 @@ namespace ZallaFen
                 }
                 catch (Exception xUnhandled)
                 {
-                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExDefault);
+                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShow);
                     return null;
                 }
             }
@@ -190,7 +190,7 @@ namespace ZallaFen
                 }
                 catch (Exception xUnhandled)
                 {
-                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExDefault);
+                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShow);
                     return null;
                 }
             }
@@ -232,7 +232,7 @@ namespace ZallaFen
                 }
                 catch (Exception xUnhandled)
                 {
-                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);   // Hier nicht handeln, wird im Aufruf behandelt
+                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);   // Hier nicht handeln, wird im Aufruf behandelt
                     return 0;
                 }
                 finally
@@ -264,7 +264,7 @@ namespace ZallaFen
                 }
                 catch (Exception xUnhandled)
                 {
-                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);   // Hier nicht handeln, wird im Aufruf behandelt
+                    _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);   // Hier nicht handeln, wird im Aufruf behandelt
                     return -1;
                 }
                 finally
@@ -308,7 +308,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShowMessage);   // Hier nicht werfen
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShow);   // Hier nicht werfen
                 return 0;
             }
              finally
@@ -346,18 +346,18 @@ namespace ZallaFen
 
                 switch (_arrFields[PrimaryKeyIndex].TypeCode)
                 {
-                    case DataTypes.enuSDTypeCodes.Integer:
-                    case DataTypes.enuSDTypeCodes.LongLong:
-                    case DataTypes.enuSDTypeCodes.TinyLongLong:
-                    case DataTypes.enuSDTypeCodes.USmallInt:
+                    case DataTypes.enuSDTypeCodes.TypeInt32:
+                    case DataTypes.enuSDTypeCodes.TypeInt64:
+                    case DataTypes.enuSDTypeCodes.TypeInt16:
+                    case DataTypes.enuSDTypeCodes.TypeUInt64:
                         nStartId = this.NextFreeId(Int32.MaxValue);
                         break;
-                    case DataTypes.enuSDTypeCodes.WChar:
+                    case DataTypes.enuSDTypeCodes.TypeString:
                         nStartId = this.MaxNumericId();
                         break;
-                    case DataTypes.enuSDTypeCodes.Char:
+                    case DataTypes.enuSDTypeCodes.TypeUCaseString:
                         break;
-                    case DataTypes.enuSDTypeCodes.VChar:
+                    case DataTypes.enuSDTypeCodes.TypeMemo:
                         break;
                 }
                 return FreeIdStart(nStartId);
@@ -373,7 +373,7 @@ namespace ZallaFen
             int nStartId = iStartvalue;
             try
             {
-                while (this.Exists(nStartId.ToString(), ExHandler.enuExHandling.IgnoreException))
+                while (this.Exists(nStartId.ToString(), ExHandler.enuExHandling.ExIgnore))
                 {
                     nStartId += 1;
                 }
@@ -382,7 +382,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShowMessage);   // Hier nicht werfen
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShow);   // Hier nicht werfen
                 return 0;
             }
         }
@@ -420,10 +420,10 @@ namespace ZallaFen
                 {
                     switch (_arrFields[PrimaryKeyIndex].TypeCode)
                     {
-                        case DataTypes.enuSDTypeCodes.Integer:
-                        case DataTypes.enuSDTypeCodes.LongLong:
-                        case DataTypes.enuSDTypeCodes.TinyLongLong:
-                        case DataTypes.enuSDTypeCodes.USmallInt:
+                        case DataTypes.enuSDTypeCodes.TypeInt32:
+                        case DataTypes.enuSDTypeCodes.TypeInt64:
+                        case DataTypes.enuSDTypeCodes.TypeInt16:
+                        case DataTypes.enuSDTypeCodes.TypeUInt64:
                             sSQL = sSQL + " AND ID <> " + DataHandlerBase.CLong(sExcludedId);
                             break;
                         default:
@@ -450,7 +450,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);   // Hier nicht handeln, wird im Aufruf behandelt
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);   // Hier nicht handeln, wird im Aufruf behandelt
                 return -1;
             }
             finally
@@ -549,7 +549,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExDefault);
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExShow);
                 return 0;
             }
             finally
@@ -660,7 +660,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);
                 return false;
             }
             finally
@@ -679,7 +679,7 @@ namespace ZallaFen
                 Command.CommandText = sSql;
                 if (Convert.ToInt32(Command.ExecuteScalar()) == 0)
                 {
-                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.S101, ID, Tablename);
+                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.ErrRecordDoesNotExist, ID, Tablename);
                 }
                 return true;
             }
@@ -723,13 +723,12 @@ namespace ZallaFen
                 wrkValue = dr.GetValue(iColumn);
                 if (Convert.IsDBNull(wrkValue))
                 {
-                    if (field.TypeCode == DataTypes.enuSDTypeCodes.Double ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.Integer ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.LongLong ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.TinyLongLong ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.Single ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.UnsignedLong ||
-                         field.TypeCode == DataTypes.enuSDTypeCodes.UnsignedInt)
+                    if (field.TypeCode == DataTypes.enuSDTypeCodes.TypeDouble ||
+                         field.TypeCode == DataTypes.enuSDTypeCodes.TypeInt32 ||
+                         field.TypeCode == DataTypes.enuSDTypeCodes.TypeInt64 ||
+                         field.TypeCode == DataTypes.enuSDTypeCodes.TypeInt16 ||
+                         field.TypeCode == DataTypes.enuSDTypeCodes.TypeSingle ||
+                         field.TypeCode == DataTypes.enuSDTypeCodes.TypeUInt64)
                     {
                         field.Val = 0;
                     }
@@ -893,11 +892,11 @@ namespace ZallaFen
                 }
                 else if (iDirection == enuMoveDirections.MoveTo)
                 {
-                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.S101, sVal, Tablename);
+                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.ErrRecordDoesNotExist, sVal, Tablename);
                 }
                 else
                 {
-                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.S104);
+                    _clsExHandler.ThrowException(ExHandler.enuMsgNoPs.ErrEOF);
                 }
                 return false;
             }
@@ -970,7 +969,7 @@ namespace ZallaFen
                         {
                             Exception xMalsql = new Exception("SQL Injection Attack in Statement:" +
                                 Environment.NewLine + sSQL);
-                            _clsExHandler.HandleException(xMalsql, ExHandler.enuExHandling.ExReThrow);
+                            _clsExHandler.HandleException(xMalsql, ExHandler.enuExHandling.ExThrow);
                         }
                     }
                     else
@@ -984,7 +983,7 @@ namespace ZallaFen
             }
             catch (Exception xUnhandled)
             {
-                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);
+                _clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);
                 return;
             }
             finally
@@ -1065,7 +1064,7 @@ namespace ZallaFen
 			}
 			catch (Exception xUnhandled)
 			{
-				_clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExReThrow);
+				_clsExHandler.HandleException(xUnhandled, ExHandler.enuExHandling.ExThrow);
 				return;
 			}
 			finally

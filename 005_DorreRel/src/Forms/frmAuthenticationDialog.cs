@@ -1,4 +1,4 @@
-using SDBaseMin;
+using ZallaFen;
 using DorreRel.Services;
 
 using RaltaVik.Authorization;

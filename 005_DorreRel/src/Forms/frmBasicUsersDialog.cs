@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using SDBaseMin;
+using ZallaFen;
 using RaltaVik.Authorization;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.WinForms.DataGrid;

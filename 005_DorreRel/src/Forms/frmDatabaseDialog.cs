@@ -1,7 +1,7 @@
 using RaltaVik.Mcp;
 using DorreRel.Services;
 
-using ZallaFen.DataHandlerExtensions;
+using static ZallaFen.DataHandlerExtensions;
 using ZallaFen.DBConnection;
 
 using System;
@@ -12,7 +12,7 @@ using System.Threading;
 using System.Windows.Forms;
 using RalviNor;
 using BriraLio.Helpers;
-using SDTranslation;
+using Images = SDTranslation.Images;
 using SDTranslation.Strings;
 
 using Syncfusion.Windows.Forms;
@@ -106,18 +106,18 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
 
                         break;
 
-                    case SupportedDatabases.MSSql:
+                    case SupportedDatabases.MSSQL:
                     case SupportedDatabases.DB2:
                         connectionType = SDDBConnection.DBConnectionType.Odbc;
                         connectionString = SDDBConnection.GetConnectionString(connectionType, dbType,
-                            txtServer.Text, txtDatabase.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
+                            txtDatabase.Text, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
 
                         break;
 
                     case SupportedDatabases.MySQL:
                         connectionType = SDDBConnection.DBConnectionType.MySql;
                         connectionString = SDDBConnection.GetConnectionString(connectionType, dbType,
-                            txtDatabasePath.Text, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
+                            txtDatabase.Text, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
                         break;
 
                     case SupportedDatabases.SQLite:
@@ -126,10 +126,10 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
                             txtDatabasePath.Text, string.Empty, txtUsername.Text, txtPassword.Text, string.Empty, string.Empty);
                         break;
 
-                    case SupportedDatabases.Oracle:
+                    case SupportedDatabases.PostgreSQL:
                         connectionType = SDDBConnection.DBConnectionType.Npgsql;
                         connectionString = SDDBConnection.GetConnectionString(connectionType, dbType,
-                            string.Empty, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
+                            txtDatabase.Text, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
                         break;
                 }
 
@@ -377,7 +377,7 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
                     btnBrowsePath.Visible = true;
                     break;
 
-                case SupportedDatabases.MSSql:
+                case SupportedDatabases.MSSQL:
                     lblWindowsAuthentication.Visible = true;
                     chkWindowsAuthentication.Visible = true;
 
@@ -393,6 +393,7 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
                     break;
 
                 case SupportedDatabases.MySQL:
+                case SupportedDatabases.PostgreSQL:
                 case SupportedDatabases.Oracle:
                 case SupportedDatabases.DB2:
                     lblServer.Visible = true;

@@ -164,7 +164,7 @@ namespace DorreRel.Forms
 
                 WriteOutput($"🔍 {AppStrings.ValidateCode}...");
 
-                string completeCode = _config.GetCompleteMCPServerCSharpCode(AppSettings.Current.IsDemoVersion, AppSettings.Current.DemoValidUntil, false);
+                string completeCode = McpConfigHelper.GetCompleteMCPServerCSharpCode(_config, AppSettings.Current.IsDemoVersion, AppSettings.Current.DemoValidUntil, false);
 
                 compiler = new RoslynCompiler();
 
@@ -211,7 +211,7 @@ namespace DorreRel.Forms
                 Directory.CreateDirectory(sBasePath);
 
                 // 1. Code generieren
-                string toolCode = _config.GetClassFileContent(AppSettings.Current.IsDemoVersion, false);
+                string toolCode = McpConfigHelper.GetClassFileContent(_config, AppSettings.Current.IsDemoVersion, false);
 
                 // 2. DLL kompilieren
                 compiler = new RoslynCompiler();
@@ -291,7 +291,7 @@ namespace DorreRel.Forms
             string sMainCode = McpConfigHelper.GetProgramCSharpCode(AppSettings.Current.IsDemoVersion, AppSettings.Current.DemoValidUntil, bUseAspNetCore);
             await File.WriteAllTextAsync(Path.Combine(sProjectDir, "Program.cs"), sMainCode, cancellationToken);
 
-            string sToolCode = _config.GetClassFileContent(AppSettings.Current.IsDemoVersion, bUseAspNetCore);
+            string sToolCode = McpConfigHelper.GetClassFileContent(_config, AppSettings.Current.IsDemoVersion, bUseAspNetCore);
             await File.WriteAllTextAsync(Path.Combine(sProjectDir, "DynamicMcpTools.cs"), sToolCode, cancellationToken);
 
             // Prepare NuGet

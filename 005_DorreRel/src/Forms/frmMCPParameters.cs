@@ -1,7 +1,8 @@
 using System.Data;
 using DorreRel.Services;
 using RaltaVik.Mcp;
-using SDTranslation;
+using Strings = SDTranslation.Strings;
+using Images = SDTranslation.Images;
 using Syncfusion.Windows.Forms;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.WinForms.DataGrid;

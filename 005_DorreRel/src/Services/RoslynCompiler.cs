@@ -235,7 +235,7 @@ namespace DorreRel.Services
                 // DependencyContext bauen
                 var context = new DependencyContext(
                     new TargetInfo(targetFramework, "", "", true),
-                    new CompilationOptions(Array.Empty<string>(), null, null, null, null, null, null, null, null, null, null, null),
+                    new Microsoft.Extensions.DependencyModel.CompilationOptions(Array.Empty<string>(), null, null, null, null, null, null, null, null, null, null, null),
                     new List<CompilationLibrary>(),
                     new List<RuntimeLibrary> { mainAsset }.Concat(references).ToList(),
                     new List<RuntimeFallbacks>());
@@ -256,8 +256,9 @@ namespace DorreRel.Services
         }
 
         /// <summary>
-        /// Looks in the folder that holds the running runtime's core library and adds only the
-        /// files that exist there, so a missing file is skipped without an error.
+        /// Looks in the folder that holds the running runtime's core library, and in its Facades
+        /// subfolder where Mono keeps the reference facades, and adds only the files that exist
+        /// there, so a missing file is skipped without an error.
         /// </summary>
         private void AddDefaultNetCoreReferences()
         {
@@ -266,6 +267,10 @@ namespace DorreRel.Services
 
             string[] corePaths = {
                 "System.Private.CoreLib.dll",
+                "mscorlib.dll",
+                "netstandard.dll",
+                "System.dll",
+                "System.Core.dll",
                 "System.Runtime.dll",
                 "System.IO.dll",
                 "System.Console.dll",
@@ -280,9 +285,9 @@ namespace DorreRel.Services
 
             foreach (var p in corePaths)
             {
-                string full = Path.Combine(dir, p);
-                if (File.Exists(full))
-                    _references.Add(MetadataReference.CreateFromFile(full));
+                foreach (string full in new[] { Path.Combine(dir, p), Path.Combine(dir, "Facades", p) })
+                    if (File.Exists(full))
+                        _references.Add(MetadataReference.CreateFromFile(full));
             }
         }
 

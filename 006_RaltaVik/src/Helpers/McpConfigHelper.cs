@@ -350,23 +350,25 @@ namespace RaltaVik.Helpers
 
             }
              csprojFileContent += 
-                    @"<ItemGroup>
-            <PackageReference Include=""Microsoft.Extensions.Hosting"" Version=""10.0.0-preview.7.25380.108"" />
-            <PackageReference Include=""MySql.Data"" Version=""9.0.0"" />
+                    @"<!-- the runner is named SDDynamicMcpTools.exe on every system (Test server starts that name) -->
+            <PropertyGroup><_NativeExecutableExtension>.exe</_NativeExecutableExtension></PropertyGroup>
+            <ItemGroup>
+            <PackageReference Include=""Microsoft.Extensions.Hosting"" Version=""10.0.3"" />
+            <PackageReference Include=""MySql.Data"" Version=""8.0.31"" />
             <PackageReference Include=""Newtonsoft.Json"" Version=""13.0.3"" />
-            <PackageReference Include=""Npgsql"" Version=""9.0.3"" />
+            <PackageReference Include=""Npgsql"" Version=""8.0.5"" />
             <PackageReference Include=""Serilog"" Version=""4.2.0"" />
-            <PackageReference Include=""Serilog.Extensions.Hosting"" Version=""9.0.1-dev-02307"" />
-            <PackageReference Include=""Serilog.Extensions.Logging"" Version=""9.0.3-dev-02320"" />
+            <PackageReference Include=""Serilog.Extensions.Hosting"" Version=""9.0.0"" />
+            <PackageReference Include=""Serilog.Extensions.Logging"" Version=""9.0.2"" />
             <PackageReference Include=""Serilog.Sinks.File"" Version=""7.0.0"" />
-            <PackageReference Include=""System.Data.Odbc"" Version=""8.0.0"" />
+            <PackageReference Include=""System.Data.Odbc"" Version=""8.0.1"" />
             <PackageReference Include=""System.Data.OleDb"" Version=""8.0.0"" />
             <PackageReference Include=""System.Data.SqlClient"" Version=""4.8.6"" />
-            <PackageReference Include=""System.Data.SQLite"" Version=""1.0.118"" />"
+            <PackageReference Include=""Microsoft.Data.Sqlite"" Version=""8.0.8"" />"
             ;
             if (bUseAspNetCore)
             {
-                csprojFileContent += @"<PackageReference Include=""ModelContextProtocol.AspNetCore"" Version=""0.3.0-preview.4"" />";
+                csprojFileContent += @"<PackageReference Include=""ModelContextProtocol.AspNetCore"" Version=""1.0.0"" />";
                 csprojFileContent += @"<PackageReference Include=""Microsoft.IdentityModel.Tokens"" Version=""8.14.0"" />";
                 csprojFileContent += @"<PackageReference Include=""System.IdentityModel.Tokens.Jwt"" Version=""8.14.0"" />";
                 csprojFileContent += @"<PackageReference Include=""System.Security.Cryptography.Algorithms"" Version=""4.3.1"" />";
@@ -374,7 +376,7 @@ namespace RaltaVik.Helpers
             }
             else
             {
-                csprojFileContent += @"<PackageReference Include=""ModelContextProtocol"" Version=""0.3.0-preview.4"" />";
+                csprojFileContent += @"<PackageReference Include=""ModelContextProtocol"" Version=""1.0.0"" />";
             }
             csprojFileContent += @" </ItemGroup>";
             csprojFileContent += @"

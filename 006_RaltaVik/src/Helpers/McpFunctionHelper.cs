@@ -71,7 +71,7 @@ namespace RaltaVik.Helpers
                 switch (param.Type)
                 {
                     case DbType.Guid:
-                        paramValue = $"'{pv.Replace("'", "").CSqlString(connection.DatabaseType)}'";
+                        paramValue = pv.Replace("'", "").CSqlString(connection.DatabaseType);
                         break;
                     case DbType.String:
                     case DbType.AnsiString:
@@ -377,7 +377,7 @@ namespace RaltaVik.Helpers
                 case DbType.Int64:
                     return "CInt";
                 case DbType.Boolean:
-                    return "CBool";
+                    return "CBoolean";
                 case DbType.DateTime:
                 case DbType.DateTime2:
                 case DbType.DateTimeOffset:
@@ -389,7 +389,7 @@ namespace RaltaVik.Helpers
                 case DbType.Double:
                     return "CDouble";
                 case DbType.Single:
-                    return "CSingle";
+                    return "CFloat";
                 default:
                     return string.Empty;
             }

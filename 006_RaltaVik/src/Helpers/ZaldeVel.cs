@@ -67,7 +67,7 @@ namespace RaltaVik.Helpers
                 // Vérifier que la connexion est ouverte avant de la retourner
                 if (_connection != null)
                 {
-                    LanleFen.EnsureOpen(_connection);
+                    SDDBConnection.EnsureOpen(_connection);
                 }
                 return _connection;
             }
@@ -79,7 +79,7 @@ namespace RaltaVik.Helpers
             {
                 if (_connection == null && _config != null)
                 {
-                    _connection = LanleFen.GetConnection(_config.DBConnection.ConnectionString, _config.DBConnection.ConnectionType);
+                    _connection = SDDBConnection.GetConnection(_config.DBConnection.ConnectionString, _config.DBConnection.ConnectionType);
                 }
             }
             catch (Exception)

@@ -1,7 +1,7 @@
 using RaltaVik.Security;
-using ZallaFen.DataHandlerExtensions;
+using static ZallaFen.DataHandlerExtensions;
 using System.Text.Json.Serialization;
-using static ZallaFen.DBConnection.LanleFen;
+using static ZallaFen.DBConnection.SDDBConnection;
 
 namespace RaltaVik.Mcp
 {
@@ -29,7 +29,7 @@ namespace RaltaVik.Mcp
             set => _dbConnectionType = value; 
         }
 
-        private SupportedDatabases mDatabaseType = SupportedDatabases.SQLServer;
+        private SupportedDatabases mDatabaseType = SupportedDatabases.MSSQL;
 
         public SupportedDatabases DatabaseType
         {

@@ -47,7 +47,7 @@ namespace RaltaVik.Security
 
                     using (var encryptor = aes.CreateEncryptor())
                     using (var cryptoStream = new CryptoStream(memoryStream, encryptor, CryptoStreamMode.Write))
-                    using (var writer = new StreamWriter(cryptoStream, Encoding.UTF8, leaveOpen: true))
+                    using (var writer = new StreamWriter(cryptoStream, Encoding.UTF8, 1024, leaveOpen: true))
                     {
                         writer.Write(plainText);
                     }

@@ -11,7 +11,7 @@ namespace RalviNor
     /// <summary>
     /// Builds Syncfusion tooltips for buttons, all sharing one lazily created visual style.
     /// </summary>
-    public class TooltipHelper
+    public static class TooltipHelper
     {
         private static readonly object _styleLock = new object();
         private static ToolTipVisualStyle? _defaultStyle;
@@ -77,17 +77,19 @@ namespace RalviNor
             return toolTipInfo;
         }
 
-        public static void SetTooltipInfo(SfToolTip toolTipControler, SfButton button, string text)
+        public static ToolTipInfo SetTooltipInfo(this SfToolTip toolTipControler, SfButton button, string text)
         {
             // Falls back to the Info picture when the button carries no image of its own.
             var toolTipInfo = GetToolInfo(button, text, AppImages.Info);
             toolTipControler.SetToolTipInfo(button, toolTipInfo);
+            return toolTipInfo;
         }
 
-        public static void SetTooltipInfo(SfToolTip toolTipControler, SfButton button, string text, Bitmap image)
+        public static ToolTipInfo SetTooltipInfo(this SfToolTip toolTipControler, SfButton button, string text, Bitmap image)
         {
             var toolTipInfo = GetToolInfo(button, text, image);
             toolTipControler.SetToolTipInfo(button, toolTipInfo);
+            return toolTipInfo;
         }
     }
 }

@@ -10,7 +10,7 @@ using System.Linq;
 
 namespace BriraLio.Helpers
 {
-    public class EditControlHelper
+    public static class EditControlHelper
     {
         /// <summary>
         /// Returns the sub-lexem of container whose begin matches lexemStart; when none matches, a
@@ -69,7 +69,7 @@ namespace BriraLio.Helpers
         /// then the whole language is reapplied so the editor redraws with it. An unknown language
         /// leaves config_lang null and the loop throws.
         /// </summary>
-        public static void ApplyFont(EditControl editControl, System.Drawing.Font newFont, FontStyle fontStyle = FontStyle.Regular, string language = "sql")
+        public static void ApplyFont(this EditControl editControl, System.Drawing.Font newFont, FontStyle fontStyle = FontStyle.Regular, string language = "sql")
         {
             ConfigLanguage config_lang = editControl.Configurator.GetLanguage(language) as ConfigLanguage;
             for (int i = 0, e = config_lang.Count; i < e; i++)

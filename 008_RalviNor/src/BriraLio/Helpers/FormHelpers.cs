@@ -14,13 +14,13 @@ namespace BriraLio.Helpers
     /// <summary>
     /// Syncfusion-specific helper methods for working with forms
     /// </summary>
-    public class FormHelpers
+    public static class FormHelpers
     {
         /// <summary>
         /// Translates the form caption, every control below it and every owned form, each
         /// recursively; a null form or language does nothing.
         /// </summary>
-        public static void TranslateForm(Form form, CultureInfo language)
+        public static void TranslateForm(this Form form, CultureInfo language)
         {
             if (form == null || language == null) return;
 
@@ -54,18 +54,18 @@ namespace BriraLio.Helpers
             {
                 case "TextBoxExt":
                 case "TextBox":
-                    // A TextBoxExt that does not derive from TextBox becomes null here and is
-                    // skipped.
-                    TextBox? textBox = control as TextBox;
+                    // Only TextBoxExt carries a placeholder; a plain TextBox becomes null here and
+                    // is skipped.
+                    TextBoxExt? textBox = control as TextBoxExt;
                     if (textBox == null) break;
                     if (!string.IsNullOrEmpty(sTag))
                     {
-                        text = LanroVio.Strings.AppStrings.ResourceManager.GetString(sTag, language);
+                        text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(sTag, language);
                     }
                     // Without a tag, the current placeholder is used as the resource key.
                     if (string.IsNullOrEmpty(text) && !string.IsNullOrEmpty(textBox.PlaceholderText))
                     {
-                        text = LanroVio.Strings.AppStrings.ResourceManager.GetString(textBox.PlaceholderText, language);
+                        text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(textBox.PlaceholderText, language);
                     }
 
                     // Stores the original placeholder as the key before it is overwritten, so that
@@ -86,7 +86,7 @@ namespace BriraLio.Helpers
 
                     // First tries the current text as a key; after one translation that text is
                     // already translated, so the stored tag is the fallback.
-                    text = LanroVio.Strings.AppStrings.ResourceManager.GetString(label.Text, language);
+                    text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(label.Text, language);
                     if (!string.IsNullOrEmpty(text))
                     {
                         // An existing tag is never replaced, so it keeps the first key seen.
@@ -99,7 +99,7 @@ namespace BriraLio.Helpers
                     else
                     {
                         if (string.IsNullOrEmpty(sTag)) break;
-                        text = LanroVio.Strings.AppStrings.ResourceManager.GetString(sTag, language);
+                        text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(sTag, language);
                         if (string.IsNullOrEmpty(text)) break;
                         label.Text = text;
                     }
@@ -113,7 +113,7 @@ namespace BriraLio.Helpers
 
                     // Same order as for labels: current text as key, then the original kept in
                     // Tag.
-                    text = LanroVio.Strings.AppStrings.ResourceManager.GetString(button.Text, language);
+                    text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(button.Text, language);
                     if (!string.IsNullOrEmpty(text))
                     {
                         if (string.IsNullOrEmpty(sTag))
@@ -125,7 +125,7 @@ namespace BriraLio.Helpers
                     else
                     {
                         if (string.IsNullOrEmpty(sTag)) break;
-                        text = LanroVio.Strings.AppStrings.ResourceManager.GetString(sTag, language);
+                        text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(sTag, language);
                         if (string.IsNullOrEmpty(text)) break;
                         button.Text = text;
                     }
@@ -140,7 +140,7 @@ namespace BriraLio.Helpers
                     {
                         if (!string.IsNullOrEmpty(page.Text))
                         {
-                            text = LanroVio.Strings.AppStrings.ResourceManager.GetString(page.Text, language);
+                            text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(page.Text, language);
                             if (!string.IsNullOrEmpty(text))
                                 page.Text = text;
                         }
@@ -152,7 +152,7 @@ namespace BriraLio.Helpers
                     CheckBoxAdv? checkBox = control as CheckBoxAdv;
                     if (checkBox == null || string.IsNullOrEmpty(checkBox.Text)) break;
 
-                    text = LanroVio.Strings.AppStrings.ResourceManager.GetString(checkBox.Text, language);
+                    text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(checkBox.Text, language);
                     if (string.IsNullOrEmpty(text)) break;
                     checkBox.Text = text;
                     break;
@@ -161,7 +161,7 @@ namespace BriraLio.Helpers
                     GroupBox? groupBox = control as GroupBox;
                     if (groupBox != null && !string.IsNullOrEmpty(groupBox.Text))
                     {
-                        text = LanroVio.Strings.AppStrings.ResourceManager.GetString(groupBox.Text, language);
+                        text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(groupBox.Text, language);
                         if (!string.IsNullOrEmpty(text))
                         {
                             if (string.IsNullOrEmpty(sTag))
@@ -175,7 +175,7 @@ namespace BriraLio.Helpers
                             // The break here leaves the switch, so child controls are still
                             // translated below.
                             if (string.IsNullOrEmpty(sTag)) break;
-                            text = LanroVio.Strings.AppStrings.ResourceManager.GetString(sTag, language);
+                            text = SDTranslation.Strings.AppStrings.ResourceManager.GetString(sTag, language);
                             if (string.IsNullOrEmpty(text)) break;
                             groupBox.Text = text;
                         }
@@ -200,7 +200,7 @@ namespace BriraLio.Helpers
         private static string TranslateText(string text, CultureInfo language)
         {
             string result = text;
-            string translatedText = LanroVio.Strings.AppStrings.ResourceManager.GetString(text, language);
+            string translatedText = SDTranslation.Strings.AppStrings.ResourceManager.GetString(text, language);
             if (!string.IsNullOrEmpty(translatedText))
             {
                 result = translatedText;
@@ -214,7 +214,7 @@ namespace BriraLio.Helpers
         /// <param name="form">The form to configure</param>
         /// <param name="height">The height of the title bar (0 for auto-calculation based on font size)</param>
         /// <param name="icon">Optional icon to set (null for default icon)</param>
-        public static void SetTitleBar(SfForm form, int height = 0, Icon icon = null)
+        public static void SetTitleBar(this SfForm form, int height = 0, Icon icon = null)
         {
             if (form == null) return;
 
@@ -260,7 +260,7 @@ namespace BriraLio.Helpers
         /// </summary>
         /// <param name="form">The form to set the theme for</param>
         /// <param name="theme">The theme name to apply</param>
-        public static void SetVisualTheme(Form form, string theme)
+        public static void SetVisualTheme(this Form form, string theme)
         {
             if (form == null || string.IsNullOrEmpty(theme)) return;
 
@@ -273,7 +273,7 @@ namespace BriraLio.Helpers
         /// </summary>
         /// <param name="form">The form to set the theme for</param>
         /// <param name="theme">The Visual Theme to apply</param>
-        public static void SetVisualTheme(Form form, VisualTheme theme)
+        public static void SetVisualTheme(this Form form, VisualTheme theme)
         {
             if (form == null) return;
 
@@ -286,7 +286,7 @@ namespace BriraLio.Helpers
         /// </summary>
         /// <param name="control">The control to set the theme for</param>
         /// <param name="theme">The theme name to apply</param>
-        public static void SetVisualTheme(Control control, string theme)
+        public static void SetVisualTheme(this Control control, string theme)
         {
             if (control == null || string.IsNullOrEmpty(theme)) return;
 
@@ -299,7 +299,7 @@ namespace BriraLio.Helpers
         /// </summary>
         /// <param name="control">The control to set the theme for</param>
         /// <param name="theme">The Visual Theme to apply</param>
-        public static void SetVisualTheme(Control control, VisualTheme theme)
+        public static void SetVisualTheme(this Control control, VisualTheme theme)
         {
             if (control == null) return;
 
@@ -311,7 +311,7 @@ namespace BriraLio.Helpers
         /// Fits a square image into the smaller side of the button minus padding; an 80x40 button
         /// with padding 4 gives 36x36. Padding larger than a side gives a negative size.
         /// </summary>
-        public static void SetButtonImageSize(SfButton button, int padding = 0)
+        public static void SetButtonImageSize(this SfButton button, int padding = 0)
         {
             if (button == null) return;
 

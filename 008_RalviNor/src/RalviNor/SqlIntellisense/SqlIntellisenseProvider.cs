@@ -18,8 +18,8 @@ using ZallaFen.DBConnection;
 using SqlFunctionHelpers = LanveLin.SqlFunctionHelpers;
 using SqlFunctionDef = LanveLin.SqlFunctionDef;
 using SqlFunctionCatalog = LanveLin.SqlFunctionCatalog;
-using LanroVio.Strings;
-using LanroVio.Images;
+using SDTranslation.Strings;
+using SDTranslation.Images;
 using System.Collections;
 
 namespace RalviNor.SqlIntellisense
@@ -658,7 +658,7 @@ namespace RalviNor.SqlIntellisense
                     return;
 
                 ConfigStack stack;
-                ConfigLexem dropper = EditControlHelper.GetCurrentDropperLexemConfigPair(editControl, out stack);
+                IStackData dropper = EditControlHelper.GetCurrentDropperLexemConfigPair(editControl, out stack);
 
                 if (dropper != null)
                 {
@@ -830,13 +830,13 @@ namespace RalviNor.SqlIntellisense
 
             string lineText = EditControlHelper.GetTextFromLine(line);
 
-            // Find word boundaries
-            int start = position;
-            int end = position;
+            // Find word boundaries: position is the 1-based column, so the walk starts at the
+            // character index of the caret.
+            int start = Math.Max(position - 1, 0);
+            int end = start;
 
             // Walks left and right from the position over letters and digits only, so underscores,
-            // dots and '@' end the word; for "x COUNT(" at position 7 the word is "COUNT". A
-            // position past the line end or below zero throws, which the caller's catch absorbs.
+            // dots and '@' end the word; for "x COUNT(" at column 8 the word is "COUNT".
             while (start > 0 && char.IsLetterOrDigit(lineText[start - 1]))
                 start--;
 

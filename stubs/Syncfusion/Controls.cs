@@ -1,0 +1,114 @@
+// Stand-in for the commercial Windows Forms UI library (Syncfusion namespaces), written from the
+// callers in 005 and 008: called members only, each built on the Windows Forms control it stands for.
+// This file: Syncfusion.WinForms.Controls (form, button, tooltip data) with its Styles and Enums.
+using Syncfusion.WinForms.Controls.Enums;
+using Syncfusion.WinForms.Controls.Styles;
+
+namespace Syncfusion.WinForms.Controls
+{
+    /// <summary>A form with title bar settings; the window system draws the title bar itself.</summary>
+    public class SfForm : Form
+    {
+        public FormStyleInfo Style { get; } = new FormStyleInfo();
+
+        public Size IconSize { get; set; } = new Size(16, 16);
+    }
+
+    /// <summary>A button whose image is drawn at <see cref="ImageSize"/>.</summary>
+    public class SfButton : Button
+    {
+        private Image? _image;
+        private Size _imageSize = Size.Empty;
+
+        public string ThemeName { get; set; } = "";
+
+        /// <summary>The image as given; the button shows it scaled to <see cref="ImageSize"/>.</summary>
+        public new Image? Image
+        {
+            get => _image;
+            set { _image = value; UpdateImage(); }
+        }
+
+        public Size ImageSize
+        {
+            get => _imageSize;
+            set { _imageSize = value; UpdateImage(); }
+        }
+
+        private void UpdateImage()
+        {
+            Image? old = base.Image;
+            if (_image == null || _imageSize.Width <= 0 || _imageSize.Height <= 0)
+                base.Image = _image;
+            else
+                base.Image = new Bitmap(_image, _imageSize);
+            if (old != null && old != _image && old != base.Image) old.Dispose();
+        }
+    }
+
+    /// <summary>The content of a rich tooltip.</summary>
+    public class ToolTipInfo
+    {
+        public ToolTipStyle ToolTipStyle { get; set; }
+
+        public ToolTipLocation ToolTipLocation { get; set; }
+
+        public List<ToolTipItem> Items { get; } = new List<ToolTipItem>();
+
+        public int MaxWidth { get; set; } = 400;
+    }
+
+    /// <summary>One block of a rich tooltip: image and text.</summary>
+    public class ToolTipItem
+    {
+        public string Text { get; set; } = "";
+
+        public Padding Padding { get; set; }
+
+        public ToolTipVisualStyle? Style { get; set; }
+
+        public Image? Image { get; set; }
+    }
+}
+
+namespace Syncfusion.WinForms.Controls.Styles
+{
+    /// <summary>Look of a tooltip item.</summary>
+    public class ToolTipVisualStyle
+    {
+        public Size ImageSize { get; set; } = new Size(16, 16);
+
+        public ContentAlignment TextAlignment { get; set; } = ContentAlignment.MiddleLeft;
+
+        public Font? Font { get; set; }
+    }
+
+    /// <summary>Settings of an <see cref="SfForm"/>.</summary>
+    public class FormStyleInfo
+    {
+        public TitleBarStyleInfo TitleBar { get; } = new TitleBarStyleInfo();
+
+        public MdiChildStyleInfo MdiChild { get; } = new MdiChildStyleInfo();
+    }
+
+    public class TitleBarStyleInfo
+    {
+        public int Height { get; set; }
+
+        public HorizontalAlignment TextHorizontalAlignment { get; set; }
+    }
+
+    public class MdiChildStyleInfo
+    {
+        public HorizontalAlignment IconHorizontalAlignment { get; set; }
+
+        public System.Windows.Forms.VisualStyles.VerticalAlignment IconVerticalAlignment { get; set; }
+    }
+}
+
+namespace Syncfusion.WinForms.Controls.Enums
+{
+    public enum ToolTipStyle { Rectangle }
+
+    public enum ToolTipLocation { Default }
+}

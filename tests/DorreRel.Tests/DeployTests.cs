@@ -1,0 +1,67 @@
+using System.Data;
+using System.Reflection;
+using DorreRel.Helpers;
+using DorreRel.Services;
+using Microsoft.CodeAnalysis;
+using RaltaVik.Helpers;
+using RaltaVik.Mcp;
+
+namespace DorreRel.Tests
+{
+    /// <summary>
+    /// The deploy window's steps without the window: SDK detection for the EXE build, the syntax
+    /// check of Validate and the tool DLL that Roslyn builds under Mono.
+    /// </summary>
+    public class DeployTests
+    {
+        private static McpConfig Config(string toolName)
+        {
+            var config = new McpConfig { ProjectName = "Shop Tools" };
+            var function = new McpFunction { ToolName = toolName, Description = "Name of a product", SqlQuery = "SELECT Name FROM Products WHERE Id = @id" };
+            function.InputParameters.Add(new McpFunctionParameter { Name = "id", Type = DbType.Int32, IsInput = true });
+            function.ReturnFields.Add(new McpFunctionParameter { Name = "Name", Type = DbType.String, IsInput = false });
+            config.Functions.Add(function);
+            return config;
+        }
+
+        [Fact]
+        public void Sdk_detection_reads_dotnet_list_sdks_and_matches_the_major_version()
+        {
+            // This machine has a .NET 10 SDK (README).
+            Assert.True(DotnetPublisher.IsDotnet10SdkInstalled(DotnetPublisher.InstalledDotnetSdk()));
+
+            string[] sdks = { "8.0.404 [/usr/share/dotnet/sdk]", "1.0.4 [/old]" };
+            Assert.True(DotnetPublisher.IsDotnet8SdkInstalled(sdks));
+            Assert.False(DotnetPublisher.IsDotnet9SdkInstalled(sdks));
+            Assert.False(DotnetPublisher.IsDotnet10SdkInstalled(sdks));
+        }
+
+        [Fact]
+        public void Validate_reports_a_tool_name_that_is_no_identifier()
+        {
+            var compiler = new RoslynCompiler();
+            Assert.True(compiler.ValidateCode(McpConfigHelper.GetCompleteMCPServerCSharpCode(Config("get_product"), false, DateTime.Today, false), out var none), string.Join("\n", none));
+            Assert.False(compiler.ValidateCode(McpConfigHelper.GetCompleteMCPServerCSharpCode(Config("get-product"), false, DateTime.Today, false), out var errors));
+            Assert.NotEmpty(errors);
+        }
+
+        [Fact]
+        public void Dll_build_writes_the_tool_class_with_its_functions()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "SDDynamicMcpTools.dll");
+            Directory.CreateDirectory(Path.GetDirectoryName(file)!);
+            try
+            {
+                // As frmMCPDeploy.GenerateDllAsync does it
+                var compiler = new RoslynCompiler { OutputKind = OutputKind.DynamicallyLinkedLibrary, AssemblyName = "SDDynamicMcpTools", OutputPath = file };
+                compiler.AddCode(McpConfigHelper.GetClassFileContent(Config("get_product"), false, false));
+                var result = compiler.Compile();
+
+                Assert.True(result.Success, string.Join("\n", result.Diagnostics));
+                var type = Assembly.Load(File.ReadAllBytes(file)).GetTypes().Single(t => t.Name == "Shop_Tools");
+                Assert.Contains(type.GetMethods(), m => m.Name.Contains("get_product"));
+            }
+            finally { Directory.Delete(Path.GetDirectoryName(file)!, true); }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System.Data;
+using System.Windows.Forms;
+using DorreRel.Forms;
+using RaltaVik.Mcp;
+using ZallaFen.DBConnection;
+
+namespace DorreRel.Tests
+{
+    /// <summary>
+    /// The project window writes what its fields show into the project file, and shows the file's
+    /// values again when the project is opened from it (as Edit on the dashboard does).
+    /// </summary>
+    public class ProjectWindowTests
+    {
+        private static string TextOf(Form form, string name) => form.Controls.Find(name, true).Single().Text;
+
+        [Fact]
+        public void Save_then_reopen_shows_every_value_and_keeps_the_functions()
+        {
+            var config = new McpConfig { ProjectName = "Shop", Version = "1.0.0", Port = 3001 };
+            config.DBConnection.ConnectionString = "Host=localhost;Database=shop;Password=s3cret";
+            config.Functions.Add(new McpFunction { ToolName = "get_product", SqlQuery = "SELECT Name FROM Products WHERE Id = @id" });
+            config.Functions.Add(new McpFunction { ToolName = "set_price", SqlQuery = "UPDATE Products SET Price = @price WHERE Id = @id" });
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jcfg");
+            try
+            {
+                using (var form = new frmMCPProject(config))
+                {
+                    form.Show();
+                    Assert.Equal("Shop", TextOf(form, "txtProjectName"));
+                    form.Controls.Find("txtProjectName", true)[0].Text = "Shop Tools";
+                    form.Controls.Find("txtPort", true)[0].Text = "3005";
+                    form.Controls.Find("txtServerPath", true)[0].Text = "http://server.local";
+                    Assert.True(form.SaveProject(file));
+                    form.Close();
+                }
+
+                Assert.DoesNotContain("s3cret", File.ReadAllText(file));
+                var reopened = McpConfig.FromJSON(file);
+                Assert.Equal(new[] { "get_product", "set_price" }, reopened.Functions.Select(f => f.ToolName));
+                Assert.Equal("Host=localhost;Database=shop;Password=s3cret", reopened.DBConnection.ConnectionString);
+
+                using (var form = new frmMCPProject(reopened))
+                {
+                    form.Show();
+                    Assert.Equal("Shop Tools", TextOf(form, "txtProjectName"));
+                    Assert.Equal("1.0.0", TextOf(form, "txtVersion"));
+                    Assert.Equal("3005", TextOf(form, "txtPort"));
+                    Assert.Equal("http://server.local", TextOf(form, "txtServerPath"));
+                    form.Close();
+                }
+            }
+            finally { File.Delete(file); }
+        }
+    }
+}

@@ -1,0 +1,80 @@
+using System;
+using System.Data;
+using System.Linq;
+using ZallaFen;
+using ZallaFen.DBConnection;
+using static SDDbConnections.Tests.TestDatabases;
+
+namespace SDDbConnections.Tests;
+
+/// <summary>Schema analysis and table editing on the three databases.</summary>
+public class SchemaAndTableTests
+{
+    [Theory, MemberData(nameof(TestDatabases.All), MemberType = typeof(TestDatabases))]
+    public void SchemaAnalyzer_lists_tables_views_columns_and_keys(string db)
+    {
+        using var con = OpenWithTables(db);
+        var analyzer = new SchemaAnalyzer(con, true);
+        analyzer.AnalyzeSchema();
+
+        // The sdtest database may hold other tables too (other tests use it); these are this test's.
+        Assert.Equal(new[] { "sd_item:TABLE", "sd_pair:TABLE", "sd_item_view:VIEW" },
+            analyzer.SchemaList.Where(t => t.TableName.StartsWith("sd_")).Select(t => t.TableName + ":" + t.TableType).ToArray());
+        string Keys(string table) => string.Join(",", analyzer.SchemaList.Single(t => t.TableName == table).Columns.Where(c => c.IsPrimaryKey).Select(c => c.ColumnName));
+        Assert.Equal("id", Keys("sd_item"));
+        Assert.Equal("a,b", Keys("sd_pair"));
+        var name = analyzer.SchemaList.Single(t => t.TableName == "sd_item").Columns.Single(c => c.ColumnName == "name");
+        Assert.Equal(("String", true), (name.DataType, name.AllowNull));
+    }
+
+    [Theory, MemberData(nameof(TestDatabases.All), MemberType = typeof(TestDatabases))]
+    public void TableHandlerDb_reads_adds_changes_and_deletes_rows(string db)
+    {
+        using var con = OpenWithTables(db);
+        var th = new TableHandlerDb(con);
+        th.Init("sd_item");
+
+        Assert.True(th.Read("2", ExHandler.enuExHandling.ExThrow));
+        Assert.Equal("two", th.FieldValGet("name"));
+
+        var created = new DateTime(2024, 12, 31, 14, 30, 15);
+        th.Add();
+        th.FieldValSet("id", 3);
+        th.FieldValSet("name", "O'Neil");
+        th.FieldValSet("created", created);
+        th.Update();
+        Assert.True(th.Read("3", ExHandler.enuExHandling.ExThrow));
+        Assert.Equal("O'Neil", th.FieldValGet("name"));
+        Assert.Equal(created, DataHandlerBase.CDate(th.FieldValGet("created")));
+
+        th.Edit();
+        th.FieldValSet("name", "three");
+        th.Update();
+        Assert.Equal("three", Scalar(con, "SELECT name FROM sd_item WHERE id = 3"));
+        Assert.Equal("two", Scalar(con, "SELECT name FROM sd_item WHERE id = 2"));
+
+        Assert.True(th.Delete(false));
+        Assert.Equal(2, Convert.ToInt32(Scalar(con, "SELECT COUNT(*) FROM sd_item")));
+    }
+
+    /// <summary>With a two-column key, change and delete touch only the row of both key values.</summary>
+    [Theory, MemberData(nameof(TestDatabases.All), MemberType = typeof(TestDatabases))]
+    public void TableHandlerDb_two_column_key_changes_and_deletes_one_row(string db)
+    {
+        using var con = OpenWithTables(db);
+        var th = new TableHandlerDb(con);
+        th.Init("sd_pair");
+        Assert.Equal(new[] { "a", "b" }, th.PrimaryKeyNames);
+
+        th.Add();
+        th.FieldValSet("a", 1);
+        th.FieldValSet("b", 2);
+        th.FieldValSet("v", "y2");
+        th.EditMode = TableHandler.enuEditModes.EditModeUpdate;
+        th.Update();
+        Assert.Equal("x|y2|z", string.Join("|", th.DataTable("", "a, b").Rows.Cast<DataRow>().Select(r => r["v"])));
+
+        Assert.True(th.Delete(false));
+        Assert.Equal("x|z", string.Join("|", th.DataTable("", "a, b").Rows.Cast<DataRow>().Select(r => r["v"])));
+    }
+}
