@@ -576,7 +576,7 @@ namespace ZallaFen
                     return DataTypes.enuSDTypeCodes.TypeBoolean;
                 case "DATETIME":
                 case "MYSQLDATETIME":
-                    return DataTypes.enuSDTypeCodes.TypeDate;
+                    return DataTypes.enuSDTypeCodes.TypeDateTime;
                 case "DECIMAL":
                     return DataTypes.enuSDTypeCodes.TypeDecimal;
                 case "INT16":

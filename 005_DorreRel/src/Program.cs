@@ -14,7 +14,6 @@ namespace DorreRel
         static void Main()
         {
             Application.EnableVisualStyles();
-            Application.SetCompatibleTextRenderingDefault(false);
 
             WindowStateManager.Initialize();
 

@@ -12,6 +12,13 @@ namespace Syncfusion.WinForms.Controls
         public FormStyleInfo Style { get; } = new FormStyleInfo();
 
         public Size IconSize { get; set; } = new Size(16, 16);
+
+        // Mono does not turn F1 into WM_HELP; raise HelpRequested as Windows does.
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            if (keyData == Keys.F1) { OnHelpRequested(new HelpEventArgs(MousePosition)); return true; }
+            return base.ProcessCmdKey(ref msg, keyData);
+        }
     }
 
     /// <summary>A button whose image is drawn at <see cref="ImageSize"/>.</summary>

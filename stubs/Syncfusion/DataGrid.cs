@@ -24,8 +24,6 @@ namespace Syncfusion.WinForms.DataGrid
         private readonly List<DataGridViewColumn> _definedColumns = new List<DataGridViewColumn>();
         private object? _dataSource;
         private INotifyCollectionChanged? _observed;
-        private bool _autoGenerateColumns = true;
-        private bool _allowEditing = true;
         private bool _allowSorting = true;
         private AutoSizeColumnsMode _autoSizeColumnsMode;
 
@@ -89,8 +87,8 @@ namespace Syncfusion.WinForms.DataGrid
 
         public bool AutoGenerateColumns
         {
-            get => _autoGenerateColumns;
-            set { _autoGenerateColumns = value; _grid.AutoGenerateColumns = value; }
+            get => _grid.AutoGenerateColumns;
+            set => _grid.AutoGenerateColumns = value;
         }
 
         public AutoGenerateColumnsMode AutoGenerateColumnsMode { get; set; }
@@ -107,8 +105,8 @@ namespace Syncfusion.WinForms.DataGrid
 
         public bool AllowEditing
         {
-            get => _allowEditing;
-            set { _allowEditing = value; _grid.ReadOnly = !value; }
+            get => !_grid.ReadOnly;
+            set => _grid.ReadOnly = !value;
         }
 
         public bool AllowSorting

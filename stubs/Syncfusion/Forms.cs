@@ -27,28 +27,14 @@ namespace Syncfusion.Windows.Forms
     }
 
     /// <summary>Office 2007 colour schemes (designer settings).</summary>
-    public enum Office2007Theme
-    {
-        Blue,
-        Silver,
-        Black,
-        Managed,
-        Default = Blue,
-    }
+    public enum Office2007Theme { Default, Blue, Managed }
 
     /// <summary>Office 2010 colour schemes (designer settings).</summary>
-    public enum Office2010Theme
-    {
-        Blue,
-        Silver,
-        Black,
-        Managed,
-        Default = Blue,
-    }
+    public enum Office2010Theme { Default, Blue, Managed }
 
     /// <summary>
-    /// Theme switching. The stand-in draws every control with the Windows Forms look, so theme
-    /// names are accepted and kept, and the controls are left as they are.
+    /// Theme switching. The stand-in draws every control with the Windows Forms look: every theme
+    /// name is accepted, the application theme name is kept and the controls are left as they are.
     /// </summary>
     public static class SkinManager
     {

@@ -7,9 +7,9 @@ using Syncfusion.Windows.Forms;
 
 namespace Syncfusion.Windows.Forms.Tools
 {
-    public enum CheckBoxAdvStyle { Default, Metro }
+    public enum CheckBoxAdvStyle { Metro }
 
-    public enum CheckBoxAdvBackStyle { Default, Gradient }
+    public enum CheckBoxAdvBackStyle { Gradient }
 
     /// <summary>A label.</summary>
     public class AutoLabel : Label
@@ -145,6 +145,7 @@ namespace Syncfusion.Windows.Forms.Tools
     {
         private bool _raisingValueChanged;
         private ImageList? _imageList;
+        private object? _dataSource;
 
         public ComboBoxAdv()
         {
@@ -155,18 +156,11 @@ namespace Syncfusion.Windows.Forms.Tools
         public ImageList? ImageList
         {
             get => _imageList;
-            set
-            {
-                _imageList = value;
-                if (value != null) ItemHeight = Math.Max(ItemHeight, value.ImageSize.Height + 2);
-                Invalidate();
-            }
+            set { _imageList = value; Invalidate(); }
         }
 
         /// <summary>Image index per item position; -1 or a missing entry means no image.</summary>
         public ImageIndexCollection ImageIndexes { get; } = new ImageIndexCollection();
-
-        private object? _dataSource;
 
         /// <summary>The items are taken from the list given; the first one is selected.</summary>
         public new object? DataSource
@@ -232,11 +226,12 @@ namespace Syncfusion.Windows.Forms.Tools
             int x = e.Bounds.Left + 2;
             if (showImage)
             {
+                // The image is scaled to the item height.
                 int imageIndex = ImageIndexes[e.Index];
-                Size size = _imageList!.ImageSize;
-                if (imageIndex >= 0 && imageIndex < _imageList.Images.Count)
-                    e.Graphics.DrawImage(_imageList.Images[imageIndex], x, e.Bounds.Top + (e.Bounds.Height - size.Height) / 2, size.Width, size.Height);
-                if (imageIndex >= 0 || ForceImageIndent) x += size.Width + 4;
+                int size = Math.Max(1, e.Bounds.Height - 2);
+                if (imageIndex >= 0 && imageIndex < _imageList!.Images.Count)
+                    e.Graphics.DrawImage(_imageList.Images[imageIndex], x, e.Bounds.Top + 1, size, size);
+                if (imageIndex >= 0 || ForceImageIndent) x += size + 4;
             }
             var textBounds = new Rectangle(x, e.Bounds.Top, e.Bounds.Right - x, e.Bounds.Height);
             TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font ?? Font, textBounds,

@@ -10,8 +10,16 @@ namespace DorreRel.Tests
     /// The project window writes what its fields show into the project file, and shows the file's
     /// values again when the project is opened from it (as Edit on the dashboard does).
     /// </summary>
-    public class ProjectWindowTests
+    public class ProjectWindowTests : IDisposable
     {
+        // Settings and window states go to a temporary application-data folder (XDG_CONFIG_HOME under Mono).
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "DorreRelTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string? _xdg = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+
+        public ProjectWindowTests() => Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _dir);
+
+        public void Dispose() => Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _xdg);
+
         private static string TextOf(Form form, string name) => form.Controls.Find(name, true).Single().Text;
 
         [Fact]

@@ -7,6 +7,9 @@ using Syncfusion.Windows.Forms.Edit;
 using Syncfusion.Windows.Forms.Edit.Implementation;
 using ZallaFen.DBConnection;
 
+// Windows Forms under Mono is not safe for controls created on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace RalviNor.Tests
 {
     /// <summary>

@@ -80,6 +80,7 @@ public class ConversionTests
         Assert.Equal(T.TypeInt64, CSystem2SDType(typeof(long)));
         Assert.Equal(T.TypeInt32, CSystem2SDType(typeof(int)));
         Assert.Equal(T.TypeString, CSystem2SDType(typeof(string)));
+        Assert.Equal(T.TypeDateTime, CSystem2SDType(typeof(DateTime))); // keeps the time when saved
         Assert.Equal(T.TypeObject, CSystem2SDType(typeof(Guid)));
         Assert.Equal(T.TypeString, CDbStringType2SDType("NVARCHAR(50)"));
         Assert.Equal(T.TypeObject, CDbStringType2SDType("BLOB"));
