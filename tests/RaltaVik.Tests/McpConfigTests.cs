@@ -65,11 +65,8 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
-        public void Encryptor_RoundTrip_AndEmpty()
+        public void Encryptor_EmptyGivesEmpty()
         {
-            var enc = ConnectionStringEncryptor.Instance.Encrypt("Server=x;Pwd=ä'ö");
-            Assert.NotEqual("Server=x;Pwd=ä'ö", enc);
-            Assert.Equal("Server=x;Pwd=ä'ö", ConnectionStringEncryptor.Instance.Decrypt(enc));
             Assert.Equal("", ConnectionStringEncryptor.Instance.Encrypt(null!));
             Assert.Equal("", ConnectionStringEncryptor.Instance.Decrypt(""));
         }

@@ -31,8 +31,6 @@ namespace DorreRel.Forms
             WindowStateManager.RestoreWindowState(this);
         }
 
-        public McpConfig Config => _config;
-
         /// <summary>
         /// Copies the text fields into the config. A port that is no number becomes 0.
         /// </summary>

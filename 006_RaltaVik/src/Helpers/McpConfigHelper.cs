@@ -364,13 +364,15 @@ namespace RaltaVik.Helpers
             <PackageReference Include=""System.Data.Odbc"" Version=""8.0.1"" />
             <PackageReference Include=""System.Data.OleDb"" Version=""8.0.0"" />
             <PackageReference Include=""System.Data.SqlClient"" Version=""4.8.6"" />
-            <PackageReference Include=""Microsoft.Data.Sqlite"" Version=""8.0.8"" />"
+            <PackageReference Include=""Microsoft.Data.Sqlite"" Version=""8.0.8"" />
+            <PackageReference Include=""System.Text.Json"" Version=""8.0.5"" />"
             ;
             if (bUseAspNetCore)
             {
                 csprojFileContent += @"<PackageReference Include=""ModelContextProtocol.AspNetCore"" Version=""1.0.0"" />";
                 csprojFileContent += @"<PackageReference Include=""Microsoft.IdentityModel.Tokens"" Version=""8.14.0"" />";
                 csprojFileContent += @"<PackageReference Include=""System.IdentityModel.Tokens.Jwt"" Version=""8.14.0"" />";
+                csprojFileContent += @"<PackageReference Include=""Microsoft.IdentityModel.Protocols.OpenIdConnect"" Version=""8.14.0"" />";
                 csprojFileContent += @"<PackageReference Include=""System.Security.Cryptography.Algorithms"" Version=""4.3.1"" />";
                 csprojFileContent += @"<PackageReference Include=""Microsoft.AspNetCore.Http"" Version=""2.3.0"" />";
             }
