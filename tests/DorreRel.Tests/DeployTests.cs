@@ -63,5 +63,26 @@ namespace DorreRel.Tests
             }
             finally { Directory.Delete(Path.GetDirectoryName(file)!, true); }
         }
+
+        [Fact]
+        public void Code_runs_in_memory_and_a_deps_file_lists_the_references()
+        {
+            var compiler = new RoslynCompiler { EmitToMemory = true };
+            compiler.AddCode("namespace N { public static class C { public static int Twice(int x) => 2 * x; } }");
+            Assert.Equal(42, compiler.ExecuteStaticMethod("N.C", "Twice", new object[] { 21 }));
+            Assert.Null(compiler.ExecuteStaticMethod("N.C", "Missing"));
+            Assert.Throws<InvalidOperationException>(() => new RoslynCompiler().ExecuteStaticMethod("N.C", "Twice"));
+
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                Assert.True(compiler.WriteDepsJson(Path.Combine(dir, "SDDynamicMcpTools.dll")));
+                string deps = File.ReadAllText(Path.Combine(dir, "SDDynamicMcpTools.deps.json"));
+                Assert.Contains("SDDynamicMcpTools/1.0.0", deps);
+                Assert.Contains("mscorlib.dll", deps);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
     }
 }

@@ -184,6 +184,8 @@ namespace DorreRel.Services
                 // Assemblies aufzählen
                 var references = _references
                     .OfType<PortableExecutableReference>()
+                    // Two types of one assembly add it twice; the deps file takes each library once.
+                    .GroupBy(r => Path.GetFileNameWithoutExtension(r.FilePath ?? "")).Select(g => g.First())
                     .Select(r =>
                     {
                         // References created without a file path produce an empty name and path
