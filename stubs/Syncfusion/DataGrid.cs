@@ -120,11 +120,7 @@ namespace Syncfusion.WinForms.DataGrid
         /// <summary>The data object of the selected row, or null.</summary>
         public object? SelectedItem
         {
-            get
-            {
-                DataGridViewRow? row = _grid.SelectedRows.Count > 0 ? _grid.SelectedRows[0] : _grid.CurrentRow;
-                return row?.DataBoundItem;
-            }
+            get => _grid.SelectedRows.Count > 0 ? _grid.SelectedRows[0].DataBoundItem : null;
         }
 
         public int SelectedIndex

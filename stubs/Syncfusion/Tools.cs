@@ -11,9 +11,11 @@ namespace Syncfusion.Windows.Forms.Tools
 
     public enum CheckBoxAdvBackStyle { Gradient }
 
-    /// <summary>A label.</summary>
+    /// <summary>A label that sizes itself to its text.</summary>
     public class AutoLabel : Label
     {
+        public AutoLabel() { AutoSize = true; }
+
         public string ThemeName { get; set; } = "";
     }
 

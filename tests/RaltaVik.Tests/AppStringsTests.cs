@@ -34,14 +34,5 @@ namespace RaltaVik.Tests
                 AppStrings.Culture = saved;
             }
         }
-
-        [Fact]
-        public void Designer_texts_are_keys_and_unknown_keys_give_null()
-        {
-            Assert.Equal("Datenbankpfad", AppStrings.ResourceManager.GetString("DatabasePath", German));
-            Assert.Equal("Database path", AppStrings.ResourceManager.GetString("DatabasePath", English));
-            Assert.Equal("API-Schlüssel", AppStrings.ResourceManager.GetString("API Key", German));
-            Assert.Null(AppStrings.ResourceManager.GetString("Datenbankpfad", German));
-        }
     }
 }

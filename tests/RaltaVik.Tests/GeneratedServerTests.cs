@@ -124,7 +124,11 @@ namespace RaltaVik.Tests
                 {
                     SDDBConnection.EnsureOpen(con);
                     using var cmd = con.CreateCommand();
-                    cmd.CommandText = "SELECT Price FROM Products WHERE Name = 'Fig'";
+                    cmd.CommandText = "SELECT Price FROM Products WHERE Name = @name";
+                    var name = cmd.CreateParameter();
+                    name.ParameterName = "@name";
+                    name.Value = "Fig";
+                    cmd.Parameters.Add(name);
                     Assert.Equal(3.5, Convert.ToDouble(cmd.ExecuteScalar()));
                 }
             }

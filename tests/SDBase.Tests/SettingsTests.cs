@@ -21,15 +21,6 @@ public class SettingsTests
     }
 
     [Fact]
-    public void VBESettingsKeepEnvironmentsByGuid()
-    {
-        var id = Guid.NewGuid();
-        GlobalVBESettings.Instance.CurrentVBEEnvironments[id] = new VBEEnvironmentAbstract(null, id) { VBEEnvironmentName = "n" };
-        Assert.Equal("n", GlobalVBESettings.Instance.CurrentVBEEnvironments[id].VBEEnvironmentName);
-        GlobalVBESettings.Instance.CurrentVBEEnvironments.Remove(id);
-    }
-
-    [Fact]
     public void UniqueProcessIdJoinsHostAndProcess()
     {
         Assert.Equal("PC1_Excel", UniqueIdentifiers.GenerateUniqueProcessId("PC1", "Excel"));

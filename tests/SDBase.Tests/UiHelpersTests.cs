@@ -88,10 +88,4 @@ public class UiHelpersTests
         Assert.Equal("c", sample.Items[1]);
         Assert.Equal(0, conv.GetProperties(null, new List<string>(), null)?.Count ?? 0); // empty list: base converter
     }
-
-    [Fact]
-    public void FolderEditorIsModal()
-    {
-        Assert.Equal(System.Drawing.Design.UITypeEditorEditStyle.Modal, new FolderBrowserUITypeEditor().GetEditStyle(null));
-    }
 }

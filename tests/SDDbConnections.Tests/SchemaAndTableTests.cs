@@ -50,8 +50,8 @@ public class SchemaAndTableTests
         th.Edit();
         th.FieldValSet("name", "three");
         th.Update();
-        Assert.Equal("three", Scalar(con, "SELECT name FROM sd_item WHERE id = 3"));
-        Assert.Equal("two", Scalar(con, "SELECT name FROM sd_item WHERE id = 2"));
+        Assert.Equal("three", Scalar(con, "SELECT name FROM sd_item WHERE id = @id", 3));
+        Assert.Equal("two", Scalar(con, "SELECT name FROM sd_item WHERE id = @id", 2));
 
         Assert.True(th.Delete(false));
         Assert.Equal(2, Convert.ToInt32(Scalar(con, "SELECT COUNT(*) FROM sd_item")));

@@ -77,10 +77,18 @@ public static class TestDatabases
         cmd.ExecuteNonQuery();
     }
 
-    public static object Scalar(IDbConnection con, string sql)
+    /// <summary>The first value sql gives; id, when given, is passed as @id.</summary>
+    public static object Scalar(IDbConnection con, string sql, object id = null)
     {
         using var cmd = con.CreateCommand();
         cmd.CommandText = sql;
+        if (id != null)
+        {
+            var par = cmd.CreateParameter();
+            par.ParameterName = "@id";
+            par.Value = id;
+            cmd.Parameters.Add(par);
+        }
         return cmd.ExecuteScalar();
     }
 }

@@ -365,7 +365,7 @@ namespace RaltaVik.Helpers
             <PackageReference Include=""System.Data.OleDb"" Version=""8.0.0"" />
             <PackageReference Include=""System.Data.SqlClient"" Version=""4.8.6"" />
             <PackageReference Include=""Microsoft.Data.Sqlite"" Version=""8.0.8"" />
-            <PackageReference Include=""System.Text.Json"" Version=""8.0.5"" />"
+            <PackageReference Include=""System.Text.Json"" Version=""10.0.3"" />"
             ;
             if (bUseAspNetCore)
             {
