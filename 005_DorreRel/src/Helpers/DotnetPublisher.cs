@@ -62,22 +62,32 @@ namespace DorreRel.Helpers
             if (singleFile)
                 arguments += " -p:PublishSingleFile=true";
 
+            OnOutputReceived?.Invoke("dotnet " + arguments);
+            int exitCode = await RunDotnetAsync(arguments, Path.GetDirectoryName(projectPath), (line, _) => OnOutputReceived?.Invoke(line));
+            return exitCode == 0;
+        }
+
+        /// <summary>
+        /// Runs dotnet with the arguments and hands on each line it writes, with true for
+        /// standard error. Returns dotnet's exit code.
+        /// </summary>
+        internal static async Task<int> RunDotnetAsync(string arguments, string? workingDirectory, Action<string, bool> onLine)
+        {
             var psi = new ProcessStartInfo("dotnet", arguments)
             {
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
                 UseShellExecute = false,
                 CreateNoWindow = true,
-                WorkingDirectory = Path.GetDirectoryName(projectPath)
+                WorkingDirectory = workingDirectory
             };
 
             using var process = new Process { StartInfo = psi, EnableRaisingEvents = true };
             var exited = new TaskCompletionSource<int>();
-            process.OutputDataReceived += (s, e) => { if (e.Data != null) OnOutputReceived?.Invoke(e.Data); };
-            process.ErrorDataReceived += (s, e) => { if (e.Data != null) OnOutputReceived?.Invoke(e.Data); };
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) onLine(e.Data, false); };
+            process.ErrorDataReceived += (s, e) => { if (e.Data != null) onLine(e.Data, true); };
             process.Exited += (s, e) => exited.TrySetResult(process.ExitCode);
 
-            OnOutputReceived?.Invoke("dotnet " + arguments);
             process.Start();
             process.BeginOutputReadLine();
             process.BeginErrorReadLine();
@@ -85,7 +95,7 @@ namespace DorreRel.Helpers
             int exitCode = await exited.Task;
             // The last lines may still be on their way after Exited; this waits for them.
             process.WaitForExit();
-            return exitCode == 0;
+            return exitCode;
         }
     }
 }

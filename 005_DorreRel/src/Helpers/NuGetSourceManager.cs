@@ -1,5 +1,3 @@
-using System.Diagnostics;
-
 namespace DorreRel.Helpers
 {
     /// <summary>
@@ -48,38 +46,12 @@ $@"<?xml version=""1.0"" encoding=""utf-8""?>
 
             try
             {
-                var psi = new ProcessStartInfo("dotnet", $"restore \"{projectFilePath}\"")
+                int exitCode = await DotnetPublisher.RunDotnetAsync($"restore \"{projectFilePath}\"", Path.GetDirectoryName(projectFilePath), (line, isError) =>
                 {
-                    RedirectStandardOutput = true,
-                    RedirectStandardError = true,
-                    UseShellExecute = false,
-                    CreateNoWindow = true,
-                    WorkingDirectory = Path.GetDirectoryName(projectFilePath)
-                };
-
-                using var process = new Process { StartInfo = psi, EnableRaisingEvents = true };
-                var exited = new TaskCompletionSource<int>();
-                process.OutputDataReceived += (s, e) =>
-                {
-                    if (e.Data == null) return;
-                    OutputReceived?.Invoke(e.Data);
+                    OutputReceived?.Invoke(line);
                     // dotnet restore reports its errors on standard output
-                    if (e.Data.Contains(" error ")) lock (error) error.AppendLine(e.Data.Trim());
-                };
-                process.ErrorDataReceived += (s, e) =>
-                {
-                    if (e.Data == null) return;
-                    OutputReceived?.Invoke(e.Data);
-                    lock (error) error.AppendLine(e.Data.Trim());
-                };
-                process.Exited += (s, e) => exited.TrySetResult(process.ExitCode);
-
-                process.Start();
-                process.BeginOutputReadLine();
-                process.BeginErrorReadLine();
-
-                int exitCode = await exited.Task;
-                process.WaitForExit();
+                    if (isError || line.Contains(" error ")) lock (error) error.AppendLine(line.Trim());
+                });
 
                 results.Add(new NuGetResult
                 {
