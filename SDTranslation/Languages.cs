@@ -30,14 +30,12 @@ namespace SDTranslation
         }
 
         /// <summary>
-        /// Maps a stored language (culture name, two-letter code or enum name) back to the enum.
+        /// Maps a stored language (culture name or two-letter code) back to the enum.
         /// Empty or unknown input gives English, so loading settings never fails on it.
         /// </summary>
         public static SupportedLanguages GetLanguageFromName(string name)
         {
             if (string.IsNullOrWhiteSpace(name)) return SupportedLanguages.English;
-            if (Enum.TryParse(name.Trim(), true, out SupportedLanguages language) && Enum.IsDefined(typeof(SupportedLanguages), language))
-                return language;
             // "de-DE", "de-AT", "de" and so on: the language part of a culture name decides.
             foreach (SupportedLanguages item in Enum.GetValues(typeof(SupportedLanguages)))
             {

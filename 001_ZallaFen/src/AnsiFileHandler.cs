@@ -87,6 +87,11 @@ namespace ZallaFen
 			{
 				try
 				{
+					// Null only at the end of the file; an empty line is "".
+					if (miBytesRead >= mlFileLength)
+					{
+						return null;
+					}
 					// A line longer than 4096 bytes overflows this buffer; the exception is caught
 					// and the line comes back as null.
 					byte[] result = new byte[4096]; // max length = 4096 bytes
@@ -121,11 +126,9 @@ namespace ZallaFen
 						}
 					}
 
-					// An empty line returns null, the same as end of file, so callers cannot tell
-					// the two apart.
 					if (iLen == 0)
 					{
-						return null;
+						return string.Empty;
 					}
 					else
 					{

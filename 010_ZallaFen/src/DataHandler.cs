@@ -158,7 +158,7 @@ namespace ZallaFen
         /// <summary>
         /// Returns a complete literal with its delimiters, or the unquoted keyword null when vVal
         /// is not a date or conversion throws. Access and Azure put the month first (MM/dd/yyyy),
-        /// and MySQL and SQLite use yyyy-MM-dd. The default branch (MSSQL, PostgreSQL) uses
+        /// and MySQL, SQLite and PostgreSQL use yyyy-MM-dd. The default branch (MSSQL) uses
         /// ToShortDateString, so its text follows the current culture.
         /// </summary>
         public static string CSqlDate(object vVal, DataHandlerExtensions.SupportedDatabases database)
@@ -174,6 +174,7 @@ namespace ZallaFen
                             return "#" + tyVal.Month.ToString("00") + "/" + tyVal.Day.ToString("00") + "/" + tyVal.Year.ToString() + "#";
                         case DataHandlerExtensions.SupportedDatabases.MySQL:
                         case DataHandlerExtensions.SupportedDatabases.SQLite:
+                        case DataHandlerExtensions.SupportedDatabases.PostgreSQL:
                             return "'" + tyVal.Year.ToString() + "-" + tyVal.Month.ToString("00") + "-" + tyVal.Day.ToString("00") + "'";
                         case DataHandlerExtensions.SupportedDatabases.SQLAzure:
                             return "'" + tyVal.Month.ToString("00") + "/" + tyVal.Day.ToString("00") + "/" + tyVal.Year.ToString() + "'";
@@ -208,6 +209,7 @@ namespace ZallaFen
                             return "#" + tyVal.Month.ToString("00") + "/" + tyVal.Day.ToString("00") + "/" + tyVal.Year.ToString() + " " + tyVal.Hour.ToString("00") + ":" + tyVal.Minute.ToString("00") + ":" + tyVal.Second.ToString("00") + "#";
                         case DataHandlerExtensions.SupportedDatabases.MySQL:
                         case DataHandlerExtensions.SupportedDatabases.SQLite:
+                        case DataHandlerExtensions.SupportedDatabases.PostgreSQL:
                             return "'" + tyVal.Year.ToString() + "-" + tyVal.Month.ToString("00") + "-" + tyVal.Day.ToString("00") + " " + tyVal.Hour.ToString("00") + ":" + tyVal.Minute.ToString("00") + ":" + tyVal.Second.ToString("00") + "'";
                         case DataHandlerExtensions.SupportedDatabases.SQLAzure:
                             return "'" + tyVal.Month.ToString("00") + "/" + tyVal.Day.ToString("00") + "/" + tyVal.Year.ToString() + " " + tyVal.Hour.ToString("00") + ":" + tyVal.Minute.ToString("00") + ":" + tyVal.Second.ToString("00") + "'";
@@ -263,10 +265,13 @@ namespace ZallaFen
         }
         /// <summary>
         /// Returns an int, not a string. Access stores True as -1, so true becomes -1 there and 1
-        /// on every other engine. False is always 0.
+        /// on every other engine. False is always 0. PostgreSQL refuses an int for a boolean
+        /// column and gets the string TRUE or FALSE instead.
         /// </summary>
         public static object CSqlBool(this object val, DataHandlerExtensions.SupportedDatabases database)
         {
+            if (database == DataHandlerExtensions.SupportedDatabases.PostgreSQL)
+                return DataHandlerBase.CBoolean(val) ? "TRUE" : "FALSE";
             if (DataHandlerBase.CBoolean(val))
             {
                 return (database == DataHandlerExtensions.SupportedDatabases.Access) ? -1 : 1;

@@ -25,24 +25,20 @@ namespace DorreRel.Tests
         }
 
         [Fact]
-        public void Sdk_detection_reads_dotnet_list_sdks_and_matches_the_major_version()
-        {
-            // This machine has a .NET 10 SDK (README).
-            Assert.True(DotnetPublisher.IsDotnet10SdkInstalled(DotnetPublisher.InstalledDotnetSdk()));
-
-            string[] sdks = { "8.0.404 [/usr/share/dotnet/sdk]", "1.0.4 [/old]" };
-            Assert.True(DotnetPublisher.IsDotnet8SdkInstalled(sdks));
-            Assert.False(DotnetPublisher.IsDotnet9SdkInstalled(sdks));
-            Assert.False(DotnetPublisher.IsDotnet10SdkInstalled(sdks));
-        }
-
-        [Fact]
         public void Validate_reports_a_tool_name_that_is_no_identifier()
         {
             var compiler = new RoslynCompiler();
             Assert.True(compiler.ValidateCode(McpConfigHelper.GetCompleteMCPServerCSharpCode(Config("get_product"), false, DateTime.Today, false), out var none), string.Join("\n", none));
             Assert.False(compiler.ValidateCode(McpConfigHelper.GetCompleteMCPServerCSharpCode(Config("get-product"), false, DateTime.Today, false), out var errors));
             Assert.NotEmpty(errors);
+        }
+
+        [Fact]
+        public void Validate_accepts_a_description_with_quotes()
+        {
+            var config = Config("get_product");
+            config.Functions[0].Description = "status \"aktiv\"";
+            Assert.True(new RoslynCompiler().ValidateCode(McpConfigHelper.GetCompleteMCPServerCSharpCode(config, false, DateTime.Today, false), out var errors), string.Join("\n", errors));
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System.Data;
 using System.Windows.Forms;
 using DorreRel.Forms;
+using RaltaVik;
 using RaltaVik.Mcp;
 using ZallaFen.DBConnection;
 
@@ -59,6 +60,29 @@ namespace DorreRel.Tests
                 }
             }
             finally { File.Delete(file); }
+        }
+
+        /// <summary>Opened from the function editor before Accept, the test window lists the query's parameters.</summary>
+        [Fact]
+        public void Function_test_window_extracts_the_parameters_of_a_new_function()
+        {
+            var con = SDDBConnection.GetConnection("Data Source=" + _dir + ".db", SDDBConnection.DBConnectionType.Sqlite);
+            SDDBConnection.EnsureOpen(con);
+            using (var cmd = con.CreateCommand()) { cmd.CommandText = "CREATE TABLE Products (Id INTEGER, Name TEXT)"; cmd.ExecuteNonQuery(); }
+            var analyzer = new SchemaAnalyzer(con, false);
+            analyzer.AnalyzeSchema();
+            AppSettings.Current.SchemaAnalyzer = analyzer;
+            try
+            {
+                var function = new McpFunction { SqlQuery = "SELECT Name FROM Products WHERE Id = @id" };
+                using (var form = new frmMCPFunctionTest(new McpConfig(), function))
+                {
+                    form.Show();
+                    form.Close();
+                }
+                Assert.Equal("id:Int64", function.InputParameters.Select(p => $"{p.Name}:{p.Type}").Single());
+            }
+            finally { AppSettings.Current.ResetSchemaAnalyzer(); con.Close(); }
         }
     }
 }

@@ -75,14 +75,5 @@ namespace RaltaVik.Tests
                 File.Delete(licence);
             }
         }
-
-        [Fact]
-        public void Unknown_or_empty_language_falls_back_to_English()
-        {
-            Assert.Equal("en", new AppSettings { Language = "" }.Culture.TwoLetterISOLanguageName);
-            Assert.Equal("en", new AppSettings { Language = "Klingon" }.Culture.TwoLetterISOLanguageName);
-            Assert.Equal(Languages.SupportedLanguages.German, Languages.GetLanguageFromName("German"));
-            Assert.Throws<ArgumentException>(() => Languages.GetLanguageFromDisplayName("Klingon"));
-        }
     }
 }

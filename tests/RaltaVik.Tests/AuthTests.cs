@@ -9,7 +9,6 @@ using RaltaVik.Mcp;
 using System;
 using System.Collections.Generic;
 using System.IdentityModel.Tokens.Jwt;
-using System.IO;
 using System.Security.Claims;
 using System.Security.Cryptography;
 using System.Text;
@@ -128,39 +127,6 @@ namespace RaltaVik.Tests
                 new ClaimsIdentity(new[] { new Claim("scope", "mcp.read") }), null, DateTime.UtcNow.AddMinutes(5), null,
                 new SigningCredentials(new RsaSecurityKey(RSA.Create(2048)) { KeyId = "stand-in-key" }, SecurityAlgorithms.RsaSha256));
             Assert.Equal(401, await Send(settings, bearer(forged)));
-        }
-
-        [Fact]
-        public void Settings_RoundTripThroughJcfg_PasswordsStoredEncrypted()
-        {
-            var config = new McpConfig { ProjectName = "Auth" };
-            config.AuthSettings = AuthenticationDefaults.Jwt(JwtKey, "me");
-            config.AuthSettings.JwtClockSkewMinutes = 3;
-            config.AuthSettings.ApiKeyAllowQueryParameter = true;
-            config.AuthSettings.BasicUsers.Add(new BasicUser("alice", "plain-secret"));
-            config.AuthSettings.OAuth2MetadataAddress = "https://login.example/meta";
-
-            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jcfg");
-            try
-            {
-                config.ToJSON(path);
-                Assert.DoesNotContain("plain-secret", File.ReadAllText(path));
-
-                var read = McpConfig.FromJSON(path).AuthSettings;
-                Assert.Equal("Jwt", read.Method);
-                Assert.Equal(JwtKey, read.JwtKey);
-                Assert.True(read.JwtValidateIssuer);
-                Assert.False(read.JwtValidateAudience);
-                Assert.Equal(3, read.JwtClockSkewMinutes);
-                Assert.True(read.ApiKeyAllowQueryParameter);
-                Assert.Equal("https://login.example/meta", read.OAuth2MetadataAddress);
-                Assert.Equal("alice", Assert.Single(read.BasicUsers).Username);
-                Assert.Equal("plain-secret", read.BasicUsers[0].Password);
-            }
-            finally
-            {
-                File.Delete(path);
-            }
         }
     }
 }

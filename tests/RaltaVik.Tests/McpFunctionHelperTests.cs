@@ -42,6 +42,29 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
+        public void ExtractInputParameters_FindsParametersComparedWithEveryOperator()
+        {
+            var f = new McpFunction { SqlQuery = "SELECT Name FROM Products WHERE Price > @min AND Price<=@max AND Id <> @id AND Name != @name" };
+            Assert.Equal(new[] { "min:Decimal", "max:Decimal", "id:Int64", "name:String" },
+                McpFunctionHelper.ExtractInputParameters(f, Schema()).Select(p => $"{p.Name}:{p.Type}"));
+        }
+
+        [Fact]
+        public void ByteTimeAndBinaryColumns_GetTheirDbType()
+        {
+            var schema = new List<DbTable> { new DbTable { TableName = "t", Columns = new List<DbColumn>
+            {
+                new DbColumn { ColumnName = "level", DataType = "SByte" }, new DbColumn { ColumnName = "flags", DataType = "Byte" },
+                new DbColumn { ColumnName = "starts", DataType = "TimeSpan" }, new DbColumn { ColumnName = "data", DataType = "Byte[]" },
+                new DbColumn { ColumnName = "at", DataType = "DateTimeOffset" },
+            } } };
+            var f = new McpFunction { SqlQuery = "SELECT flags, starts, data, at FROM t WHERE level = @level" };
+            Assert.Equal("level:SByte", McpFunctionHelper.ExtractInputParameters(f, schema).Select(p => $"{p.Name}:{p.Type}").Single());
+            Assert.Equal(new[] { "flags:Byte", "starts:Time", "data:Binary", "at:DateTimeOffset" },
+                McpFunctionHelper.ExtractReturnFields(f, schema).Select(p => $"{p.Name}:{p.Type}"));
+        }
+
+        [Fact]
         public void ExtractReturnFields_TypesTheSelectedColumns()
         {
             var f = new McpFunction { SqlQuery = "SELECT Name, Price, Born FROM Products WHERE Id = @id" };
@@ -73,15 +96,10 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
-        public void StatementKinds_AndNullArguments()
+        public void ReplaceFunctionParameters_ReplacesWholeNamesOnly()
         {
-            Assert.True(McpFunctionHelper.IsSELECTFunction(new McpFunction { SqlQuery = "select 1" }));
-            Assert.True(McpFunctionHelper.IsINSERTFunction(new McpFunction { SqlQuery = "INSERT INTO t VALUES (1)" }));
-            Assert.True(McpFunctionHelper.IsUPDATEFunction(new McpFunction { SqlQuery = "UPDATE t SET a = 1" }));
-            Assert.False(McpFunctionHelper.IsSELECTFunction(new McpFunction()));
-            Assert.Throws<ArgumentNullException>(() => McpFunctionHelper.IsINSERTFunction(null!));
-            Assert.Throws<ArgumentNullException>(() => McpFunctionHelper.ReplaceFunctionParameters(null!, new McpDBConnection()));
-            Assert.Throws<ArgumentException>(() => McpFunctionHelper.GetDbTypeFromString("Byte[]"));
+            var ps = new BulkObservableCollection<McpFunctionParameter> { P("id", DbType.Int32, "1"), P("id2", DbType.Int32, "2") };
+            Assert.Equal("a = 1 AND b = 2", McpFunctionHelper.ReplaceFunctionParameters("a = @id AND b = @id2", ps, new McpDBConnection { DatabaseType = SupportedDatabases.SQLite }));
         }
 
         [Fact]

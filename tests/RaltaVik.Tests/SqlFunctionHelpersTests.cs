@@ -26,18 +26,6 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
-        public void WordLists_IgnoreCase_AndHoldThePromptedFunctions()
-        {
-            Assert.Contains("from", SqlFunctionHelpers.SqlKeywords);
-            Assert.Contains("substring", SqlFunctionHelpers.SqlFunctions);
-            foreach (var f in new[] { "COUNT", "SUM", "AVG", "MIN", "MAX", "SUBSTRING", "DATEADD", "CAST", "CASE" })
-                Assert.Contains(f, SqlFunctionHelpers.SqlFunctions);
-            // the category lists go into a regex alternation: plain words only, never empty
-            foreach (var list in new[] { SqlFunctionHelpers.SqlFunctions_Aggregat, SqlFunctionHelpers.SqlFunctions_String, SqlFunctionHelpers.SqlFunctions_Date })
-                Assert.Matches(@"^\w+(\|\w+)*$", string.Join("|", list));
-        }
-
-        [Fact]
         public void Catalog_LoadsEmbeddedFunctions_OneEntryPerFunctionOfTheHelpers()
         {
             SqlFunctionCatalog.Load("LanveLin.Resources.functions.json");

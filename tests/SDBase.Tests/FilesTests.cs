@@ -64,7 +64,7 @@ public class FilesTests
     }
 
     [Fact]
-    public void AnsiFile_EmptyFileAndEmptyLineGiveNull()
+    public void AnsiFile_NullOnlyAtTheEndOfTheFile()
     {
         using var dir = new TempDir();
         File.WriteAllBytes(dir.File("e.txt"), new byte[0]);
@@ -72,6 +72,10 @@ public class FilesTests
         Assert.Null(r.ReadAllText());
         Assert.Null(r.ReadLine());
         r.Dispose();
+        File.WriteAllText(dir.File("l.txt"), "eins\r\n\r\ndrei\r\n");
+        var lines = new AnsiFileHandler.Reader(dir.File("l.txt"));
+        Assert.Equal(new[] { "eins", "", "drei", null }, new[] { lines.ReadLine(), lines.ReadLine(), lines.ReadLine(), lines.ReadLine() });
+        lines.Dispose();
         Assert.Throws<FileNotFoundException>(() => new AnsiFileHandler.Reader(dir.File("none.txt")));
     }
 

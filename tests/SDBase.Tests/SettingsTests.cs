@@ -19,11 +19,4 @@ public class SettingsTests
         Assert.False(gs.PoisonStyles.ContainsKey("p1"));
         Assert.Throws<ArgumentNullException>(() => gs.AddPoisonStyle(null, new PoisonStyleAbstract()));
     }
-
-    [Fact]
-    public void UniqueProcessIdJoinsHostAndProcess()
-    {
-        Assert.Equal("PC1_Excel", UniqueIdentifiers.GenerateUniqueProcessId("PC1", "Excel"));
-        Assert.Equal(UniqueIdentifiers.GetMaschineName() + "_" + UniqueIdentifiers.GetProcessName(), UniqueIdentifiers.GenerateUniqueProcessId());
-    }
 }

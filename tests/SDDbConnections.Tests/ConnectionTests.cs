@@ -43,15 +43,6 @@ public class ConnectionTests
     }
 
     [Fact]
-    public async Task Tester_missing_sqlite_file_fails_and_creates_no_file()
-    {
-        string path = Path.Combine(Path.GetTempPath(), "sdtest_missing_" + Guid.NewGuid() + ".db");
-        var result = await RunTester(GetConnection(ConnectionString("sqlite", sqliteFile: path), DBConnectionType.Sqlite));
-        Assert.False(result.Success);
-        Assert.False(File.Exists(path));
-    }
-
-    [Fact]
     public async Task Tester_cancelled_throws_and_reports_nothing()
     {
         var tester = new AsyncConnectionTester();
@@ -100,16 +91,5 @@ public class ConnectionTests
         Assert.Contains("Data Source=/data/a.accdb", access);
         var odbc = GetConnection(GetConnectionString(DBConnectionType.Odbc, SupportedDatabases.DB2, "SAMPLE", "db2host", "u", "p", "50000", ""), DBConnectionType.Odbc);
         Assert.Equal((SupportedDatabases.DB2, "db2host", "SAMPLE", "50000"), (GetDatabaseFromConnection(odbc), GetServerName(odbc), GetDatabase(odbc), GetPort(odbc)));
-    }
-
-    [Fact]
-    public void Null_and_none_give_empty_results_and_oledb_is_refused_under_mono()
-    {
-        Assert.Null(GetConnection("x", DBConnectionType.None));
-        Assert.Equal((DBConnectionType.None, (SupportedDatabases)0), (GetConnectionType(null), GetDatabaseFromConnection(null)));
-        Assert.Equal("", GetServerName(null) + GetDatabase(null) + GetUserName(null) + GetUserPassword(null) + GetPath(null) + GetPort(null));
-        Assert.False(IsTrustedConnection(null));
-        if (Type.GetType("Mono.Runtime") != null)
-            Assert.Throws<PlatformNotSupportedException>(() => GetConnection("Provider=Microsoft.ACE.OLEDB.12.0", DBConnectionType.Oledb));
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using ZallaFen;
 using ZallaFen.DBConnection;
@@ -76,5 +77,22 @@ public class SchemaAndTableTests
 
         Assert.True(th.Delete(false));
         Assert.Equal("x|z", string.Join("|", th.DataTable("", "a, b").Rows.Cast<DataRow>().Select(r => r["v"])));
+    }
+
+    /// <summary>Table editing and the function test write PostgreSQL booleans and dates the way it reads them, in any culture.</summary>
+    [Fact]
+    public void PostgreSQL_literals_are_boolean_keywords_and_iso_dates()
+    {
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE");
+        try
+        {
+            var date = new DateTime(2001, 2, 3, 14, 5, 6);
+            Assert.Equal("TRUE", true.CSqlBool(DataHandlerExtensions.SupportedDatabases.PostgreSQL));
+            Assert.Equal("FALSE", false.CSqlBool(DataHandlerExtensions.SupportedDatabases.PostgreSQL));
+            Assert.Equal("'2001-02-03'", DataHandlerExtensions.CSqlDate(date, DataHandlerExtensions.SupportedDatabases.PostgreSQL));
+            Assert.Equal("'2001-02-03 14:05:06'", date.CSqlDateTime(DataHandlerExtensions.SupportedDatabases.PostgreSQL));
+        }
+        finally { CultureInfo.CurrentCulture = culture; }
     }
 }

@@ -46,8 +46,8 @@ namespace DorreRel.Forms
         /// <summary>
         /// Copies the visible controls into _config.AuthSettings. Only the fields of the selected
         /// method are written, so values already stored for the other methods stay as they were.
-        /// This runs on every field Leave and checkbox change, so the config always tracks the
-        /// form.
+        /// This runs on every field Leave and checkbox change and when the dialog closes, so the
+        /// config always tracks the form.
         /// </summary>
         private void AcceptConfigFromForm()
         {
@@ -486,6 +486,8 @@ namespace DorreRel.Forms
 
         private void frmAuthenticationDialog_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // A field still holding the cursor has not run its Leave handler yet.
+            AcceptConfigFromForm();
             // save this window state
             WindowStateManager.SaveWindowState(this);
         }

@@ -187,15 +187,14 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
         }
         catch (OperationCanceledException)
         {
-            // Light gray marks a test that was cancelled because a newer one started.
-            btnTestConnection.BackColor = Color.LightGray;
+            // A newer test cancelled this one and paints the button itself; the colour is left to it.
         }
     }
 
     private void UpdateStatus(bool success, string message)
     {
-        // The button is gold while a test runs, light green on success, red on failure and light
-        // gray when cancelled. The tooltip carries the tester's message.
+        // The button is gold while a test runs, light green on success and red on failure. The
+        // tooltip carries the tester's message.
         btnTestConnection.BackColor = success ? Color.LightGreen : Color.Red;
         sfToolTip1.SetToolTip(btnTestConnection, message);
 

@@ -63,10 +63,10 @@ namespace DorreRel.Forms
         {
             if (_function != null)
             {
-                if (_function.InputParameters == null)
+                if (_function.InputParameters == null || _function.InputParameters.Count == 0)
                 {
                     // The extracted parameters are stored back on the function, so extraction runs
-                    // at most once and typed values stay on that object.
+                    // once per query with parameters and typed values stay on that object.
                     _function.InputParameters = McpFunctionHelper.ExtractInputParameters(_function, AppSettings.Current.SchemaList);
                 }
                 sfDataGrid1.DataSource = _function.InputParameters;

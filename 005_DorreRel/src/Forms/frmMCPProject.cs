@@ -192,7 +192,7 @@ namespace DorreRel.Forms
             }
             catch (Exception ex)
             {
-                MessageBoxAdv.Show(this, AppStrings.ErrorDatabaseDialog + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBoxAdv.Show(this, "Error opening authentication dialog: " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -212,7 +212,7 @@ namespace DorreRel.Forms
             }
             catch (Exception ex)
             {
-                MessageBoxAdv.Show(this, AppStrings.ErrorDatabaseDialog + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBoxAdv.Show(this, "Error opening new function dialog: " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -249,7 +249,7 @@ namespace DorreRel.Forms
             }
             catch (Exception ex)
             {
-                MessageBoxAdv.Show(this, AppStrings.ErrorDatabaseDialog + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBoxAdv.Show(this, "Error opening edit function dialog: " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -29,6 +29,11 @@ namespace RaltaVik.Helpers
                 "uint16" => DbType.UInt16,
                 "uint32" => DbType.UInt32,
                 "uint64" => DbType.UInt64,
+                "sbyte" => DbType.SByte,
+                "byte" => DbType.Byte,
+                "timespan" => DbType.Time,
+                "byte[]" => DbType.Binary,
+                "datetimeoffset" => DbType.DateTimeOffset,
                 _ => throw new ArgumentException($"Unknown type: {typeName}")
             };
         }
@@ -103,7 +108,7 @@ namespace RaltaVik.Helpers
                         paramValue = Convert.ToString(pv, System.Globalization.CultureInfo.InvariantCulture).CSqlString(connection.DatabaseType);
                         break;
                 }
-                sql = sql.Replace("@" + param.Name, paramValue);
+                sql = Regex.Replace(sql, "@" + Regex.Escape(param.Name) + @"\b", m => paramValue);
             }
 
             return sql;
@@ -147,7 +152,7 @@ namespace RaltaVik.Helpers
                     foreach (Match match in matchCollection)
                     {
                         var name = match.Groups[1].Value;
-                        var regexField = new Regex($@"(?:^|\s|,|\()\s*(?:(\w+)\.)?(\w+)\s*(?:=|IN\s*\(|LIKE)\s*@{name}(?:\s|,|$|\))", RegexOptions.IgnoreCase);
+                        var regexField = new Regex($@"(?:^|\s|,|\()\s*(?:(\w+)\.)?(\w+)\s*(?:=|<>|!=|<=|>=|<|>|IN\s*\(|LIKE)\s*@{name}(?:\s|,|$|\))", RegexOptions.IgnoreCase);
                         var fieldMatch = regexField.Match(function.SqlQuery);
 
                         if (fieldMatch.Success)
@@ -238,7 +243,7 @@ namespace RaltaVik.Helpers
                 }
             }
             functionCode.AppendLine($"    [McpServerTool(Name = \"{toolName}\")]");
-            functionCode.AppendLine($"    [Description(\"{function.Description}\")]");
+            functionCode.AppendLine($"    [Description(@\"{function.Description?.Replace("\"", "\"\"")}\")]");
 
             //INPUT PARAMETERS
             string sInputParameters = string.Join(", ", function.InputParameters.Select(p => $"{DbTypeToCSharpType(p.Type)} {p.Name}"));

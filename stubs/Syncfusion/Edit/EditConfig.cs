@@ -88,10 +88,10 @@ namespace Syncfusion.Windows.Forms.Edit.Implementation.Config
 
         internal ConfigLanguage Sql => sql ??= ConfigLanguage.CreateSql();
 
-        /// <summary>"sql" (or "mssql", any case) gives the SQL language; other names give null.</summary>
+        /// <summary>"sql" (any case) gives the SQL language; other names give null.</summary>
         public IConfigLanguage GetLanguage(string name)
         {
-            return string.Equals(name, "sql", StringComparison.OrdinalIgnoreCase) || string.Equals(name, "mssql", StringComparison.OrdinalIgnoreCase) ? Sql : null;
+            return string.Equals(name, "sql", StringComparison.OrdinalIgnoreCase) ? Sql : null;
         }
     }
 }

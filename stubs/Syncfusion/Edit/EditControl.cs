@@ -312,7 +312,7 @@ namespace Syncfusion.Windows.Forms.Edit
         }
 
         /// <summary>Open complex lexems before the caret, outermost first, each with the lexems after its opening.</summary>
-        private List<Frame> ScanStack(bool includeSubBlocks)
+        private List<Frame> ScanStack()
         {
             List<Frame> frames = new List<Frame>();
             string text = textBox.Text;
@@ -324,16 +324,7 @@ namespace Syncfusion.Windows.Forms.Edit
                     if (lexem.Offset + lexem.Text.Length > caret) break;
                     Frame top = frames.Count > 0 ? frames[frames.Count - 1] : null;
                     if (top != null && lexem.Text == ((ConfigLexem)top.Data.Config).EndBlock)
-                    {
                         frames.RemoveAt(frames.Count - 1);
-                        if (includeSubBlocks && frames.Count > 0)
-                        {
-                            List<ILexem> parent = frames[frames.Count - 1].Inside;
-                            parent.Add(top.Data.Lexem);
-                            parent.AddRange(top.Inside);
-                            parent.Add(lexem);
-                        }
-                    }
                     else if (lexem.Config is ConfigLexem { IsComplex: true } && !string.IsNullOrEmpty(((ConfigLexem)lexem.Config).EndBlock))
                         frames.Add(new Frame { Data = new StackData(lexem.Config, lexem) });
                     else
@@ -347,14 +338,14 @@ namespace Syncfusion.Windows.Forms.Edit
         public ConfigStack GetCurrentStack()
         {
             ConfigStack stack = new ConfigStack();
-            foreach (Frame frame in ScanStack(false)) stack.Push(frame.Data);
+            foreach (Frame frame in ScanStack()) stack.Push(frame.Data);
             return stack;
         }
 
         /// <summary>Lexems after the innermost open complex lexem up to the caret; null outside any.</summary>
         public IList GetLexemsInsideCurrentStack(bool includeSubBlocks)
         {
-            List<Frame> frames = ScanStack(includeSubBlocks);
+            List<Frame> frames = ScanStack();
             return frames.Count == 0 ? null : new ArrayList(frames[frames.Count - 1].Inside);
         }
 
@@ -564,7 +555,7 @@ namespace Syncfusion.Windows.Forms.Edit
             if (args.List.Count == 0 || args.CloseForm) return;
             args.List.SelectedItem = args.List[0];
             prompt = args.List;
-            promptDepth = ScanStack(false).Count;
+            promptDepth = ScanStack().Count;
             UpdatePrompt();
         }
 
@@ -572,7 +563,7 @@ namespace Syncfusion.Windows.Forms.Edit
         private void UpdatePrompt()
         {
             if (prompt == null) return;
-            if (ScanStack(false).Count < promptDepth)
+            if (ScanStack().Count < promptDepth)
             {
                 CloseContextPrompt();
                 return;

@@ -24,7 +24,12 @@ namespace BriraLio.Helpers
         {
             if (form == null || language == null) return;
 
-            form.Text = TranslateText(form.Text, language);
+            // As for the controls, Tag keeps the caption's key from the first translation, so a
+            // later call with another language finds it again.
+            string sTag = DataHandlerBase.CString(form.Tag);
+            if (string.IsNullOrEmpty(sTag) && !string.IsNullOrEmpty(SDTranslation.Strings.AppStrings.ResourceManager.GetString(form.Text, language)))
+                form.Tag = sTag = form.Text;
+            form.Text = TranslateText(string.IsNullOrEmpty(sTag) ? form.Text : sTag, language);
 
             foreach (Control item in form.Controls)
             {
