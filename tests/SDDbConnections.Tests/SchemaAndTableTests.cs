@@ -79,6 +79,36 @@ public class SchemaAndTableTests
         Assert.Equal("x|z", string.Join("|", th.DataTable("", "a, b").Rows.Cast<DataRow>().Select(r => r["v"])));
     }
 
+    /// <summary>
+    /// SQLite: a key column without NOT NULL is still the key, and the columns have their declared
+    /// types, not those of the stored values, so dates and booleans are written as such.
+    /// </summary>
+    [Fact]
+    public void Sqlite_schema_has_key_and_declared_types()
+    {
+        using var con = Open("sqlite");
+        Exec(con, "CREATE TABLE t (id INTEGER PRIMARY KEY, born DATE, active BOOLEAN, price DECIMAL(10,2), name TEXT)");
+        var th = new TableHandlerDb(con);
+        th.Init("t");
+        foreach (int id in new[] { 1, 2 })
+        {
+            th.Add();
+            th.FieldValSet("id", id);
+            th.FieldValSet("born", new DateTime(2001, 2, 3));
+            th.FieldValSet("active", true);
+            th.FieldValSet("price", 9.5m);
+            th.Update();
+        }
+
+        var dt = SDDBConnection.GetSchema(con, "t", false);
+        Assert.Equal(new[] { "id" }, dt.PrimaryKey.Select(c => c.ColumnName));
+        Assert.Equal("Int64,DateTime,Boolean,Decimal,String", string.Join(",", dt.Columns.Cast<DataColumn>().Select(c => c.DataType.Name)));
+        Assert.Equal("2001-02-03 00:00:00|1", Scalar(con, "SELECT born || '|' || active FROM t WHERE id = @id", 2));
+        Assert.True(th.Read("1", ExHandler.enuExHandling.ExThrow));
+        Assert.True(th.Delete(false));
+        Assert.Equal("2", Scalar(con, "SELECT group_concat(id) FROM t"));
+    }
+
     /// <summary>Table editing and the function test write PostgreSQL booleans and dates the way it reads them, in any culture.</summary>
     [Fact]
     public void PostgreSQL_literals_are_boolean_keywords_and_iso_dates()

@@ -288,7 +288,35 @@ namespace ZallaFen.DBConnection
             DataTable dt = new DataTable(tableName);
             DbDataAdapter da = (DbDataAdapter)GetAdapter(con, tx, "SELECT * FROM " + QuoteName(con, tableName) + " WHERE 1=0");
             da.FillSchema(dt, SchemaType.Source);
+            if (con is SqliteConnection) SetSqliteKeyAndTypes(dt, da.SelectCommand);
             return dt;
+        }
+
+        /// <summary>
+        /// Microsoft.Data.Sqlite reports a key column without NOT NULL as nullable, so FillSchema sets no
+        /// PrimaryKey, and it types each column by the values stored in it. Both are taken from its schema
+        /// table instead: the key from IsKey, the type from the declared type (DataTypeName), as the other
+        /// engines report them. A type not named here (BLOB, or none declared) is left as it is.
+        /// </summary>
+        private static void SetSqliteKeyAndTypes(DataTable dt, IDbCommand cmd)
+        {
+            DataTable dtInfo;
+            using (IDataReader dr = cmd.ExecuteReader(CommandBehavior.KeyInfo | CommandBehavior.SchemaOnly))
+            {
+                dtInfo = dr.GetSchemaTable();
+            }
+            foreach (DataRow row in dtInfo.Rows)
+            {
+                DataColumn col = dt.Columns[DataHandlerBase.CString(row["ColumnName"])];
+                string sType = DataHandlerBase.CString(row["DataTypeName"]).ToUpperInvariant();
+                if (Regex.IsMatch(sType, "^(DATE|TIMESTAMP)")) col.DataType = typeof(DateTime);
+                else if (sType.StartsWith("BOOL")) col.DataType = typeof(bool);
+                else if (sType.Contains("INT")) col.DataType = typeof(long);
+                else if (Regex.IsMatch(sType, "CHAR|CLOB|TEXT")) col.DataType = typeof(string);
+                else if (Regex.IsMatch(sType, "REAL|FLOA|DOUB")) col.DataType = typeof(double);
+                else if (Regex.IsMatch(sType, "DEC|NUM|MONEY")) col.DataType = typeof(decimal);
+            }
+            dt.PrimaryKey = Array.ConvertAll(dtInfo.Select("IsKey = true"), row => dt.Columns[DataHandlerBase.CString(row["ColumnName"])]);
         }
 
         public static DataTable GetSchema(IDbConnection con, string tableName, bool bFlag)
