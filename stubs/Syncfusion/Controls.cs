@@ -51,6 +51,21 @@ namespace Syncfusion.WinForms.Controls
                 base.Image = new Bitmap(_image, _imageSize);
             if (old != null && old != _image && old != base.Image) old.Dispose();
         }
+
+        /// <summary>
+        /// Draws the text clipped to the button, as the control does, when its line is taller than the text area:
+        /// Mono's Button then draws none, its line limit dropping the one line that does not fit whole.
+        /// </summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            Rectangle area = Rectangle.Inflate(ClientRectangle, -4, -4);
+            if (TextRenderer.MeasureText(e.Graphics, Text, Font).Height <= Math.Max(area.Height, Font.Height)) return;
+            int align = (int)TextAlign; // ContentAlignment: 0x222 the centre column, 0x444 the right one
+            TextFormatFlags flags = TextFormatFlags.SingleLine | TextFormatFlags.VerticalCenter
+                | ((align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left);
+            TextRenderer.DrawText(e.Graphics, Text, Font, new Rectangle(area.X, 0, area.Width, Height), Enabled ? ForeColor : SystemColors.GrayText, flags);
+        }
     }
 
     /// <summary>The content of a rich tooltip.</summary>
