@@ -151,7 +151,7 @@ namespace ZallaFen
 				IniItem ii;
 				
 				// Splitting on LF leaves any CR at line ends; the Trim below removes it.
-				string[] lines = objFile.ReadAllText().Split('\n');
+				string[] lines = (objFile.ReadAllText() ?? "").Split('\n');
 				for(int i = 0; i < lines.Length; i++)
 				{
 					// first line is the header

@@ -44,7 +44,7 @@ namespace ZallaFen
             {
                 return Convert.ToDateTime(vVal);
             }
-            return Convert.ToDateTime(mcDateNull);
+            return DateTime.MinValue;
         }
 
         public static string FDate(object vVal)
@@ -63,7 +63,7 @@ namespace ZallaFen
                 DateTime dt = CDate(vVal);
                 return new DateTime(CInt(dt.Year), CInt(dt.Month), CInt(dt.Day), 0, 0, 0);
             }
-            return Convert.ToDateTime(mcDateNull);
+            return DateTime.MinValue;
         }
 
         public static string DecryptString(string sVal)
@@ -247,8 +247,9 @@ namespace ZallaFen
                     return CString(vVal).ToUpper();
                 case DataTypes.enuSDTypeCodes.TypeInt16:
                 case DataTypes.enuSDTypeCodes.TypeInt32:
-                case DataTypes.enuSDTypeCodes.TypeInt64:
                     return CInt(vVal);
+                case DataTypes.enuSDTypeCodes.TypeInt64:
+                    return CLong(vVal);
                 case DataTypes.enuSDTypeCodes.TypeSingle:
                 case DataTypes.enuSDTypeCodes.TypeDouble:
                 case DataTypes.enuSDTypeCodes.TypeDecimal:
@@ -259,7 +260,7 @@ namespace ZallaFen
                 case DataTypes.enuSDTypeCodes.TypeUInt64:
                     if (IsBoolean(vVal))
                         return (CBoolean(vVal) == true) ? 1 : 0;
-                    return CInt(vVal);
+                    return CLong(vVal);
                 default:
                     return CString(vVal);
             }
@@ -484,7 +485,7 @@ namespace ZallaFen
             try
             {
                 CString(vVal).Replace("€", "");
-                CInt(vVal);
+                Convert.ToInt32(vVal);
                 return true;
             }
             catch
@@ -498,7 +499,7 @@ namespace ZallaFen
             try
             {
                 CString(vVal).Replace("€", "");
-                CLong(vVal);
+                Convert.ToInt64(vVal);
                 return true;
             }
             catch
@@ -616,6 +617,7 @@ namespace ZallaFen
                 case "SINGLE":
                     return DataTypes.enuSDTypeCodes.TypeDouble;
                 case "BIGINT":
+                    return DataTypes.enuSDTypeCodes.TypeInt64;
                 case "INT":
                     return DataTypes.enuSDTypeCodes.TypeInt32;
                 case "TEXT":

@@ -126,9 +126,8 @@ namespace ZallaFen
             IEnumerable<IniFileHandler.IniItem> result = settingsFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
             foreach (var res in result)
             {
-                // Add throws on a repeated field name, so a duplicate key in the file makes the
-                // load fail with an exception.
-                _currentlanguageDict.Add(res.Fieldname, CString(res.Value));
+                // A repeated field name keeps its last value.
+                _currentlanguageDict[res.Fieldname] = CString(res.Value);
             }
         }
         public string GetLanguageString(string formName, string controlName, bool returnKeyIfNotFound = false)

@@ -53,11 +53,10 @@ namespace ZallaFen
                 {
                     // Appends the full-detail text in Encoding.Default, followed by a separator
                     // line. Any I/O error is swallowed.
-                    System.IO.StreamWriter mLogWriter = new System.IO.StreamWriter(sFileName, append: true, Encoding.Default);
+                    using System.IO.StreamWriter mLogWriter = new System.IO.StreamWriter(sFileName, append: true, Encoding.Default);
                     mLogWriter.AutoFlush = true;
                     mLogWriter.Write(ExMessage(ex, mbAdvancedMessages: true));
                     mLogWriter.WriteLine("-------------------------------------");
-                    mLogWriter.Dispose();
                 }
             }
             catch

@@ -44,6 +44,10 @@ public class ConversionTests
         Assert.Equal("", FormatValue(null, "0.00"));
         Assert.Equal("x", FormatValue("x", ""));
         Assert.False(IsDate("abc"));
+        Assert.Equal(DateTime.MinValue, CDate("abc")); // not today
+        Assert.Equal(DateTime.MinValue, CDateOnly(null));
+        Assert.False(IsInteger("abc"));
+        Assert.False(IsLong("abc"));
     }
 
     [Fact]
@@ -90,5 +94,7 @@ public class ConversionTests
         Assert.Equal(T.TypeObject, CInt2SDType(0));
         Assert.Equal("ABC", CVal("abc", T.TypeUCaseString));
         Assert.Equal(1, CVal(true, T.TypeUInt64));
+        Assert.Equal(5000000000L, CVal(5000000000L, CDbStringType2SDType("BIGINT"))); // above 32 bits
+        Assert.Equal(5000000000L, CVal("5000000000", T.TypeUInt64));
     }
 }

@@ -16,10 +16,9 @@ namespace ZallaFen
         // Backing fields
         private int _WinFormsAutoScalingMode;
         /// <summary>
-        /// This default is stored as written, spelling included, and is used until a caller sets
-        /// another name.
+        /// This default is used until a caller sets another name.
         /// </summary>
-        private string _WinFormsDefaultFontName = "Segeo UI";
+        private string _WinFormsDefaultFontName = "Segoe UI";
         private float _WinFormsDefaultFontSize = 11;
         private LanguageHandler _LaguageHandler;
         private Dictionary<string, PoisonStyleAbstract> _stylesByProcess;
