@@ -116,5 +116,16 @@ namespace RalviNor.Tests
             Type("(");
             Assert.Null(prompt);
         }
+
+        [Fact]
+        public void ChoiceListOutsideAFunctionOffersTablesAfterAnEarlierPrompt()
+        {
+            Start("SELECT COUNT");
+            Type("(*) FROM Orders WHERE Total >");
+            offered.Clear();
+            Press(Keys.Control | Keys.Space);
+
+            Assert.Contains("Customers", offered);
+        }
     }
 }

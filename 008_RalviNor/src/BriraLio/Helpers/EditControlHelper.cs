@@ -130,9 +130,9 @@ namespace BriraLio.Helpers
                 lexem = currentLine.LineLexems[--lexemIndex] as ILexem;
             }
 
-            // A search that reaches index 0 counts as not found, even when the lexem at index 0
-            // would qualify; a lexem not on the line (IndexOf -1) also gives null.
-            if (lexemIndex <= 0) lexem = null;
+            // A search that reaches index 0 without a qualifying lexem, or a lexem not on the
+            // line (IndexOf -1), gives null.
+            if (!lexem.Config.DropContextChoiceList) lexem = null;
             return lexem;
         }
 

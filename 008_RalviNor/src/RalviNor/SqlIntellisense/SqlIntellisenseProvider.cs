@@ -294,10 +294,9 @@ namespace RalviNor.SqlIntellisense
                                         {
                                             tooltip += Environment.NewLine + GetColumnDescription(column);
                                         }
-
-
-                                        e.Text = tooltip;
                                     }
+
+                                    e.Text = tooltip;
 
                                     // View image based on table type
                                     e.Image = table.TableType.ToUpperInvariant() == "TABLE" ? IntellisenseImages.Table : IntellisenseImages.View;
@@ -473,8 +472,13 @@ namespace RalviNor.SqlIntellisense
 
 
                 // A function name remembered from an earlier prompt turns a General context into
-                // column suggestions, since the caret is then taken to be inside that function's
-                // arguments.
+                // column suggestions while the caret is inside that function's arguments; outside
+                // any prompt bracket the name is forgotten.
+                if (EditControlHelper.GetCurrentContextPromptDropper(editControl) == null)
+                {
+                    contextPromptLexem = "";
+                }
+
                 if (!string.IsNullOrEmpty(contextPromptLexem) && context == SqlContext.General)
                 {
                     context = SqlContext.ColumnName;
@@ -512,9 +516,12 @@ namespace RalviNor.SqlIntellisense
                         }
 
                         // Columns are added in keyword context even when keyword suggestions are
-                        // off.
-                        List<string> list = GetCurrentTableContext();
-                        AddColumnSuggestions(controller, list);
+                        // off, unless column suggestions are off.
+                        if (EnableColumnSuggestions)
+                        {
+                            List<string> list = GetCurrentTableContext();
+                            AddColumnSuggestions(controller, list);
+                        }
                         break;
 
                     case SqlContext.Function:
@@ -621,7 +628,8 @@ namespace RalviNor.SqlIntellisense
                 {
                     // Remembered across events: the prompt-open handler and the context-choice
                     // handler both read this value, and it is only overwritten by a non-empty
-                    // word, so it keeps the last function name found.
+                    // word, so it keeps the last function name found until a choice list opens
+                    // outside any prompt bracket.
                     contextPromptLexem = currentWord;
                 }
 
@@ -1092,7 +1100,7 @@ namespace RalviNor.SqlIntellisense
             {
                 // Show columns from specific table only
 
-                var columnsFromTable = databaseSchema.Where(table => string.Equals(table.TableName, tableName, StringComparison.CurrentCultureIgnoreCase)).SelectMany(table => table.Columns.Select(col => new { TableName = table.TableName, Column = col }));
+                var columnsFromTable = databaseSchema.Where(table => string.Equals(table.TableName, tableName, CaseSensitive ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase)).SelectMany(table => table.Columns.Select(col => new { TableName = table.TableName, Column = col }));
 
                 foreach (var x in columnsFromTable.OrderBy(x => x.Column.ColumnName, StringComparer.Create(CultureInfo.CurrentCulture, !CaseSensitive)))
                 {
