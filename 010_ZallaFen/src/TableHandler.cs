@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Data;
 
@@ -490,6 +491,7 @@ namespace ZallaFen
 				{
                     _arrFields[fieldIndex].Val = Val;
 					_arrFields[fieldIndex].ValChanged = true;
+					bFound = true;
 				}
 			}
 			catch
@@ -503,7 +505,7 @@ namespace ZallaFen
         public static bool CheckForSqlInjection(string SqlCommandText)
         {
             bool bLike = false;
-            string strComparison = SqlCommandText.Replace("'","''");
+            string strComparison = " " + SqlCommandText.Replace("'","''").ToLowerInvariant() + " ";
             foreach (string badWord in sqlCheckList)
             {
                 if (strComparison.IndexOf(badWord, StringComparison.OrdinalIgnoreCase) >= 0)
@@ -548,7 +550,7 @@ namespace ZallaFen
                             break;
                         case "@@":
                             var i5 = strComparison.IndexOf(badWord, StringComparison.OrdinalIgnoreCase);
-                            var strBefore5 = strComparison.Substring(i5 - badWord.Length, 1);
+                            var strBefore5 = strComparison.Substring(i5 - 1, 1);
                             if (strBefore5 == @" ")
                                 bLike = true;
                             break;
@@ -572,7 +574,8 @@ namespace ZallaFen
                                 bLike = true;
                             break;
                         default:
-                            bLike = true;
+                            if (!char.IsLetter(badWord[0]) || Regex.IsMatch(strComparison, @"\b" + badWord + @"\b"))
+                                bLike = true;
                             break;
                     }
                 }

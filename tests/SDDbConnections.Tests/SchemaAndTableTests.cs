@@ -125,4 +125,15 @@ public class SchemaAndTableTests
         }
         finally { CultureInfo.CurrentCulture = culture; }
     }
+
+    /// <summary>The injection check reads a word at either end of the text and in any case, and not inside a longer word.</summary>
+    [Fact]
+    public void Injection_check_reads_words_at_the_ends_in_any_case_and_not_inside_words()
+    {
+        Assert.True(TableHandler.CheckForSqlInjection("note = 'please UPDATE the list'"));
+        Assert.True(TableHandler.CheckForSqlInjection("table of contents"));
+        Assert.True(TableHandler.CheckForSqlInjection("rows to insert"));
+        Assert.True(TableHandler.CheckForSqlInjection("@@name"));
+        Assert.False(TableHandler.CheckForSqlInjection("name = 'The executive character'"));
+    }
 }
