@@ -343,6 +343,7 @@ namespace ZallaFen
                     return CSqlBool(vVal, database);
                 case DataTypes.enuSDTypeCodes.TypeString:
                 case DataTypes.enuSDTypeCodes.TypeUCaseString:
+                case DataTypes.enuSDTypeCodes.TypeMemo:
                     string sVal = "";
                     // A null value becomes the empty literal '' here, not SQL NULL.
                     if (vVal != null)
@@ -498,7 +499,7 @@ namespace ZallaFen
                 case DataTypes.enuSDTypeCodes.TypeEncryptedString:
                     return 36;
                 case DataTypes.enuSDTypeCodes.TypeUInt64:
-                    return 12;
+                    return 30;
                 default:
                     return 0;
             }
@@ -538,6 +539,8 @@ namespace ZallaFen
                     return DataTypes.enuSDTypeCodes.TypeMemo;
                 case 29:
                     return DataTypes.enuSDTypeCodes.TypeDateTimeOrNull;
+                case 30:
+                    return DataTypes.enuSDTypeCodes.TypeUInt64;
                 case 36:
                     return DataTypes.enuSDTypeCodes.TypeEncryptedString;
                 default:

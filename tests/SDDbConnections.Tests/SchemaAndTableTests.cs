@@ -136,4 +136,13 @@ public class SchemaAndTableTests
         Assert.True(TableHandler.CheckForSqlInjection("@@name"));
         Assert.False(TableHandler.CheckForSqlInjection("name = 'The executive character'"));
     }
+
+    /// <summary>The bit type keeps its own int code, and a memo value is written as a quoted literal.</summary>
+    [Fact]
+    public void Bit_type_code_round_trips_and_memo_is_quoted()
+    {
+        var bit = DataTypes.enuSDTypeCodes.TypeUInt64;
+        Assert.Equal(bit, DataHandlerExtensions.CInt2SDType(DataHandlerExtensions.CSDType2Int(bit)));
+        Assert.Equal("'O''Neil'", DataHandlerExtensions.CSqlVal("O'Neil", DataTypes.enuSDTypeCodes.TypeMemo, DataHandlerExtensions.SupportedDatabases.PostgreSQL));
+    }
 }
