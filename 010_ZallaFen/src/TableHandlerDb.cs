@@ -161,10 +161,10 @@ namespace ZallaFen
                                 break;
                             case DataHandlerExtensions.SupportedDatabases.PostgreSQL:
                                 sSQL = "SELECT tgname AS trigger_name, relname AS table_name, " +
-                                      "CASE WHEN tgtype = 'INSERT' Then 1 else 0 end as isinsert, " +
-                                      "CASE WHEN tgtype = 'UPDATE' Then 1 else 0 end as isupdate, " +
-                                      "CASE WHEN tgtype = 'DELETE' Then 1 else 0 end as isdelete " +
-                                      "FROM pg_trigger INNER JOIN pg_class ON tgrelid = pg_class.oid WHERE relname='" + SqlEscape(Tablename) + "'";
+                                      "CASE WHEN tgtype & 4 <> 0 Then 1 else 0 end as isinsert, " +
+                                      "CASE WHEN tgtype & 16 <> 0 Then 1 else 0 end as isupdate, " +
+                                      "CASE WHEN tgtype & 8 <> 0 Then 1 else 0 end as isdelete " +
+                                      "FROM pg_trigger INNER JOIN pg_class ON tgrelid = pg_class.oid WHERE NOT tgisinternal AND relname='" + SqlEscape(Tablename) + "'";
                                 break;
                             case DataHandlerExtensions.SupportedDatabases.SQLite:
                                 sSQL = "SELECT name AS trigger_name, tbl_name AS table_name, " +
@@ -251,8 +251,9 @@ namespace ZallaFen
                 {
                     String sSQL = "SELECT MAX(" + PrimaryKeyName + ") FROM " + Tablename;
                     cmdTest = _conDb.CreateCommand();
+                    cmdTest.Transaction = mTransaction;
                     cmdTest.CommandText = sSQL;
-                    int nResult = Convert.ToInt32(cmdTest.ExecuteScalar());
+                    int nResult = DataHandlerBase.CInt(cmdTest.ExecuteScalar());
                     if (nResult == 0)
                     {
                         return 1;
@@ -270,6 +271,7 @@ namespace ZallaFen
                 finally
                 {
                     if (cmdTest != null) cmdTest.Cancel();
+                    if (cmdTest != null) cmdTest.Dispose();
                 }
             }
         }
@@ -424,14 +426,15 @@ namespace ZallaFen
                         case DataTypes.enuSDTypeCodes.TypeInt64:
                         case DataTypes.enuSDTypeCodes.TypeInt16:
                         case DataTypes.enuSDTypeCodes.TypeUInt64:
-                            sSQL = sSQL + " AND ID <> " + DataHandlerBase.CLong(sExcludedId);
+                            sSQL = sSQL + " AND " + sPrimaryKey + " <> " + DataHandlerBase.CLong(sExcludedId);
                             break;
                         default:
-                            sSQL = sSQL + " AND ID <> '" + SqlEscape(sExcludedId) + "'";
+                            sSQL = sSQL + " AND " + sPrimaryKey + " <> '" + SqlEscape(sExcludedId) + "'";
                             break;
                     }
                 }
                 cmdTest = _conDb.CreateCommand();
+                cmdTest.Transaction = mTransaction;
                 cmdTest.CommandText = sSQL;
                 long lResult = DataHandlerBase.CLong(cmdTest.ExecuteScalar());
                 int iResult = 0;
@@ -456,6 +459,7 @@ namespace ZallaFen
             finally
             {
                 if (cmdTest != null) cmdTest.Cancel();
+                if (cmdTest != null) cmdTest.Dispose();
             }
         }
 
@@ -744,6 +748,7 @@ namespace ZallaFen
             }
             catch (Exception)
             {
+                field.Val = DBNull.Value;
             }
         }
 

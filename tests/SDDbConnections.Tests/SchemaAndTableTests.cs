@@ -145,4 +145,42 @@ public class SchemaAndTableTests
         Assert.Equal(bit, DataHandlerExtensions.CInt2SDType(DataHandlerExtensions.CSDType2Int(bit)));
         Assert.Equal("'O''Neil'", DataHandlerExtensions.CSqlVal("O'Neil", DataTypes.enuSDTypeCodes.TypeMemo, DataHandlerExtensions.SupportedDatabases.PostgreSQL));
     }
+
+    /// <summary>PostgreSQL: a table's own triggers are found from the type bits; those of a foreign key are not counted.</summary>
+    [Fact]
+    public void PostgreSQL_triggers_are_read_from_the_type_bits()
+    {
+        using var con = Open("pg");
+        Exec(con, "DROP TABLE IF EXISTS trig_item");
+        Exec(con, "CREATE TABLE trig_item (id INTEGER NOT NULL PRIMARY KEY, parent INTEGER NULL REFERENCES trig_item (id))");
+        Exec(con, "CREATE OR REPLACE FUNCTION trig_item_fn() RETURNS trigger LANGUAGE plpgsql AS 'BEGIN RETURN OLD; END'");
+        Exec(con, "CREATE TRIGGER trig_item_del BEFORE DELETE ON trig_item FOR EACH ROW EXECUTE FUNCTION trig_item_fn()");
+        var th = new TableHandlerDb(con);
+        th.Init("trig_item");
+        Assert.Equal((false, false, true), (th.HasInsertTrigger, th.HasUpdateTrigger, th.HasDeleteTrigger));
+    }
+
+    /// <summary>The next and the largest numeric id: 1 on an empty table, then with the rows of an open transaction, on a key not named ID.</summary>
+    [Fact]
+    public void Next_and_max_id_on_an_empty_table_and_inside_a_transaction()
+    {
+        using var con = Open("mysql");
+        Exec(con, "DROP TABLE IF EXISTS num_item");
+        Exec(con, "CREATE TABLE num_item (num INTEGER NOT NULL PRIMARY KEY, v VARCHAR(10) NULL)");
+        var th = new TableHandlerDb(con);
+        th.Init("num_item");
+        Assert.Equal(1, th.NextIdAuto);
+
+        using var tx = con.BeginTransaction();
+        th.Transaction = tx;
+        foreach (int id in new[] { 5, 7 })
+        {
+            th.Add();
+            th.FieldValSet("num", id);
+            th.Update();
+        }
+        Assert.Equal(8, th.NextIdAuto);
+        Assert.Equal(5, th.MaxNumericId("7"));
+        tx.Rollback();
+    }
 }
