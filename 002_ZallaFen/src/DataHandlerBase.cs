@@ -713,7 +713,7 @@ namespace ZallaFen
                 case DataTypes.enuSDTypeCodes.TypeEncryptedString:
                     return 36;
                 case DataTypes.enuSDTypeCodes.TypeUInt64:
-                    return 12;
+                    return 30;
                 default:
                     return 0;
             }//switch
@@ -753,6 +753,8 @@ namespace ZallaFen
                     return DataTypes.enuSDTypeCodes.TypeMemo;
                 case 29:
                     return DataTypes.enuSDTypeCodes.TypeDateTimeOrNull;
+                case 30:
+                    return DataTypes.enuSDTypeCodes.TypeUInt64;
                 case 36:
                     return DataTypes.enuSDTypeCodes.TypeEncryptedString;
                 default:
