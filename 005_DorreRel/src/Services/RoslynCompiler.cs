@@ -72,8 +72,8 @@ namespace DorreRel.Services
 
         /// <summary>
         /// When EmitToMemory is false and OutputPath is blank, OutputPath is set to AssemblyName
-        /// plus ".exe" or ".dll" and stays set for later calls. FileMode.Create overwrites an
-        /// existing file, which may hold partial output if emit fails.
+        /// plus ".exe" or ".dll" and stays set for later calls. The file is written only when emit
+        /// succeeds; an existing file is then overwritten.
         /// </summary>
         public CompilationResult Compile()
         {
@@ -92,8 +92,10 @@ namespace DorreRel.Services
             {
                 if (string.IsNullOrWhiteSpace(OutputPath))
                     OutputPath = AssemblyName + (OutputKind == OutputKind.ConsoleApplication ? ".exe" : ".dll");
-                using var fs = new FileStream(OutputPath, FileMode.Create);
-                emitResult = compilation.Emit(fs);
+                // Emitted to memory first, so a failed build leaves an earlier output file intact.
+                emitResult = compilation.Emit(ms);
+                if (emitResult.Success)
+                    File.WriteAllBytes(OutputPath, ms.ToArray());
             }
 
             // Hidden diagnostics are dropped, so warnings and info still appear even when Success
