@@ -1,5 +1,6 @@
 using System.Data;
 using System.Reflection;
+using DorreRel.Forms;
 using DorreRel.Helpers;
 using DorreRel.Services;
 using Microsoft.CodeAnalysis;
@@ -9,8 +10,9 @@ using RaltaVik.Mcp;
 namespace DorreRel.Tests
 {
     /// <summary>
-    /// The deploy window's steps without the window: SDK detection for the EXE build, the syntax
-    /// check of Validate and the tool DLL that Roslyn builds under Mono.
+    /// The deploy window's steps, mostly without the window: SDK detection for the EXE build, the
+    /// syntax check of Validate, the tool DLL that Roslyn builds under Mono, and publish output
+    /// that arrives after the window closed.
     /// </summary>
     public class DeployTests
     {
@@ -79,6 +81,17 @@ namespace DorreRel.Tests
                 Assert.Contains("mscorlib.dll", deps);
             }
             finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
+        public void Publish_output_after_the_window_closed_is_dropped()
+        {
+            // A closed window has no handle; a running dotnet publish still reports lines from a worker thread.
+            var form = new frmMCPDeploy();
+            form.Show();
+            form.Close();
+            var write = typeof(frmMCPDeploy).GetMethod("WriteOutput", BindingFlags.NonPublic | BindingFlags.Instance)!;
+            Task.Run(() => write.Invoke(form, new object[] { "Build succeeded." })).Wait();
         }
     }
 }

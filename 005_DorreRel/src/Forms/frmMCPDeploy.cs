@@ -379,6 +379,11 @@ namespace DorreRel.Forms
         /// </summary>
         private void WriteOutput(string message)
         {
+            // Once the window is closed the box has no handle to invoke on, while a running
+            // publish still sends its lines; they are dropped then.
+            if (!lstOutput.IsHandleCreated)
+                return;
+
             if (lstOutput.InvokeRequired)
             {
                 lstOutput.Invoke(new Action(() =>
