@@ -676,7 +676,7 @@ namespace DorreRel.Forms
         {
             try
             {
-                FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
+                using FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
 
                 if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
                 {

@@ -84,7 +84,8 @@ namespace DorreRel.Forms
         {
             try
             {
-                new frmSettingsDialog().ShowDialog(this);
+                using (var settingsDialog = new frmSettingsDialog())
+                    settingsDialog.ShowDialog(this);
 
                 // The dialog may have changed theme or language, so everything that depends on
                 // them is reapplied after it closes. Tooltips and title are rebuilt last so they
@@ -129,7 +130,8 @@ namespace DorreRel.Forms
                 // Clears schema state left over from an earlier project before the project window
                 // opens.
                 AppSettings.Current.ResetSchemaAnalyzer();
-                new frmMCPProject(config).ShowDialog(this);
+                using (var project = new frmMCPProject(config))
+                    project.ShowDialog(this);
             }
             catch (Exception ex)
             {
@@ -153,7 +155,8 @@ namespace DorreRel.Forms
                 if (config != null)
                 {
                     AppSettings.Current.ResetSchemaAnalyzer();
-                    new frmMCPProject(config).ShowDialog(this);
+                    using (var project = new frmMCPProject(config))
+                        project.ShowDialog(this);
                 }
             }
             catch (Exception ex)
@@ -168,7 +171,8 @@ namespace DorreRel.Forms
                 // This flag is cleared every time deploy is opened, before the deploy window is
                 // shown.
                 AppSettings.Current.IsDemoVersion = false;
-                new frmMCPDeploy().ShowDialog(this);
+                using (var deploy = new frmMCPDeploy())
+                    deploy.ShowDialog(this);
             }
             catch (Exception ex)
             {
