@@ -58,12 +58,12 @@ namespace RaltaVik.Tests
                 {
                     SDDBConnection.EnsureOpen(con);
                     using var cmd = con.CreateCommand();
-                    cmd.CommandText = "CREATE TABLE Products (Id INTEGER PRIMARY KEY, Name TEXT, Price REAL); INSERT INTO Products VALUES (1, 'Apple', 1.5), (2, 'Pear', 2.25), (3, 'Plum', 0.75);";
+                    cmd.CommandText = "CREATE TABLE Products (Id INTEGER PRIMARY KEY, Name TEXT, Price REAL); INSERT INTO Products VALUES (1, 'Apple', 1.5), (2, 'Pear', 2.25), (3, 'Plum', 0.75), (5000000000, 'Kiwi', 0.5);";
                     cmd.ExecuteNonQuery();
                 }
                 config.Functions.Add(Function("cheap_products", "SELECT Id, Name, Price FROM Products WHERE Price < @max ORDER BY Id",
                     new[] { P("max", DbType.Double) }, P("Id", DbType.Int64), P("Name", DbType.String), P("Price", DbType.Double)));
-                config.Functions.Add(Function("product_name", "SELECT Name FROM Products WHERE Id = @id", new[] { P("id", DbType.Int32) }, P("Name", DbType.String)));
+                config.Functions.Add(Function("product_name", "SELECT Name FROM Products -- by key\r\nWHERE Id = @id", new[] { P("id", DbType.Int32) }, P("Name", DbType.String)));
                 config.Functions.Add(Function("add_product", "INSERT INTO Products (Name, Price) VALUES (@name, @price)", new[] { P("name", DbType.String), P("price", DbType.Double) }));
                 string jcfg = Path.Combine(root, "shop.jcfg");
                 config.ToJSON(jcfg);
@@ -106,7 +106,7 @@ namespace RaltaVik.Tests
                         Assert.Contains($"\"name\":\"{tool}\"", list);
                     server.StandardInput.WriteLine("{\"jsonrpc\":\"2.0\",\"id\":3,\"method\":\"tools/call\",\"params\":{\"name\":\"cheap_products\",\"arguments\":{\"max\":2.0}}}");
                     var rows = Await(3).Replace("\\u0022", "\"");
-                    Assert.Contains("{\"id\":1,\"name\":\"Apple\",\"price\":1.5},{\"id\":3,\"name\":\"Plum\",\"price\":0.75}", rows);
+                    Assert.Contains("{\"id\":1,\"name\":\"Apple\",\"price\":1.5},{\"id\":3,\"name\":\"Plum\",\"price\":0.75},{\"id\":5000000000,\"name\":\"Kiwi\",\"price\":0.5}", rows);
                     Assert.DoesNotContain("Pear", rows);
                     server.StandardInput.WriteLine("{\"jsonrpc\":\"2.0\",\"id\":4,\"method\":\"tools/call\",\"params\":{\"name\":\"product_name\",\"arguments\":{\"id\":2}}}");
                     Assert.Contains("\"text\":\"Pear\"", Await(4));

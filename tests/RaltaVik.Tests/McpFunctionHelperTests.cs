@@ -50,6 +50,13 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
+        public void ExtractInputParameters_ListsARepeatedParameterOnce()
+        {
+            var f = new McpFunction { SqlQuery = "SELECT Name FROM Products WHERE Price > @min OR (Id = @id AND Price = @min)" };
+            Assert.Equal(new[] { "min:Decimal", "id:Int64" }, McpFunctionHelper.ExtractInputParameters(f, Schema()).Select(p => $"{p.Name}:{p.Type}"));
+        }
+
+        [Fact]
         public void ByteTimeAndBinaryColumns_GetTheirDbType()
         {
             var schema = new List<DbTable> { new DbTable { TableName = "t", Columns = new List<DbColumn>
@@ -118,7 +125,7 @@ namespace RaltaVik.Tests
             var code = McpFunctionHelper.GetFunctionCSharpCode(f, new McpDBConnection());
             Assert.Contains("[McpServerTool(Name = \"find_product\")]", code);
             Assert.Contains("public static List<find_product_ReturnFields> find_product (int id)", code);
-            Assert.Contains("string sSql = @\"SELECT Name, Active, Weight FROM Products WHERE Name = \"\"x\"\" OR Id = @id\";", code);
+            Assert.Contains("string sSql = @\"SELECT Name, Active, Weight FROM Products\r\nWHERE Name = \"\"x\"\" OR Id = @id\";", code);
             Assert.Contains("p_id.DbType = DbType.Int32;", code);
             Assert.Contains("item.Active = DataHandlerBase.CBoolean(reader[1]);", code);
             Assert.Contains("item.Weight = DataHandlerBase.CFloat(reader[2]);", code);

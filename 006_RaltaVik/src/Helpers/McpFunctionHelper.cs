@@ -152,6 +152,8 @@ namespace RaltaVik.Helpers
                     foreach (Match match in matchCollection)
                     {
                         var name = match.Groups[1].Value;
+                        if (parameters.Any(p => p.Name == name))
+                            continue;
                         var regexField = new Regex($@"(?:^|\s|,|\()\s*(?:(\w+)\.)?(\w+)\s*(?:=|<>|!=|<=|>=|<|>|IN\s*\(|LIKE)\s*@{name}(?:\s|,|$|\))", RegexOptions.IgnoreCase);
                         var fieldMatch = regexField.Match(function.SqlQuery);
 
@@ -254,7 +256,7 @@ namespace RaltaVik.Helpers
 
             functionCode.AppendLine("        if (ZaldeVel.Instance.Connection != null)");
             functionCode.AppendLine("        {");
-            string sql = function.SqlQuery.Replace("\"","\"\"").Replace("\r\n", " ").Replace("\r", " ").Replace("\n", " ");
+            string sql = function.SqlQuery.Replace("\"","\"\"");
             functionCode.AppendLine($"            string sSql = @\"{sql}\";");
             functionCode.AppendLine("            IDbCommand command = ZaldeVel.Instance.Connection.CreateCommand();");
             functionCode.AppendLine("            command.CommandText = sSql;");
@@ -343,8 +345,9 @@ namespace RaltaVik.Helpers
                     return "string";
                 case DbType.Int16:
                 case DbType.Int32:
-                case DbType.Int64:
                     return "int";
+                case DbType.Int64:
+                    return "long";
                 case DbType.Boolean:
                     return "bool";
                 case DbType.DateTime:
@@ -379,8 +382,9 @@ namespace RaltaVik.Helpers
                     return "CString";
                 case DbType.Int16:
                 case DbType.Int32:
-                case DbType.Int64:
                     return "CInt";
+                case DbType.Int64:
+                    return "CLong";
                 case DbType.Boolean:
                     return "CBoolean";
                 case DbType.DateTime:
