@@ -131,6 +131,18 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
+        public void BulkCollection_NewtonsoftWritesItsItems_AndBulkOperationsRaiseCount()
+        {
+            var c = new BulkObservableCollection<int>(new[] { 1, 2 });
+            Assert.Equal("[1,2]", Newtonsoft.Json.JsonConvert.SerializeObject(c));
+            Assert.Equal(new[] { 3, 4 }, Newtonsoft.Json.JsonConvert.DeserializeObject<BulkObservableCollection<int>>("[3,4]"));
+            var changed = new List<string>();
+            ((System.ComponentModel.INotifyPropertyChanged)c).PropertyChanged += (s, e) => changed.Add(e.PropertyName!);
+            c.AddRange(new[] { 5 });
+            Assert.Equal(new[] { "Count", "Item[]" }, changed);
+        }
+
+        [Fact]
         public void SqlKeywords_AllJoinsEveryGroup()
         {
             var k = SqlKeywords.Instance;

@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.ComponentModel;
 using System.Collections.ObjectModel;
 using Newtonsoft.Json;
 using System.Text.Json.Serialization;
@@ -6,7 +7,7 @@ using System.Text.Json.Serialization;
 
 namespace RaltaVik.Helpers
 {
-    [Newtonsoft.Json.JsonObject]
+    [Newtonsoft.Json.JsonArray]
     public class BulkObservableCollection<T> : ObservableCollection<T>
     {
         private bool _suppressNotification;
@@ -38,6 +39,8 @@ namespace RaltaVik.Helpers
                 _suppressNotification = false;
                 if (_hasChangesWhileSuspended)
                 {
+                    OnPropertyChanged(new PropertyChangedEventArgs("Count"));
+                    OnPropertyChanged(new PropertyChangedEventArgs("Item[]"));
                     OnCollectionChanged(new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Reset));
                     _hasChangesWhileSuspended = false;
                 }
