@@ -143,6 +143,21 @@ namespace RaltaVik.Tests
         }
 
         [Fact]
+        public void ConnectionHelper_ReportsWhyTheConnectionCannotBeMade()
+        {
+            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".jcfg");
+            try
+            {
+                var config = Config(1);
+                config.DBConnection.ConnectionString = "Data Sorce=/tmp/shop.db";
+                config.ToJSON(file);
+                ZaldeVel.Initialize(file);
+                Assert.IsType<ArgumentException>(Assert.Throws<InvalidOperationException>(() => ZaldeVel.Instance.Connection).InnerException);
+            }
+            finally { File.Delete(file); }
+        }
+
+        [Fact]
         public void SqlKeywords_AllJoinsEveryGroup()
         {
             var k = SqlKeywords.Instance;

@@ -82,8 +82,9 @@ namespace RaltaVik.Helpers
                     _connection = SDDBConnection.GetConnection(_config.DBConnection.ConnectionString, _config.DBConnection.ConnectionType);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new InvalidOperationException("Failed to create the database connection.", ex);
             }
         }
 
