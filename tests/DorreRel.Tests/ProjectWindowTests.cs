@@ -84,5 +84,40 @@ namespace DorreRel.Tests
             }
             finally { AppSettings.Current.ResetSchemaAnalyzer(); con.Close(); }
         }
+
+        /// <summary>Accept in a function dialog opened without a function warns and keeps the dialog open.</summary>
+        [Fact]
+        public void Function_dialog_without_a_function_warns_on_accept()
+        {
+            using var form = new frmMCPFunction(new McpConfig(), null!);
+            form.Show();
+            var warned = false;
+            using var timer = new System.Windows.Forms.Timer { Interval = 300 };
+            timer.Tick += (s, e) => { foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList()) { warned = true; box.Close(); } };
+            timer.Start();
+            ((Button)form.Controls.Find("btnAccept", true).Single()).PerformClick();
+            Assert.True(warned);
+            Assert.NotEqual(DialogResult.OK, form.DialogResult);
+        }
+
+        /// <summary>Windows authentication for MS SQL gives a trusted connection without the typed user.</summary>
+        [Fact]
+        public void Database_dialog_builds_a_trusted_connection_for_windows_authentication()
+        {
+            using var form = new frmDatabaseDialog();
+            form.Show();
+            ((ComboBox)form.Controls.Find("cmbDatabase", true).Single()).SelectedItem = "MSSQL";
+            form.Controls.Find("txtServer", true)[0].Text = "db.local";
+            form.Controls.Find("txtDatabase", true)[0].Text = "shop";
+            form.Controls.Find("txtUsername", true)[0].Text = "sa";
+            ((CheckBox)form.Controls.Find("chkWindowsAuthentication", true).Single()).Checked = true;
+            // Lets the connection test that ticking starts finish while the form is open.
+            var button = form.Controls.Find("btnTestConnection", true).Single();
+            for (var i = 0; i < 80 && button.BackColor == System.Drawing.Color.Gold; i++) { Application.DoEvents(); Thread.Sleep(100); }
+            var con = (IDbConnection)typeof(frmDatabaseDialog).GetMethod("GetConnectionFromForm", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)!.Invoke(form, null);
+            Assert.True(SDDBConnection.IsTrustedConnection(con));
+            Assert.Equal("", SDDBConnection.GetUserName(con));
+            form.Close();
+        }
     }
 }

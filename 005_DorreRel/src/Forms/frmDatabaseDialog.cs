@@ -109,8 +109,11 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
                     case SupportedDatabases.MSSQL:
                     case SupportedDatabases.DB2:
                         connectionType = SDDBConnection.DBConnectionType.Odbc;
+                        // Windows authentication (MS SQL only) passes no user, so the string gets a trusted connection.
+                        var windowsAuthentication = dbType == SupportedDatabases.MSSQL && chkWindowsAuthentication.Checked;
                         connectionString = SDDBConnection.GetConnectionString(connectionType, dbType,
-                            txtDatabase.Text, txtServer.Text, txtUsername.Text, txtPassword.Text, txtPort.Text, string.Empty);
+                            txtDatabase.Text, txtServer.Text, windowsAuthentication ? string.Empty : txtUsername.Text,
+                            windowsAuthentication ? string.Empty : txtPassword.Text, txtPort.Text, string.Empty);
 
                         break;
 

@@ -161,6 +161,12 @@ namespace DorreRel.Forms
 
         private void btnAccept_Click(object sender, EventArgs e)
         {
+            if (_function == null)
+            {
+                MessageBoxAdv.Show(this, SDTranslation.Strings.AppStrings.ConfigurationNotSet, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+
             // Passing true copies the form values and fills any empty parameter lists before the
             // output check below.
             AcceptFunctionFromForm(true);
