@@ -161,7 +161,7 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
         if (connection == null) return;
 
         // --- cache guard ---
-        if (string.Equals(connection.ConnectionString, _lastTestedConnectionString, StringComparison.OrdinalIgnoreCase))
+        if (string.Equals(connection.ConnectionString, _lastTestedConnectionString, StringComparison.Ordinal))
             return;
 
         // cancel previous test
@@ -424,6 +424,8 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
     /// </summary>
     private void btnTestConnection_Click(object sender, EventArgs e)
     {
+        // The button always tests again, so the cache guard is cleared first.
+        _lastTestedConnectionString = null;
         AcceptDbConnectionFromForm();
     }
 

@@ -204,7 +204,8 @@ namespace DorreRel.Forms
                     _function.InputParameters = McpFunctionHelper.ExtractInputParameters(_function, AppSettings.Current.SchemaList);
                 }
 
-                new frmMCPParameters(_function, true).ShowDialog(this);
+                using var dialog = new frmMCPParameters(_function, true);
+                dialog.ShowDialog(this);
             }
             catch (Exception ex)
             {
@@ -231,7 +232,8 @@ namespace DorreRel.Forms
                     _function.ReturnFields = McpFunctionHelper.ExtractReturnFields(_function, AppSettings.Current.SchemaList);
                 }
 
-                new frmMCPParameters(_function, false).ShowDialog(this);
+                using var dialog = new frmMCPParameters(_function, false);
+                dialog.ShowDialog(this);
             }
             catch (Exception ex)
             {
@@ -253,7 +255,8 @@ namespace DorreRel.Forms
                 // it currently reads in the editor.
                 AcceptFunctionFromForm();
 
-                new frmMCPFunctionTest(_config, _function).ShowDialog(this);
+                using var dialog = new frmMCPFunctionTest(_config, _function);
+                dialog.ShowDialog(this);
             }
             catch (Exception ex)
             {

@@ -124,6 +124,7 @@ namespace DorreRel.Forms
 
         private void btnTest_Click(object sender, EventArgs e)
         {
+            IDbConnection? con = null;
             try
             {
                 if (_function == null)
@@ -148,7 +149,7 @@ namespace DorreRel.Forms
                 // runs.
                 SetImages(null);
 
-                var con = SDDBConnection.GetConnection(_config.DBConnection.ConnectionString, _config.DBConnection.ConnectionType);
+                con = SDDBConnection.GetConnection(_config.DBConnection.ConnectionString, _config.DBConnection.ConnectionType);
                 if (con == null)
                 {
                     SetImages(false);
@@ -185,7 +186,8 @@ namespace DorreRel.Forms
             catch (Exception ex)
             {
                 // Every exception, including a connection or query error, marks the run as failed
-                // and shows its message.
+                // and shows its message. An opened connection is closed here too.
+                con?.Close();
                 SetImages(false);
                 MessageBoxAdv.Show(this, AppStrings.ErrorSavingFile + ": " + ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
