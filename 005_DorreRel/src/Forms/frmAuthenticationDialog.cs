@@ -30,6 +30,9 @@ namespace DorreRel.Forms
         private bool _isFormLoading = true;
         private CancellationTokenSource? _cts;
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public frmAuthenticationDialog(McpConfig config)
         {
             InitializeComponent();
@@ -445,7 +448,10 @@ namespace DorreRel.Forms
             FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
 
             // set title bar
-            FormHelpers.SetTitleBar(this, 0, Icon.FromHandle(AppImages.Authentication.GetHicon()));
+            var hIcon = AppImages.Authentication.GetHicon();
+            FormHelpers.SetTitleBar(this, 0, Icon.FromHandle(hIcon));
+            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
 
             // Combo-Box Items
             cmbAuthMethod.Items.Clear();

@@ -19,6 +19,9 @@ namespace DorreRel.Forms
         private bool _isFormLoading = true;
         private SqlIntellisenseProvider _sqlIntellisenseProvider = new SqlIntellisenseProvider();
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         /// <summary>
         /// The config is required and is only passed on to the test dialog; the function may be
         /// null, and in that case the fields keep their designer defaults.
@@ -119,7 +122,10 @@ namespace DorreRel.Forms
             // Set theme and translate form
             this.SetVisualTheme(AppSettings.Current.VisualTheme);
             this.TranslateForm(AppSettings.Current.Culture);
-            this.SetTitleBar(default, System.Drawing.Icon.FromHandle(AppImages.Settings.GetHicon()));
+            var hIcon = AppImages.Settings.GetHicon();
+            this.SetTitleBar(default, System.Drawing.Icon.FromHandle(hIcon));
+            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
 
             ////////
             //////// Setup Buttons and tooltips

@@ -14,6 +14,9 @@ public partial class frmMCPParameters: SfForm
     private McpFunction? _function = null;
 	private bool _isInputParameter = true;
 
+    [System.Runtime.InteropServices.DllImport("user32.dll")]
+    private static extern bool DestroyIcon(IntPtr hIcon);
+
     public frmMCPParameters(McpFunction function, bool isInput)
 	{
 		InitializeComponent();
@@ -100,7 +103,10 @@ public partial class frmMCPParameters: SfForm
     private void frmMCPParameters_Load(Object sender, EventArgs e)
     {
         BriraLio.Helpers.FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
-        BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, Icon.FromHandle((_isInputParameter ? Images.AppImages.Parameter : Images.AppImages.OutputParameter).GetHicon()));
+        var hIcon = (_isInputParameter ? Images.AppImages.Parameter : Images.AppImages.OutputParameter).GetHicon();
+        BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, Icon.FromHandle(hIcon));
+        // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+        FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
         BriraLio.Helpers.FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
 
 		// A 56 by 56 image leaves a small margin inside the 60 by 60 buttons set in the designer.

@@ -23,6 +23,9 @@ namespace DorreRel.Forms
         /// </summary>
         private bool _isFormLoading = true;
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public frmSettingsDialog()
         {
             InitializeComponent();
@@ -36,7 +39,10 @@ namespace DorreRel.Forms
         {
             FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
             FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
-            FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(SDTranslation.Images.AppImages.Settings.GetHicon()));
+            var hIcon = SDTranslation.Images.AppImages.Settings.GetHicon();
+            FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(hIcon));
+            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
             cmbLanguage.Items.Clear();
             cmbLanguage.ImageList = ImageHelper.GetImageListFromRessourceManager(LanguageImages.ResourceManager);
             foreach (var languageItem in Enum.GetNames(typeof(Languages.SupportedLanguages)))
