@@ -16,6 +16,9 @@ namespace DorreRel.Forms
         private McpFunction? _function;
         private McpConfig _config;
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public frmMCPFunctionTest(McpConfig config, McpFunction? function)
         {
             InitializeComponent();
@@ -106,7 +109,10 @@ namespace DorreRel.Forms
         private void frmMCPFunctionTest_Load(object sender, EventArgs e)
         {
             BriraLio.Helpers.FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
-            BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(AppImages.Validate.GetHicon()));
+            var hIcon = AppImages.Validate.GetHicon();
+            BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(hIcon));
+            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
             BriraLio.Helpers.FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
 
             btnTest.ImageSize = new System.Drawing.Size(56, 56);

@@ -22,6 +22,9 @@ namespace DorreRel.Forms
     {
         private McpConfig _config;
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool DestroyIcon(IntPtr hIcon);
+
         public frmMCPProject(McpConfig config)
         {
             InitializeComponent();
@@ -134,7 +137,10 @@ namespace DorreRel.Forms
         {
             this.SetVisualTheme(AppSettings.Current.VisualTheme);
             this.TranslateForm(AppSettings.Current.Culture);
-            this.SetTitleBar(0, Icon.FromHandle(AppImages.ServerEdit.GetHicon()));
+            var hIcon = AppImages.ServerEdit.GetHicon();
+            this.SetTitleBar(0, Icon.FromHandle(hIcon));
+            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
+            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
 
             Size size = new Size(56, 56);
             btnAdd.ImageSize = size;
