@@ -20,6 +20,7 @@ using System.Drawing;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using DorreRel.Helpers;
 
 namespace DorreRel.Forms
 {
@@ -29,9 +30,6 @@ namespace DorreRel.Forms
         private List<BasicUser> _basicUsers = new List<BasicUser>();
         private bool _isFormLoading = true;
         private CancellationTokenSource? _cts;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public frmAuthenticationDialog(McpConfig config)
         {
@@ -450,8 +448,7 @@ namespace DorreRel.Forms
             // set title bar
             var hIcon = AppImages.Authentication.GetHicon();
             FormHelpers.SetTitleBar(this, 0, Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
 
             // Combo-Box Items
             cmbAuthMethod.Items.Clear();

@@ -34,9 +34,6 @@ namespace DorreRel.Forms
         private CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
         private BuildType _lastSelectedBuildType = BuildType.DLL;
 
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
-
         public frmMCPDeploy()
         {
             InitializeComponent();
@@ -636,8 +633,7 @@ namespace DorreRel.Forms
             this.TranslateForm(AppSettings.Current.Culture);
             var hIcon = AppImages.ServerDeploy.GetHicon();
             this.SetTitleBar(0, Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
 
             Size gearIconSize = new Size(56, 56);
             Size iSfButtonSize = new Size(btnGenerate.Height - 4, btnGenerate.Height - 4);

@@ -9,6 +9,7 @@ using BriraLio.Helpers;
 using System.Text.Json;
 using RaltaVik.Helpers;
 using DorreRel.Services;
+using DorreRel.Helpers;
 
 namespace DorreRel.Forms
 {
@@ -18,9 +19,6 @@ namespace DorreRel.Forms
         private McpConfig _config;
         private bool _isFormLoading = true;
         private SqlIntellisenseProvider _sqlIntellisenseProvider = new SqlIntellisenseProvider();
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         /// <summary>
         /// The config is required and is only passed on to the test dialog; the function may be
@@ -124,8 +122,7 @@ namespace DorreRel.Forms
             this.TranslateForm(AppSettings.Current.Culture);
             var hIcon = AppImages.Settings.GetHicon();
             this.SetTitleBar(default, System.Drawing.Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
 
             ////////
             //////// Setup Buttons and tooltips

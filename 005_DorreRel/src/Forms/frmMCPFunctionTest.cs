@@ -8,6 +8,7 @@ using RaltaVik.Helpers;
 using ZallaFen.DBConnection;
 using SDTranslation.Images;
 using SDTranslation.Strings;
+using DorreRel.Helpers;
 
 namespace DorreRel.Forms
 {
@@ -15,9 +16,6 @@ namespace DorreRel.Forms
     {
         private McpFunction? _function;
         private McpConfig _config;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public frmMCPFunctionTest(McpConfig config, McpFunction? function)
         {
@@ -111,8 +109,7 @@ namespace DorreRel.Forms
             BriraLio.Helpers.FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
             var hIcon = AppImages.Validate.GetHicon();
             BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
             BriraLio.Helpers.FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
 
             btnTest.ImageSize = new System.Drawing.Size(56, 56);

@@ -6,6 +6,7 @@ using Images = SDTranslation.Images;
 using Syncfusion.Windows.Forms;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.WinForms.DataGrid;
+using DorreRel.Helpers;
 
 namespace DorreRel.Forms;
 
@@ -13,9 +14,6 @@ public partial class frmMCPParameters: SfForm
 {
     private McpFunction? _function = null;
 	private bool _isInputParameter = true;
-
-    [System.Runtime.InteropServices.DllImport("user32.dll")]
-    private static extern bool DestroyIcon(IntPtr hIcon);
 
     public frmMCPParameters(McpFunction function, bool isInput)
 	{
@@ -105,8 +103,7 @@ public partial class frmMCPParameters: SfForm
         BriraLio.Helpers.FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
         var hIcon = (_isInputParameter ? Images.AppImages.Parameter : Images.AppImages.OutputParameter).GetHicon();
         BriraLio.Helpers.FormHelpers.SetTitleBar(this, 0, Icon.FromHandle(hIcon));
-        // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-        FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+        this.DestroyIconOnClose(hIcon);
         BriraLio.Helpers.FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
 
 		// A 56 by 56 image leaves a small margin inside the 60 by 60 buttons set in the designer.

@@ -10,6 +10,7 @@ using Syncfusion.WinForms.DataGrid;
 using Syncfusion.WinForms.DataGrid.Events;
 using ZallaFen;
 using ZallaFen.DBConnection;
+using DorreRel.Helpers;
 
 namespace DorreRel.Forms
 {
@@ -21,9 +22,6 @@ namespace DorreRel.Forms
     public partial class frmMCPProject : SfForm
     {
         private McpConfig _config;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public frmMCPProject(McpConfig config)
         {
@@ -139,8 +137,7 @@ namespace DorreRel.Forms
             this.TranslateForm(AppSettings.Current.Culture);
             var hIcon = AppImages.ServerEdit.GetHicon();
             this.SetTitleBar(0, Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
 
             Size size = new Size(56, 56);
             btnAdd.ImageSize = size;

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using Syncfusion.Windows.Forms;
 using Syncfusion.WinForms.Controls;
 using Syncfusion.Windows.Forms.Tools;
+using DorreRel.Helpers;
 
 
 namespace DorreRel.Forms
@@ -22,9 +23,6 @@ namespace DorreRel.Forms
         /// ignore the selections made while populating them.
         /// </summary>
         private bool _isFormLoading = true;
-
-        [System.Runtime.InteropServices.DllImport("user32.dll")]
-        private static extern bool DestroyIcon(IntPtr hIcon);
 
         public frmSettingsDialog()
         {
@@ -41,8 +39,7 @@ namespace DorreRel.Forms
             FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
             var hIcon = SDTranslation.Images.AppImages.Settings.GetHicon();
             FormHelpers.SetTitleBar(this, 0, System.Drawing.Icon.FromHandle(hIcon));
-            // The icon does not own its handle: it is destroyed once the form has closed (user32 is Windows-only).
-            FormClosed += (s, a) => { if (Environment.OSVersion.Platform == PlatformID.Win32NT) DestroyIcon(hIcon); };
+            this.DestroyIconOnClose(hIcon);
             cmbLanguage.Items.Clear();
             cmbLanguage.ImageList = ImageHelper.GetImageListFromRessourceManager(LanguageImages.ResourceManager);
             foreach (var languageItem in Enum.GetNames(typeof(Languages.SupportedLanguages)))
