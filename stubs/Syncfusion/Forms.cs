@@ -1,5 +1,5 @@
 // Stand-in for the commercial Windows Forms UI library (Syncfusion namespaces), written from the
-// callers in 005 and 008: called members only, each built on the Windows Forms control it stands for.
+// callers in DorreRel and RalviNor: called members only, each built on the Windows Forms control it stands for.
 // This file: Syncfusion.Windows.Forms (themes, message box, rich tooltip) and Syncfusion.Drawing.
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
