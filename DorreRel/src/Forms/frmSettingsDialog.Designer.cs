@@ -251,7 +251,7 @@ namespace DorreRel.Forms
             this.Style.MdiChild.IconVerticalAlignment = System.Windows.Forms.VisualStyles.VerticalAlignment.Center;
             this.Text = "SettingsDialog";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmSettingsDialog_FormClosing);
-            this.Load += new System.EventHandler(frmDatabaseDialog_Load);
+            this.Load += new System.EventHandler(frmSettingsDialog_Load);
             this.HelpRequested += new System.Windows.Forms.HelpEventHandler(frmSettingsDialog_HelpRequested);
             ((System.ComponentModel.ISupportInitialize)(this.cmbLanguage)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.cmbStyle)).EndInit();

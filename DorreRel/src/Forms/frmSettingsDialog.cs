@@ -30,10 +30,7 @@ namespace DorreRel.Forms
             WindowStateManager.RestoreWindowState(this);
         }
 
-        /// <summary>
-        /// Wired to the Load event even though the name refers to a different dialog.
-        /// </summary>
-        private void frmDatabaseDialog_Load(object sender, EventArgs e)
+        private void frmSettingsDialog_Load(object sender, EventArgs e)
         {
             FormHelpers.SetVisualTheme(this, AppSettings.Current.VisualTheme);
             FormHelpers.TranslateForm(this, AppSettings.Current.Culture);
