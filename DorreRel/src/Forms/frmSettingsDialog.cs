@@ -50,13 +50,13 @@ namespace DorreRel.Forms
             txtPort.Text = AppSettings.Current.Port.ToString();
             txtServerPath.Text = AppSettings.Current.ServerPath;
 
-            string _visualTheme = AppSettings.Current.VisualTheme.ToString();
+            string visualTheme = AppSettings.Current.VisualTheme.ToString();
             cmbStyle.DataSource = Enum.GetNames(typeof(VisualTheme))
                               .Where(name => !name.Contains("Office2010") && name != "Managed")
                               .ToList();
             // Select after DataSource is set. A theme removed by the filter above matches no item,
             // which leaves the box without a selection.
-            cmbStyle.SelectedItem = _visualTheme;
+            cmbStyle.SelectedItem = visualTheme;
 
             btnLicense.ImageSize = new System.Drawing.Size(btnLicense.Height - 4, btnLicense.Height - 4);
             btnLicense.Image = SDTranslation.Images.IntellisenseImages.Key;
