@@ -46,10 +46,10 @@ namespace DorreRel.Forms
         private void SetupSQLEditor()
         {
             // Define font style for both editor and intellisense
-            var fontStyle = new System.Drawing.Font("Consolas", 14);
+            var editorFont = new System.Drawing.Font("Consolas", 14);
             // The popup uses a smaller font than the editor so that more entries fit in the 500 by
             // 300 choice list.
-            var intellisenseFontSize = new System.Drawing.Font("Consolas", 12);
+            var intellisenseFont = new System.Drawing.Font("Consolas", 12);
 
             // Layout is suspended while several font properties change, so the control re-measures
             // only once at ResumeLayout.
@@ -59,22 +59,22 @@ namespace DorreRel.Forms
             _sqlIntellisenseProvider.AttachToEditControl(sqlEditControl, AppSettings.Current.SchemaList);
             
             // Apply font to all editor areas - main text area and margins
-            sqlEditControl.UserMarginTextFont = fontStyle;
-            sqlEditControl.Font = fontStyle;
-            sqlEditControl.LineNumbersFont = fontStyle;
-            sqlEditControl.ColumnGuidesMeasuringFont = fontStyle;
-            sqlEditControl.WordWrapColumnMeasuringFont = fontStyle;
+            sqlEditControl.UserMarginTextFont = editorFont;
+            sqlEditControl.Font = editorFont;
+            sqlEditControl.LineNumbersFont = editorFont;
+            sqlEditControl.ColumnGuidesMeasuringFont = editorFont;
+            sqlEditControl.WordWrapColumnMeasuringFont = editorFont;
             
             // Configure intellisense popup appearance with proper font and size
             var appearance = new SqlIntellisenseAppearance
             {
-                Font = intellisenseFontSize,
+                Font = intellisenseFont,
                 ContextChoiceSize = new System.Drawing.Size(500, 300)
             };
             _sqlIntellisenseProvider.ConfigureContextChoiceAppearance(appearance);
             
             // Apply font through EditControlHelper for SQL language
-            sqlEditControl.ApplyFont(fontStyle, System.Drawing.FontStyle.Regular, "sql");
+            sqlEditControl.ApplyFont(editorFont, System.Drawing.FontStyle.Regular, "sql");
             
             sqlEditControl.ResumeLayout();
             sqlEditControl.Refresh();
