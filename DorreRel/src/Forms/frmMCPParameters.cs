@@ -176,8 +176,8 @@ public partial class frmMCPParameters: SfForm
 
             // SelectedItem can hold an object of another type, so it is checked again after the
             // cast.
-            McpFunctionParameter? obj = sfDataGrid1.SelectedItem as McpFunctionParameter;
-            if (obj == null)
+            McpFunctionParameter? parameter = sfDataGrid1.SelectedItem as McpFunctionParameter;
+            if (parameter == null)
             {
                 MessageBoxAdv.Show(this, Strings.AppStrings.NothingSelected, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -187,13 +187,13 @@ public partial class frmMCPParameters: SfForm
             {
                 // The Contains check makes a row that is no longer in the list a no-op instead of
                 // a removal.
-                if (_function.InputParameters.Contains(obj))
-                   _function.InputParameters.Remove(obj);
+                if (_function.InputParameters.Contains(parameter))
+                   _function.InputParameters.Remove(parameter);
             }
             else
             {
-                if (_function.ReturnFields.Contains(obj))
-                    _function.ReturnFields.Remove(obj);
+                if (_function.ReturnFields.Contains(parameter))
+                    _function.ReturnFields.Remove(parameter);
             }
         }
         catch (Exception ex)
