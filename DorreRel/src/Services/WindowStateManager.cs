@@ -255,8 +255,8 @@ namespace DorreRel.Services
                 var path = FilePath;
                 if (!File.Exists(path)) return new Dictionary<string, WindowStateInfo>(StringComparer.Ordinal);
 
-                var sw = File.ReadAllText(path, System.Text.Encoding.UTF8);
-                var dict = JsonSerializer.Deserialize<Dictionary<string, WindowStateInfo>>(sw, _jsonOptions);
+                var json = File.ReadAllText(path, System.Text.Encoding.UTF8);
+                var dict = JsonSerializer.Deserialize<Dictionary<string, WindowStateInfo>>(json, _jsonOptions);
                 if (dict == null) return new Dictionary<string, WindowStateInfo>(StringComparer.Ordinal);
 
                 return dict;
