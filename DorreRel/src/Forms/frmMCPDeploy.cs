@@ -558,10 +558,10 @@ namespace DorreRel.Forms
 
                 // Debug symbol files are removed from the whole package tree. A file that cannot
                 // be deleted stays there and does not stop the build.
-                string[] pdfFiles = Directory.GetFiles(OutputBasePath, "*.pdb", SearchOption.AllDirectories);
-                foreach (string pdfFile in pdfFiles)
+                string[] pdbFiles = Directory.GetFiles(OutputBasePath, "*.pdb", SearchOption.AllDirectories);
+                foreach (string pdbFile in pdbFiles)
                 {
-                    try { File.Delete(pdfFile); }
+                    try { File.Delete(pdbFile); }
                     catch { } // Ignorieren falls Datei noch in Verwendung
                 }
 
