@@ -247,17 +247,17 @@ namespace DorreRel.Forms
         {
             #region Checking installed SDK's
 
-            string[] sOutput = DotnetPublisher.InstalledDotnetSdk();
+            string[] installedSdks = DotnetPublisher.InstalledDotnetSdk();
 
             // A null or empty SDK list both mean no SDK could be found.
-            if (sOutput == null || (sOutput != null && sOutput.Length == 0))
+            if (installedSdks == null || (installedSdks != null && installedSdks.Length == 0))
             {
                 WriteOutput($"❌ {AppStrings.ErrorNoSDKInstalled}");
                 return false;
             }
 
             // Check if .NET 8/9/10 SDK is available
-            if (!DotnetPublisher.IsDotnet8SdkInstalled(sOutput) && !DotnetPublisher.IsDotnet9SdkInstalled(sOutput) && !DotnetPublisher.IsDotnet10SdkInstalled(sOutput))
+            if (!DotnetPublisher.IsDotnet8SdkInstalled(installedSdks) && !DotnetPublisher.IsDotnet9SdkInstalled(installedSdks) && !DotnetPublisher.IsDotnet10SdkInstalled(installedSdks))
             {
                 WriteOutput($"❌ {AppStrings.ErrorNoSDKInstalled}");
                 return false;
