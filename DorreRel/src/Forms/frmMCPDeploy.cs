@@ -609,16 +609,16 @@ namespace DorreRel.Forms
 
             foreach (var file in dir.GetFiles())
             {
-                string tempPath = Path.Combine(destDirName, file.Name);
-                file.CopyTo(tempPath, true);
+                string targetPath = Path.Combine(destDirName, file.Name);
+                file.CopyTo(targetPath, true);
             }
 
             if (copySubDirs)
             {
                 foreach (var subdir in dir.GetDirectories())
                 {
-                    string tempPath = Path.Combine(destDirName, subdir.Name);
-                    DirectoryCopy(subdir.FullName, tempPath, copySubDirs);
+                    string targetPath = Path.Combine(destDirName, subdir.Name);
+                    DirectoryCopy(subdir.FullName, targetPath, copySubDirs);
                 }
             }
         }
