@@ -418,7 +418,7 @@ namespace DorreRel.Forms
 
                 bool bIsServerBuild = SelectedBuildType == BuildType.ServerEXE;
 
-                string currentDir = AppDomain.CurrentDomain.BaseDirectory; ;
+                string currentDir = AppDomain.CurrentDomain.BaseDirectory;
 
                 string[] dllFiles = Directory.GetFiles(currentDir, "*.dll");
 
