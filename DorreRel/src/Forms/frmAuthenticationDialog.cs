@@ -323,9 +323,9 @@ namespace DorreRel.Forms
                 // Error".
                 var provider = AuthProviderFactory.Create(_config.AuthSettings);
 
-                var hasIssues = ValidateAuthConfiguration(_config.AuthSettings);
+                var issues = ValidateAuthConfiguration(_config.AuthSettings);
 
-                if (string.IsNullOrEmpty(hasIssues))
+                if (string.IsNullOrEmpty(issues))
                 {
                     btnTestAuthentication.BackColor = Color.LightGreen;
                     btnTestAuthentication.Text = AppStrings.ConfigurationValid;
@@ -335,7 +335,7 @@ namespace DorreRel.Forms
                 {
                     btnTestAuthentication.BackColor = Color.Orange;
                     btnTestAuthentication.Text = "Configuration Issues";
-                    TooltipHelper.SetTooltipInfo(sfToolTip1, btnTestAuthentication, hasIssues, AppImages.Info);
+                    TooltipHelper.SetTooltipInfo(sfToolTip1, btnTestAuthentication, issues, AppImages.Info);
                 }
             }
             catch (Exception ex)
