@@ -210,7 +210,7 @@ namespace DorreRel.Forms
             chkJwtValidateIssuer.Checked = authSettings.JwtValidateIssuer;
             chkJwtValidateAudience.Checked = authSettings.JwtValidateAudience;
             chkJwtValidateLifetime.Checked = authSettings.JwtValidateLifetime;
-            txtJwtClockSkew.IntegerValue = (long)authSettings.JwtClockSkewMinutes;
+            txtJwtClockSkew.IntegerValue = authSettings.JwtClockSkewMinutes;
 
             txtOAuth2Authority.Text = authSettings.OAuth2Authority;
             txtOAuth2ClientId.Text = authSettings.OAuth2ClientId;
