@@ -233,8 +233,8 @@ namespace DorreRel.Forms
 
             sfToolTip1.ThemeName = AppSettings.Current.VisualTheme.ToString();
 
-            var tt = TooltipHelper.SetTooltipInfo(sfToolTip1, btnAdd, AppStrings.Add);
-            tt = TooltipHelper.SetTooltipInfo(sfToolTip1, btnRemove, AppStrings.Delete);
+            TooltipHelper.SetTooltipInfo(sfToolTip1, btnAdd, AppStrings.Add);
+            TooltipHelper.SetTooltipInfo(sfToolTip1, btnRemove, AppStrings.Delete);
 
             // The columns must be set up before the first bind. With AutoGenerateColumns off, only
             // Username and PasswordDisplay appear, and UserObject stays hidden.
