@@ -90,9 +90,9 @@ public partial class frmDatabaseDialog : Syncfusion.WinForms.Controls.SfForm
             {
                 var connectionString = "";
                 var dbType = (SupportedDatabases)Enum.Parse(typeof(SupportedDatabases), cmbDatabase.SelectedItem.ToString());
-                // Zero until a case sets it. A type without a case leaves the string empty, so no
+                // None until a case sets it. A type without a case leaves the string empty, so no
                 // connection is built.
-                SDDBConnection.DBConnectionType connectionType = 0;
+                SDDBConnection.DBConnectionType connectionType = SDDBConnection.DBConnectionType.None;
 
                 switch (dbType)
                 {
