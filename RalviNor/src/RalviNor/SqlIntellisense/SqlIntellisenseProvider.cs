@@ -519,8 +519,8 @@ namespace RalviNor.SqlIntellisense
                         // off, unless column suggestions are off.
                         if (EnableColumnSuggestions)
                         {
-                            List<string> list = GetCurrentTableContext();
-                            AddColumnSuggestions(controller, list);
+                            List<string> tableNames = GetCurrentTableContext();
+                            AddColumnSuggestions(controller, tableNames);
                         }
                         break;
 
@@ -560,14 +560,14 @@ namespace RalviNor.SqlIntellisense
             {
                 if (controller.SelectedItem != null)
                 {
-                    string tag = DataHandlerBase.CString(controller.SelectedItem.ToolTip);
+                    string toolTip = DataHandlerBase.CString(controller.SelectedItem.ToolTip);
 
                     // Check if selected item is a function that needs parameters
-                    if (tag.StartsWith("SQL Function:"))
+                    if (toolTip.StartsWith("SQL Function:"))
                     {
                         // Offset 14 is the length of "SQL Function: " including the trailing
                         // space, the prefix written by AddFunctionSuggestions.
-                        string functionName = tag.Substring(14); // Remove "SQL Function: " prefix
+                        string functionName = toolTip.Substring(14); // Remove "SQL Function: " prefix
 
                         // Insert function with parentheses and cursor inside
                         editControl.InsertText(editControl.CurrentLine, editControl.CurrentColumn, "()");
@@ -958,10 +958,10 @@ namespace RalviNor.SqlIntellisense
                 {
                     if (match.Groups.Count > 1)
                     {
-                        string beforeClause = match.Groups[1].Value;
+                        string columnList = match.Groups[1].Value;
 
                         // Splitte bei Kommas
-                        string[] parts = beforeClause.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] parts = columnList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
 
                         foreach (string part in parts)
                         {
@@ -1005,8 +1005,8 @@ namespace RalviNor.SqlIntellisense
 
             // Entferne Aliases "AS ..."
             // Pattern: SPALTENNAME AS ALIAS → SPALTENNAME
-            string withoutAlias = @"^(.+?)\s+(?:AS\s+)?\w+$";
-            Match aliasMatch = Regex.Match(rawColumn, withoutAlias, RegexOptions.IgnoreCase);
+            string aliasPattern = @"^(.+?)\s+(?:AS\s+)?\w+$";
+            Match aliasMatch = Regex.Match(rawColumn, aliasPattern, RegexOptions.IgnoreCase);
             if (aliasMatch.Success)
             {
                 rawColumn = aliasMatch.Groups[1].Value.Trim();
@@ -1102,11 +1102,11 @@ namespace RalviNor.SqlIntellisense
 
                 var columnsFromTable = databaseSchema.Where(table => string.Equals(table.TableName, tableName, CaseSensitive ? StringComparison.CurrentCulture : StringComparison.CurrentCultureIgnoreCase)).SelectMany(table => table.Columns.Select(col => new { TableName = table.TableName, Column = col }));
 
-                foreach (var x in columnsFromTable.OrderBy(x => x.Column.ColumnName, StringComparer.Create(CultureInfo.CurrentCulture, !CaseSensitive)))
+                foreach (var entry in columnsFromTable.OrderBy(x => x.Column.ColumnName, StringComparer.Create(CultureInfo.CurrentCulture, !CaseSensitive)))
                 {
-                    string description = GetColumnDescription(x.Column);
+                    string description = GetColumnDescription(entry.Column);
 
-                    controller.Items.Add(x.Column.ColumnName, description, x.Column.IsPrimaryKey ? controller.Images["Key"] : controller.Images["Column"]);
+                    controller.Items.Add(entry.Column.ColumnName, description, entry.Column.IsPrimaryKey ? controller.Images["Key"] : controller.Images["Column"]);
                 }
             }
         }
