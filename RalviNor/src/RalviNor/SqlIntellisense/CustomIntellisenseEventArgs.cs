@@ -4,12 +4,12 @@ using System;
 namespace RalviNor.SqlIntellisense
 {
     /// <summary>
-    /// Provides data for the CustomIntellisenseRequested event.
+    /// Provides data for the CustomSuggestionRequested event.
     /// </summary>
     public class CustomIntellisenseEventArgs : EventArgs
     {
         /// <summary>
-        /// The context being processed (e.g. TableName, UpdateSetColumnValue).
+        /// The context being processed (e.g. TableName, ColumnName).
         /// </summary>
         public SqlContext Context { get; }
 
