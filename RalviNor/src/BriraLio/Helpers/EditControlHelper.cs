@@ -188,25 +188,25 @@ namespace BriraLio.Helpers
         public static ICollection GetList(EditControl editControl, List<string> formats)
         {
             ILexem dropper = FindDropper(editControl);
-            ArrayList list = new ArrayList();
-            if (dropper == null) return list;
+            ArrayList configs = new ArrayList();
+            if (dropper == null) return configs;
 
             foreach (IConfigLexem config in dropper.Config.SubLexems)
             {
                 if (formats == null || formats?.Count == 0)
                 {
-                    if (!list.Contains(config)) list.Add(config);
+                    if (!configs.Contains(config)) configs.Add(config);
                 }
                 else
                 {
-                    if (formats.Contains(config.Format.Name) && !list.Contains(config))
+                    if (formats.Contains(config.Format.Name) && !configs.Contains(config))
                     {
-                        list.Add(config);
+                        configs.Add(config);
                     }
                 }
             }
 
-            return list;
+            return configs;
         }
 
         /// <summary>
