@@ -939,7 +939,7 @@ namespace RalviNor.SqlIntellisense
             // Pattern 1: Extrahiere aus SELECT-Statement (case-insensitive)
             // "SELECT col1, col2 FROM" → [col1, col2]
             // "SELECT * FROM" → []
-            string[] selectPatterns = new[]
+            string[] columnPatterns = new[]
             {
                 // SELECT col1, col2, ... FROM
                 @"\bSELECT\s+(.+?)(?:\s+FROM|\s*$)",
@@ -951,7 +951,7 @@ namespace RalviNor.SqlIntellisense
                 @"(?:^|,|\s)(\w+)(?=\s*,|\s+FROM|\s*$)"
             };
 
-            foreach (string pattern in selectPatterns)
+            foreach (string pattern in columnPatterns)
             {
                 MatchCollection matches = Regex.Matches(lineText, pattern, RegexOptions.IgnoreCase);
                 foreach (Match match in matches)
