@@ -77,10 +77,10 @@ namespace ZallaFen
             }
         }
         /// <summary>
-        /// TableField2 is inserted unquoted as the fallback, so it must already be an SQL literal
+        /// ReplacementValue is inserted unquoted as the fallback, so it must already be an SQL literal
         /// or expression, such as the output of CSqlString or CSqlNum.
         /// </summary>
-        public static string IsNullCondition(string TableField, string TableField2, DataHandlerExtensions.SupportedDatabases DataBaseType)
+        public static string IsNullCondition(string TableField, string ReplacementValue, DataHandlerExtensions.SupportedDatabases DataBaseType)
         {
             string rtn = "";
             try
@@ -88,32 +88,32 @@ namespace ZallaFen
                 switch (DataBaseType)
                 {
                     case DataHandlerExtensions.SupportedDatabases.Access:
-                        rtn = "IIF(" + TableField + " Is NULL," + TableField2 + "," + TableField + ")";
+                        rtn = "IIF(" + TableField + " Is NULL," + ReplacementValue + "," + TableField + ")";
                         break;
                     case DataHandlerExtensions.SupportedDatabases.MSSQL:
                     case DataHandlerExtensions.SupportedDatabases.SQLite:
                     case DataHandlerExtensions.SupportedDatabases.SQLAzure:
-                        rtn = "ISNULL(" + TableField + ", " + TableField2 + ")";
+                        rtn = "ISNULL(" + TableField + ", " + ReplacementValue + ")";
                         break;
                     case DataHandlerExtensions.SupportedDatabases.MySQL:
                         // 小文字ので判定しているのは2022/03/29追加
                         if (TableField.StartsWith("`") || TableField.ToLower().Contains("select"))
                         {
                             // すでにコーテーションで囲まれているか、SQL文なら何もしない
-                            rtn = "IFNULL(" + TableField + ", " + TableField2 + ")";
+                            rtn = "IFNULL(" + TableField + ", " + ReplacementValue + ")";
                         }
                         else if (TableField.Contains("."))
                         {
                             string[] items = TableField.Split(".".ToCharArray());
-                            rtn = "IFNULL(" + items[0] + ".`" + items[1] + "`, " + TableField2 + ")";
+                            rtn = "IFNULL(" + items[0] + ".`" + items[1] + "`, " + ReplacementValue + ")";
                         }
                         else
                         {
-                            rtn = "IFNULL(`" + TableField + "`, " + TableField2 + ")";
+                            rtn = "IFNULL(`" + TableField + "`, " + ReplacementValue + ")";
                         }
                         break;
                     case DataHandlerExtensions.SupportedDatabases.PostgreSQL:
-                        rtn = "CASE " + TableField + " WHEN " + TableField + " IS NULL THEN " + TableField2 + " ELSE " + TableField + " END";
+                        rtn = "CASE " + TableField + " WHEN " + TableField + " IS NULL THEN " + ReplacementValue + " ELSE " + TableField + " END";
                         break;
                 }
 
