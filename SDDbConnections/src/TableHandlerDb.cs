@@ -479,17 +479,17 @@ namespace ZallaFen
 
         #region Procedures
 
-        private bool GetValueFromTriggerTable(string sValue)
+        private bool GetValueFromTriggerTable(string sColumn)
         {
             bool bResult = false;
             try
             {
-                DataTable dtTemp = Triggers;
-                if (dtTemp != null)
+                DataTable dtTriggers = Triggers;
+                if (dtTriggers != null)
                 {
-                    for (int i = 0; i < dtTemp.Rows.Count; i++)
+                    for (int i = 0; i < dtTriggers.Rows.Count; i++)
                     {
-                        if (DataHandlerBase.CBoolean(dtTemp.Rows[i][sValue])) bResult = true;
+                        if (DataHandlerBase.CBoolean(dtTriggers.Rows[i][sColumn])) bResult = true;
                     }
                 }
             }
