@@ -504,7 +504,7 @@ namespace ZallaFen
 
         public static bool CheckForSqlInjection(string SqlCommandText)
         {
-            bool bLike = false;
+            bool bInjection = false;
             string strComparison = " " + SqlCommandText.Replace("'","''").ToLowerInvariant() + " ";
             foreach (string badWord in sqlCheckList)
             {
@@ -519,7 +519,7 @@ namespace ZallaFen
                                 var strBefore = strComparison.Substring(i1 - 1, 1);
                                 var strAfter = strComparison.Substring(i1 + badWord.Length, 1);
                                 if (strBefore == @" " && strAfter == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "update":
                             var i2 = strComparison.IndexOf(badWord, badWord.Length);
@@ -528,7 +528,7 @@ namespace ZallaFen
                                 var strBefore2 = strComparison.Substring(i2 - 1, 1);
                                 var strAfter2 = strComparison.Substring(i2 + badWord.Length, 1);
                                 if (strBefore2 == @" " && strAfter2 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "delete":
                             var i3 = strComparison.IndexOf(badWord, badWord.Length);
@@ -537,7 +537,7 @@ namespace ZallaFen
                             var strBefore3 = strComparison.Substring(i3 - 1, 1);
                             var strAfter3 = strComparison.Substring(i3 + badWord.Length, 1);
                             if (strBefore3 == @" " && strAfter3 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "alter":
                             var i4 = strComparison.IndexOf(badWord, badWord.Length);
@@ -546,19 +546,19 @@ namespace ZallaFen
                             var strBefore4 = strComparison.Substring(i4 - 1, 1);
                             var strAfter4 = strComparison.Substring(i4 + badWord.Length, 1);
                             if (strBefore4 == @" " && strAfter4 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "@@":
                             var i5 = strComparison.IndexOf(badWord, StringComparison.OrdinalIgnoreCase);
                             var strBefore5 = strComparison.Substring(i5 - 1, 1);
                             if (strBefore5 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "@":
                             var i6 = strComparison.IndexOf(badWord, StringComparison.OrdinalIgnoreCase);
                             var strBefore6 = strComparison.Substring(i6 - badWord.Length, 1);
                             if (strBefore6 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         case "create":
                         case "table":
@@ -571,16 +571,16 @@ namespace ZallaFen
                             var strBefore7 = strComparison.Substring(i7 - 1, 1);
                             var strAfter7 = strComparison.Substring(i7 + badWord.Length, 1);
                             if (strBefore7 == @" " && strAfter7 == @" ")
-                                bLike = true;
+                                bInjection = true;
                             break;
                         default:
                             if (!char.IsLetter(badWord[0]) || Regex.IsMatch(strComparison, @"\b" + badWord + @"\b"))
-                                bLike = true;
+                                bInjection = true;
                             break;
                     }
                 }
             }
-            return bLike;
+            return bInjection;
         }
 
         //The difference between sqlReplace and sqlCheckList is primarly this: -
