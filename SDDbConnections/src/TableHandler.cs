@@ -153,9 +153,8 @@ namespace ZallaFen
 				{
 					if (sbParam.Length != 0)
 						sbParam.Append("|");
-					DataTypes.enuSDTypeCodes df = _arrFields[i].TypeCode;
 
-                    if (df == DataTypes.enuSDTypeCodes.TypeDecimal)
+					if (_arrFields[i].TypeCode == DataTypes.enuSDTypeCodes.TypeDecimal)
 					{
 						if (_arrFields[i].Fieldname.ToLower().Contains("price") || _arrFields[i].Fieldname.ToLower().Contains("quantity") || _arrFields[i].Fieldname.ToLower().Contains("weight"))
 							sbParam.Append(_arrFields[i].Fieldname + "=" + DataHandlerBase.FormatValue(_arrFields[i].Val, "#,####0.0000"));
