@@ -246,14 +246,14 @@ namespace ZallaFen
         {
             get
             {
-                IDbCommand cmdTest = null;
+                IDbCommand cmdMax = null;
                 try
                 {
                     String sSQL = "SELECT MAX(" + PrimaryKeyName + ") FROM " + Tablename;
-                    cmdTest = _conDb.CreateCommand();
-                    cmdTest.Transaction = mTransaction;
-                    cmdTest.CommandText = sSQL;
-                    int nResult = DataHandlerBase.CInt(cmdTest.ExecuteScalar());
+                    cmdMax = _conDb.CreateCommand();
+                    cmdMax.Transaction = mTransaction;
+                    cmdMax.CommandText = sSQL;
+                    int nResult = DataHandlerBase.CInt(cmdMax.ExecuteScalar());
                     if (nResult == 0)
                     {
                         return 1;
@@ -270,8 +270,8 @@ namespace ZallaFen
                 }
                 finally
                 {
-                    if (cmdTest != null) cmdTest.Cancel();
-                    if (cmdTest != null) cmdTest.Dispose();
+                    if (cmdMax != null) cmdMax.Cancel();
+                    if (cmdMax != null) cmdMax.Dispose();
                 }
             }
         }
@@ -398,7 +398,7 @@ namespace ZallaFen
         /// <summary>Get the maximal numeric id in the table.</summary>
         public int MaxNumericId(string sExcludedId)
         {
-            IDbCommand cmdTest = null;
+            IDbCommand cmdMax = null;
             try
             {
                 String sSQL;
@@ -433,10 +433,10 @@ namespace ZallaFen
                             break;
                     }
                 }
-                cmdTest = _conDb.CreateCommand();
-                cmdTest.Transaction = mTransaction;
-                cmdTest.CommandText = sSQL;
-                long lResult = DataHandlerBase.CLong(cmdTest.ExecuteScalar());
+                cmdMax = _conDb.CreateCommand();
+                cmdMax.Transaction = mTransaction;
+                cmdMax.CommandText = sSQL;
+                long lResult = DataHandlerBase.CLong(cmdMax.ExecuteScalar());
                 int iResult = 0;
                 if (lResult < Int32.MaxValue)
                 {
@@ -458,8 +458,8 @@ namespace ZallaFen
             }
             finally
             {
-                if (cmdTest != null) cmdTest.Cancel();
-                if (cmdTest != null) cmdTest.Dispose();
+                if (cmdMax != null) cmdMax.Cancel();
+                if (cmdMax != null) cmdMax.Dispose();
             }
         }
 
