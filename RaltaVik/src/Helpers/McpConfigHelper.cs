@@ -383,16 +383,16 @@ namespace RaltaVik.Helpers
             csprojFileContent += @" </ItemGroup>";
             csprojFileContent += @"
                   <ItemGroup>
-                    <Reference Include=""DravaTix"">
+                    <Reference Include=""SDBaseMain"">
                       <HintPath>..\SDBaseMain.dll</HintPath>
                     </Reference>
-                    <Reference Include=""EvteTia"">
+                    <Reference Include=""SDBaseMin"">
                       <HintPath>..\SDBaseMin.dll</HintPath>
                     </Reference>
-                    <Reference Include=""LanleFens"">
+                    <Reference Include=""SDDbConnections"">
                       <HintPath>..\SDDbConnections.dll</HintPath>
                     </Reference>
-                    <Reference Include=""LorreLia"">
+                    <Reference Include=""SDLanguageHandler"">
                       <HintPath>..\SDLanguageHandler.dll</HintPath>
                     </Reference>
                     <Reference Include=""RaltaVik"">
