@@ -276,7 +276,7 @@ namespace RaltaVik.Helpers
         {
             var sb = new StringBuilder();
             // Add using statements
-            sb.Append(GetProgramCSharpUsings(bUseAspNetCore).ToString());
+            sb.Append(GetProgramCSharpUsings(bUseAspNetCore));
 
             sb.AppendLine();
             // Add the main server code
@@ -303,7 +303,7 @@ namespace RaltaVik.Helpers
 
             var sb = new StringBuilder();
             // Add using statements
-            sb.Append(GetProgramCSharpUsings(bUseAspNetCore).ToString());
+            sb.Append(GetProgramCSharpUsings(bUseAspNetCore));
 
             sb.AppendLine();
             sb.AppendLine("namespace DalviVik");
@@ -422,7 +422,7 @@ namespace RaltaVik.Helpers
             }
 
             var sb = new StringBuilder();
-            sb.Append(GetProgramCSharpUsings(bUseAspNetCore).ToString());
+            sb.Append(GetProgramCSharpUsings(bUseAspNetCore));
             sb.AppendLine();
 
 
