@@ -126,7 +126,7 @@ namespace RaltaVik.Helpers
             ArgumentNullException.ThrowIfNull(function, nameof(function));
             if (function.ReturnFields == null || !function.ReturnFields.Any())
                 return string.Empty;
-            return "" + string.Join(", ", function.ReturnFields.Select(f => $"{f.Name} {f.Type.ToString()}"));
+            return string.Join(", ", function.ReturnFields.Select(f => $"{f.Name} {f.Type}"));
         }
 
         public static string GetFunctionInputParameters(McpFunction function)
@@ -134,7 +134,7 @@ namespace RaltaVik.Helpers
             ArgumentNullException.ThrowIfNull(function, nameof(function));
             if (function.InputParameters == null || !function.InputParameters.Any())
                 return string.Empty;
-            return "" + string.Join(", ", function.InputParameters.Select(p => $"{p.Name} {p.Type.ToString()}"));
+            return string.Join(", ", function.InputParameters.Select(p => $"{p.Name} {p.Type}"));
         }
 
         public static BulkObservableCollection<McpFunctionParameter> ExtractInputParameters(McpFunction function, List<DbTable> tables)
