@@ -64,7 +64,7 @@ namespace RaltaVik.Security
             if (string.IsNullOrEmpty(cipherText))
                 return "";
            
-            string sString = string.Empty;
+            string plainText = string.Empty;
 
             // convert the base64 encoded text to bytes
             using (var memoryStream = new MemoryStream(Convert.FromBase64String(cipherText)))
@@ -80,12 +80,12 @@ namespace RaltaVik.Security
                     using (var cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read))
                     using (var reader = new StreamReader(cryptoStream, Encoding.UTF8))
                     {
-                        sString = reader.ReadToEnd();
+                        plainText = reader.ReadToEnd();
                     }
                 }
             }
 
-            return sString;
+            return plainText;
         }
     }
 }
