@@ -24,29 +24,29 @@ namespace RaltaVik.Mcp
         /// <summary>
         /// Loads a McpConfig from a JSON file.
         /// </summary>
-        /// <param name="json">json or solution file path</param>
+        /// <param name="filePath">json or solution file path</param>
         /// <returns>Returns the McpConfig or an exception.</returns>
-        public static McpConfig FromJSON(string json)
+        public static McpConfig FromJSON(string filePath)
         {
             McpConfig? config = null; 
 
             try
             {
-                if (string.IsNullOrEmpty(json))
+                if (string.IsNullOrEmpty(filePath))
                 {
-                    throw new ArgumentException("JSON string cannot be null or empty.", nameof(json));
+                    throw new ArgumentException("JSON string cannot be null or empty.", nameof(filePath));
                 }
 
 
-                if (System.IO.File.Exists(json))
+                if (System.IO.File.Exists(filePath))
                 {
                     // Read the file contents if the path exists and deserialize it into a McpConfig object
-                    config = System.Text.Json.JsonSerializer.Deserialize<McpConfig>(System.IO.File.ReadAllText(json));
+                    config = System.Text.Json.JsonSerializer.Deserialize<McpConfig>(System.IO.File.ReadAllText(filePath));
                 }
                 else
                 {
                     // If the path does not exist check json path (Exception)
-                    throw new ArgumentException("File does not exist: " + json, nameof(json));
+                    throw new ArgumentException("File does not exist: " + filePath, nameof(filePath));
                 }
 
                 }
