@@ -15,7 +15,7 @@ namespace ZallaFen
     public class LanguageHandler
     {
         private string _language = "en";
-        private IniFileHandler? settingsFileHandler;
+        private IniFileHandler? languageFileHandler;
 
         private Dictionary<string, string>? _currentlanguageDict;
 
@@ -104,10 +104,10 @@ namespace ZallaFen
                 _languageFilePath = Path.Combine(_languageDirPath, _language + ".lng");
                 if (File.Exists(_languageFilePath))
                 {
-                    settingsFileHandler = new IniFileHandler();
-                    settingsFileHandler.Read(_languageFilePath, IniFileHandler.enuExHandling.ExIgnore);
+                    languageFileHandler = new IniFileHandler();
+                    languageFileHandler.Read(_languageFilePath, IniFileHandler.enuExHandling.ExIgnore);
                     // A file with no items counts as not available, and IsLoaded stays false.
-                    if (settingsFileHandler.IniItemList.Count > 0)
+                    if (languageFileHandler.IniItemList.Count > 0)
                     {
                         FillLanguageDict();
                         ret = true;
@@ -123,7 +123,7 @@ namespace ZallaFen
         {
             _currentlanguageDict = new Dictionary<string, string>();
 
-            IEnumerable<IniFileHandler.IniItem> result = settingsFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
+            IEnumerable<IniFileHandler.IniItem> result = languageFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
             foreach (var res in result)
             {
                 // A repeated field name keeps its last value.
