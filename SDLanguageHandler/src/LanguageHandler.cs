@@ -123,11 +123,11 @@ namespace ZallaFen
         {
             _currentlanguageDict = new Dictionary<string, string>();
 
-            IEnumerable<IniFileHandler.IniItem> result = languageFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
-            foreach (var res in result)
+            IEnumerable<IniFileHandler.IniItem> items = languageFileHandler!.IniItemList.Cast<IniFileHandler.IniItem>();
+            foreach (var item in items)
             {
                 // A repeated field name keeps its last value.
-                _currentlanguageDict[res.Fieldname] = CString(res.Value);
+                _currentlanguageDict[item.Fieldname] = CString(item.Value);
             }
         }
         public string GetLanguageString(string formName, string controlName, bool returnKeyIfNotFound = false)
