@@ -20,7 +20,7 @@ namespace ZallaFen
         /// </summary>
         private string _WinFormsDefaultFontName = "Segoe UI";
         private float _WinFormsDefaultFontSize = 11;
-        private LanguageHandler _LaguageHandler;
+        private LanguageHandler _LanguageHandler;
         private Dictionary<string, PoisonStyleAbstract> _stylesByProcess;
 
         // Private constructor to prevent instantiation from outside
@@ -75,8 +75,8 @@ namespace ZallaFen
         /// </summary>
         public LanguageHandler LanguageHandler
         {
-            get => _LaguageHandler ??= new LanguageHandler();
-            set => _LaguageHandler = value;
+            get => _LanguageHandler ??= new LanguageHandler();
+            set => _LanguageHandler = value;
         }
 
         // Styles keyed by process
