@@ -12,7 +12,7 @@ namespace ZallaFen
         private static GlobalVBESettings? _instance;
         private static readonly object _lock = new object();
 
-        private Dictionary<Guid, VBEEnvironmentAbstract> keyValuePairs = new Dictionary<Guid, VBEEnvironmentAbstract>();
+        private Dictionary<Guid, VBEEnvironmentAbstract> _currentVBEEnvironments = new Dictionary<Guid, VBEEnvironmentAbstract>();
 
         // Private constructor to prevent instantiation from outside
         private GlobalVBESettings()
@@ -44,8 +44,8 @@ namespace ZallaFen
         {
             // Callers get the live dictionary, not a copy, and it has no locking, so concurrent
             // writers must coordinate among themselves.
-            get => keyValuePairs;
-            set => keyValuePairs = value;
+            get => _currentVBEEnvironments;
+            set => _currentVBEEnvironments = value;
         }
     }
 }
