@@ -21,12 +21,12 @@ namespace ZallaFen
                     {
                         sValue = sValue.Substring(4).Replace("(", "").Replace(")", "");
                     }
-                    string[] sArr = sValue.Split(',');
+                    string[] sParts = sValue.Split(',');
                     // Exactly three parts are required, so "r,g,b,a" gives Empty. A component
                     // outside 0 to 255 makes FromArgb throw, which also ends in Empty.
-                    if (sArr.Length==3)
+                    if (sParts.Length==3)
                     {
-                        color = Color.FromArgb(DataHandlerBase.CInt(sArr[0]), DataHandlerBase.CInt(sArr[1]), DataHandlerBase.CInt(sArr[2]));
+                        color = Color.FromArgb(DataHandlerBase.CInt(sParts[0]), DataHandlerBase.CInt(sParts[1]), DataHandlerBase.CInt(sParts[2]));
                     }
                 }
                 else if (sValue.StartsWith("#"))
