@@ -46,22 +46,22 @@ namespace ZallaFen
             return color;
         }
 
-        public static string ColorToName(Color c)
+        public static string ColorToName(Color color)
         {
-            return c.Name;
+            return color.Name;
         }
 
         /// <summary>
         /// Alpha is dropped. Example: R 255, G 10, B 171 gives "#FF0AAB".
         /// </summary>
-        public static string ColorToHex(Color c)
+        public static string ColorToHex(Color color)
         {
-            return "#" + c.R.ToString("X2") + c.G.ToString("X2") + c.B.ToString("X2");
+            return "#" + color.R.ToString("X2") + color.G.ToString("X2") + color.B.ToString("X2");
         }
 
-        public static string ColorToRGB(Color c)
+        public static string ColorToRGB(Color color)
         {
-            return "RGB(" + c.R.ToString() + "," + c.G.ToString() + "," + c.B.ToString() + ")";
+            return "RGB(" + color.R.ToString() + "," + color.G.ToString() + "," + color.B.ToString() + ")";
         }
 
         public static Color RemoveTransparency(Color col)
