@@ -27,7 +27,6 @@ namespace ZallaFen
             PropertyDescriptorCollection propertyDescriptorCollection = new PropertyDescriptorCollection(null);
             for (int i = 0; i < list.Count; i++)
             {
-                object component = list[i];
                 propertyDescriptorCollection.Add(new ExpandableCollectionPropertyDescriptor(list, i));
             }
             return propertyDescriptorCollection;
