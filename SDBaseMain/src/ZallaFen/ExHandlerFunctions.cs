@@ -43,7 +43,7 @@ namespace ZallaFen
         public static string WriteException(Exception ex, string fileName)
         {
             string sFileName = fileName;
-            Cursor cActual = Cursor.Current;
+            Cursor previousCursor = Cursor.Current;
             try
             {
                 Cursor.Current = Cursors.Default;
@@ -65,7 +65,7 @@ namespace ZallaFen
             finally
             {
                 // The cursor is restored even when writing fails.
-                Cursor.Current = cActual;
+                Cursor.Current = previousCursor;
             }
             return sFileName;
         }
@@ -84,7 +84,7 @@ namespace ZallaFen
         {
             // The cursor is switched to the default arrow while the modal box is up, so a wait
             // cursor does not hide it, and it is restored afterwards.
-            Cursor cActual = Cursor.Current;
+            Cursor previousCursor = Cursor.Current;
             try
             {
                 Cursor.Current = Cursors.Default;
@@ -101,7 +101,7 @@ namespace ZallaFen
             }
             finally
             {
-                Cursor.Current = cActual;
+                Cursor.Current = previousCursor;
             }
         }
 
