@@ -161,11 +161,11 @@ namespace ZallaFen
                             sb.Append("HelpLink: " + ex.HelpLink);
                             // GetBaseException returns the innermost exception, or ex itself when
                             // there is none, so this line can repeat the top message.
-                            Exception bex = ex.GetBaseException();
-                            if (bex != null)
+                            Exception baseEx = ex.GetBaseException();
+                            if (baseEx != null)
                             {
                                 sb.Append(Environment.NewLine);
-                                sb.Append("Basisausnahme: " + bex.Message);
+                                sb.Append("Basisausnahme: " + baseEx.Message);
                             }
                             break;
                         }
