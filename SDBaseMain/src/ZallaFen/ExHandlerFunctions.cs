@@ -53,10 +53,10 @@ namespace ZallaFen
                 {
                     // Appends the full-detail text in Encoding.Default, followed by a separator
                     // line. Any I/O error is swallowed.
-                    using System.IO.StreamWriter mLogWriter = new System.IO.StreamWriter(sFileName, append: true, Encoding.Default);
-                    mLogWriter.AutoFlush = true;
-                    mLogWriter.Write(ExMessage(ex, mbAdvancedMessages: true));
-                    mLogWriter.WriteLine("-------------------------------------");
+                    using System.IO.StreamWriter logWriter = new System.IO.StreamWriter(sFileName, append: true, Encoding.Default);
+                    logWriter.AutoFlush = true;
+                    logWriter.Write(ExMessage(ex, mbAdvancedMessages: true));
+                    logWriter.WriteLine("-------------------------------------");
                 }
             }
             catch
