@@ -180,8 +180,8 @@ namespace ZallaFen
             {
                 if (string.IsNullOrEmpty(msBaseName))
                 {
-                    string sAss = Assembly.GetExecutingAssembly().FullName.ToString();
-                    return sAss.Substring(0, sAss.IndexOf(","));
+                    string sFullName = Assembly.GetExecutingAssembly().FullName.ToString();
+                    return sFullName.Substring(0, sFullName.IndexOf(","));
                 }
                 return msBaseName;
             }
