@@ -180,7 +180,7 @@ namespace ZallaFen
             {
                 if (string.IsNullOrEmpty(msBaseName))
                 {
-                    string sFullName = Assembly.GetExecutingAssembly().FullName.ToString();
+                    string sFullName = Assembly.GetExecutingAssembly().FullName;
                     return sFullName.Substring(0, sFullName.IndexOf(","));
                 }
                 return msBaseName;
