@@ -205,7 +205,7 @@ namespace ZallaFen
             DialogTitle = sDialogTitle;
         }
 
-        public void HandleException(Exception ex, enuExHandling iFct)
+        public void HandleException(Exception ex, enuExHandling onEx)
         {
             // "SD-Win" is used when DialogTitle is null or empty.
             string title = "SD-Win";
@@ -213,15 +213,15 @@ namespace ZallaFen
             {
                 title = DialogTitle;
             }
-            ExHandlerFunctions.HandleException(ex, title, meLevel, iFct);
+            ExHandlerFunctions.HandleException(ex, title, meLevel, onEx);
         }
 
         /// <summary>
         /// Only ExThrow and ExShow act; every other value drops the message.
         /// </summary>
-        public void HandleException(string msg, enuExHandling iFct)
+        public void HandleException(string msg, enuExHandling onEx)
         {
-            switch (iFct)
+            switch (onEx)
             {
                  case enuExHandling.ExThrow:
                     throw new Exception(msg);

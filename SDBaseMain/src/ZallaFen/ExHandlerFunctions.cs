@@ -105,20 +105,20 @@ namespace ZallaFen
             }
         }
 
-        public static void HandleException(Exception ex, string title, ExHandler.enuExHandling iFct)
+        public static void HandleException(Exception ex, string title, ExHandler.enuExHandling onEx)
         {
-            HandleException(ex, title, ExHandler.enuMessageLevel.BaseLevel, iFct);
+            HandleException(ex, title, ExHandler.enuMessageLevel.BaseLevel, onEx);
         }
 
         /// <summary>
         /// A null exception does nothing. ExThrow throws a new plain Exception holding only the
         /// formatted text; the original is not attached as InnerException.
         /// </summary>
-        public static void HandleException(Exception ex, string title, ExHandler.enuMessageLevel level, ExHandler.enuExHandling iFct)
+        public static void HandleException(Exception ex, string title, ExHandler.enuMessageLevel level, ExHandler.enuExHandling onEx)
         {
             if (ex != null)
             {
-                switch (iFct)
+                switch (onEx)
                 {
                     case ExHandler.enuExHandling.ExThrow:
                         throw new Exception(ExMessage(ex, level));
