@@ -79,9 +79,9 @@ namespace ZallaFen
             return false;
         }
 
-        private static void HandleException(System.Exception ex, enuExHandling iFct)
+        private static void HandleException(System.Exception ex, enuExHandling onEx)
         {
-            if (ex != null && iFct == enuExHandling.ExThrow)
+            if (ex != null && onEx == enuExHandling.ExThrow)
             {
                 throw new System.Exception(ex.Message, ex);
             }
