@@ -42,15 +42,15 @@ namespace ZallaFen
             }
         }
 
-        public PropertyDescriptionHelper(object objX)
+        public PropertyDescriptionHelper(object component)
         {
-            m_Object = objX;
+            m_Object = component;
             m_Collection = TypeDescriptor.GetProperties(m_Object);
         }
 
-        public PropertyDescriptionHelper(object objX, bool mbOnlyBrowsable)
+        public PropertyDescriptionHelper(object component, bool mbOnlyBrowsable)
         {
-            m_Object = objX;
+            m_Object = component;
             m_Collection = TypeDescriptor.GetProperties(m_Object);
             m_onlyBrowsable = mbOnlyBrowsable;
         }
