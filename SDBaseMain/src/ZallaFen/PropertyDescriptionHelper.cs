@@ -119,10 +119,10 @@ namespace ZallaFen
             {
                 if (item != null)
                 {
-                    DefaultValueAttribute attVal = (DefaultValueAttribute)item.Attributes[typeof(DefaultValueAttribute)];
-                    if (attVal != null)
+                    DefaultValueAttribute defaultValueAttribute = (DefaultValueAttribute)item.Attributes[typeof(DefaultValueAttribute)];
+                    if (defaultValueAttribute != null)
                     {
-                        sValue = DataHandlerBase.CString(attVal.Value);
+                        sValue = DataHandlerBase.CString(defaultValueAttribute.Value);
                     }
                 }
             }
@@ -159,10 +159,10 @@ namespace ZallaFen
             {
                 if (item != null)
                 {
-                    StringLengthAttribute attVal = (StringLengthAttribute)item.Attributes[typeof(StringLengthAttribute)];
-                    if (attVal != null)
+                    StringLengthAttribute stringLengthAttribute = (StringLengthAttribute)item.Attributes[typeof(StringLengthAttribute)];
+                    if (stringLengthAttribute != null)
                     {
-                        iValue = DataHandlerBase.CInt(attVal.MaximumLength);
+                        iValue = DataHandlerBase.CInt(stringLengthAttribute.MaximumLength);
                     }
                 }
             }
