@@ -186,8 +186,8 @@ namespace ZallaFen
 				mBinWriter.Write(bin);
 
 				// line end is always CR LF
-				mBinWriter.Write((byte)CR);
-				mBinWriter.Write((byte)LF);
+				mBinWriter.Write(CR);
+				mBinWriter.Write(LF);
 			}
 
 			/// <summary>
