@@ -148,7 +148,7 @@ namespace ZallaFen
 
 				string sRec;
 				ParamString ps;
-				IniItem ii;
+				IniItem iniItem;
 				
 				// Splitting on LF leaves any CR at line ends; the Trim below removes it.
 				string[] lines = (objFile.ReadAllText() ?? "").Split('\n');
@@ -163,11 +163,11 @@ namespace ZallaFen
 						if ((sRec.Length>0)&&(!sRec.StartsWith(";")))
 						{
 							ps = new ParamString(sRec);
-							ii = new IniItem();
+							iniItem = new IniItem();
 
-							ii.Fieldname = ps.GetValue("ParamId").ToString();
-							ii.Value = ps.GetValue("Val");
-							marrIniValues.Add(ii);
+							iniItem.Fieldname = ps.GetValue("ParamId").ToString();
+							iniItem.Value = ps.GetValue("Val");
+							marrIniValues.Add(iniItem);
 						}
 					}
 				}
@@ -195,11 +195,11 @@ namespace ZallaFen
 				objFile.WriteLine("FileType=" + msFileType + "| FileVersion=4.00");
 
 				string sRecord;
-				foreach (IniItem ii in marrIniValues)
+				foreach (IniItem iniItem in marrIniValues)
 				{
 					// Values are written as ToString() text, so after reading they come back as
 					// what ParamString returns, not the original type.
-					sRecord = "ParamId=" + ii.Fieldname + "|Val="+ (ii.Value == null ? null : ii.Value.ToString());
+					sRecord = "ParamId=" + iniItem.Fieldname + "|Val="+ (iniItem.Value == null ? null : iniItem.Value.ToString());
 					objFile.WriteLine(sRecord);
 				}
 
@@ -225,11 +225,11 @@ namespace ZallaFen
 			ExIgnore = 0, ExThrow = 2
 		}
 
-		private static void HandleException(Exception ex, enuExHandling iFct)
+		private static void HandleException(Exception ex, enuExHandling iOnEx)
 		{
 			if (ex != null)
 			{
-				if (iFct == enuExHandling.ExThrow)
+				if (iOnEx == enuExHandling.ExThrow)
 				{
 					// The original exception is kept as InnerException, so its type is still
 					// reachable.
