@@ -99,16 +99,16 @@ namespace ZallaFen
             object val = defValue;
             try
             {
-                int n = GetStartIndex(Fieldname);
-                if (n != -1)
+                int iStart = GetStartIndex(Fieldname);
+                if (iStart != -1)
                 {
-                    int n2 = msParamString.IndexOf(msFieldDelimiter, (n + Fieldname.Length));
-                    int n3 = GetEndIndex(n2);
+                    int iDelim = msParamString.IndexOf(msFieldDelimiter, (iStart + Fieldname.Length));
+                    int iEnd = GetEndIndex(iDelim);
 
-                    string fieldname = msParamString.Substring(n, (n2 - n));
+                    string fieldname = msParamString.Substring(iStart, (iDelim - iStart));
 
-                    n2++;
-                    val = msParamString.Substring(n2, (n3 - n2));
+                    iDelim++;
+                    val = msParamString.Substring(iDelim, (iEnd - iDelim));
                 }
             }
             catch
@@ -121,8 +121,8 @@ namespace ZallaFen
         {
             try
             {
-                int n = GetStartIndex(Fieldname);
-                if (n == -1)
+                int iStart = GetStartIndex(Fieldname);
+                if (iStart == -1)
                 {
                     if (msParamString.Length == 0)
                     {
@@ -135,11 +135,11 @@ namespace ZallaFen
                 }
                 else
                 {
-                    int n2 = msParamString.IndexOf(msFieldDelimiter, (n + Fieldname.Length));
-                    int n3 = GetEndIndex(n2);
+                    int iDelim = msParamString.IndexOf(msFieldDelimiter, (iStart + Fieldname.Length));
+                    int iEnd = GetEndIndex(iDelim);
 
-                    string begin = msParamString.Substring(0, n2 + 1);
-                    string end = msParamString.Substring(n3);
+                    string begin = msParamString.Substring(0, iDelim + 1);
+                    string end = msParamString.Substring(iEnd);
 
                     msParamString = begin + Value + end;
                 }
