@@ -82,8 +82,8 @@ namespace ZallaFen
                 char[] cryptkeychrs = cCryptoKey.ToCharArray();
                 for (int i = 0; i < crypchrs.Length; i++)
                 {
-                    iL = (int)cryptkeychrs[i % cryptkeychrs.Length];
-                    iR = (int)crypchrs[i];
+                    iL = cryptkeychrs[i % cryptkeychrs.Length];
+                    iR = crypchrs[i];
 
                     if (iL == iR || (iL ^ iR) == 124)
                     {
@@ -146,7 +146,7 @@ namespace ZallaFen
         {
             if (IsNumeric(vVal) == false)
             {
-                return (float)0;
+                return 0;
             }
             return Convert.ToSingle(vVal);
         }
@@ -203,7 +203,7 @@ namespace ZallaFen
         {
             if (IsNumeric(vVal) == false)
             {
-                return (double)0;
+                return 0;
             }
             return Convert.ToDouble(vVal);
         }
@@ -380,7 +380,7 @@ namespace ZallaFen
         {
             try
             {
-                return (bool)(vVal is Boolean);
+                return vVal is Boolean;
             }
             catch
             {
