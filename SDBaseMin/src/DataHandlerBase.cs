@@ -76,22 +76,22 @@ namespace ZallaFen
             StringBuilder sb = new StringBuilder(sVal.Length);
             try
             {
-                int iL, iR;
+                int iKeyChar, iTextChar;
 
                 char[] crypchrs = sVal.ToCharArray();
                 char[] cryptkeychrs = cCryptoKey.ToCharArray();
                 for (int i = 0; i < crypchrs.Length; i++)
                 {
-                    iL = cryptkeychrs[i % cryptkeychrs.Length];
-                    iR = crypchrs[i];
+                    iKeyChar = cryptkeychrs[i % cryptkeychrs.Length];
+                    iTextChar = crypchrs[i];
 
-                    if (iL == iR || (iL ^ iR) == 124)
+                    if (iKeyChar == iTextChar || (iKeyChar ^ iTextChar) == 124)
                     {
-                        sb.Append(Convert.ToChar(iR));
+                        sb.Append(Convert.ToChar(iTextChar));
                     }
                     else
                     {
-                        sb.Append(Convert.ToChar(iL ^ iR));
+                        sb.Append(Convert.ToChar(iKeyChar ^ iTextChar));
                     }
                 }//for
             }
