@@ -550,9 +550,9 @@ namespace ZallaFen
             {
                 return string.Empty;
             }
-            System.Security.Cryptography.MD5CryptoServiceProvider x = new System.Security.Cryptography.MD5CryptoServiceProvider();
+            System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             Byte[] bs = Encoding.Default.GetBytes(TextToHash);
-            return BitConverter.ToString(x.ComputeHash(bs));
+            return BitConverter.ToString(md5.ComputeHash(bs));
         }
 
         public static string GetEnumName(Type type, object value)
