@@ -569,9 +569,9 @@ namespace ZallaFen
         #endregion UTILITY FUNCTIONS
 
         #region DATATYPE CONVERSION FUNCTIONS
-        public static DataTypes.enuSDTypeCodes CSystem2SDType(Type iType)
+        public static DataTypes.enuSDTypeCodes CSystem2SDType(Type type)
         {
-            switch (iType.Name.ToUpper())
+            switch (type.Name.ToUpper())
             {
                 case "BOOLEAN":
                     return DataTypes.enuSDTypeCodes.TypeBoolean;
