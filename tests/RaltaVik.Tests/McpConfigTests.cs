@@ -151,8 +151,8 @@ namespace RaltaVik.Tests
                 var config = Config(1);
                 config.DBConnection.ConnectionString = "Data Sorce=/tmp/shop.db";
                 config.ToJSON(file);
-                ZaldeVel.Initialize(file);
-                Assert.IsType<ArgumentException>(Assert.Throws<InvalidOperationException>(() => ZaldeVel.Instance.Connection).InnerException);
+                ConnectionHelper.Initialize(file);
+                Assert.IsType<ArgumentException>(Assert.Throws<InvalidOperationException>(() => ConnectionHelper.Instance.Connection).InnerException);
             }
             finally { File.Delete(file); }
         }

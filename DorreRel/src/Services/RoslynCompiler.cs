@@ -319,7 +319,7 @@ namespace DorreRel.Services
 
             // DataHandler
             AddReferenceFromType(typeof(SDDBConnection));
-            AddReferenceFromType(typeof(RaltaVik.Helpers.ZaldeVel));
+            AddReferenceFromType(typeof(RaltaVik.Helpers.ConnectionHelper));
             AddReferenceFromType(typeof(DataHandlerBase));
 
             // Data provider libraries are looked up in the application folder and are added only

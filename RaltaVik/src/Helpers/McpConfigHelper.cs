@@ -77,7 +77,7 @@ namespace RaltaVik.Helpers
                         try
                         {{
                             // initialize connection
-                            ZaldeVel.Initialize("""");
+                            ConnectionHelper.Initialize("""");
                             
                             Console.WriteLine(""Create Builder"");
                             // create Host 
@@ -115,7 +115,7 @@ namespace RaltaVik.Helpers
                         finally
                         {{
                             Log.CloseAndFlush();
-                            ZaldeVel.Instance?.CloseConnection();
+                            ConnectionHelper.Instance?.CloseConnection();
                         }}
                     }}
                 }}";
@@ -161,7 +161,7 @@ namespace RaltaVik.Helpers
                         try
                         {{
                             // initialize connection
-                            ZaldeVel.Initialize("""");
+                            ConnectionHelper.Initialize("""");
                             
                             Console.WriteLine(""Create Webbuilder"");
                             // create Host 
@@ -177,7 +177,7 @@ namespace RaltaVik.Helpers
 
                             Console.WriteLine(""Create Authentication"");
                             //Authentication
-                            var authSettings = ZaldeVel.Instance?.Config.AuthSettings;
+                            var authSettings = ConnectionHelper.Instance?.Config.AuthSettings;
                             // create Provider with Factory
                             IAuthProvider authProvider = AuthProviderFactory.Create(authSettings);
 
@@ -202,8 +202,8 @@ namespace RaltaVik.Helpers
                             app.MapMcp();
 
                             // Port dynamisch zur Laufzeit abrufen
-                            int serverPort = ZaldeVel.Instance?.ServerConfigPort ?? 3000;
-                            string serverPath = ZaldeVel.Instance?.ServerConfigPath ?? ""http://localhost"";
+                            int serverPort = ConnectionHelper.Instance?.ServerConfigPort ?? 3000;
+                            string serverPath = ConnectionHelper.Instance?.ServerConfigPath ?? ""http://localhost"";
                             string serverUrl = $""{{serverPath}}:{{serverPort}}"";
                          
                             Console.WriteLine($""Starting server on: {{serverUrl}}"");
@@ -221,7 +221,7 @@ namespace RaltaVik.Helpers
                         finally
                         {{
                             Log.CloseAndFlush();
-                            ZaldeVel.Instance?.CloseConnection();
+                            ConnectionHelper.Instance?.CloseConnection();
                         }}
                     }}
                 }}";

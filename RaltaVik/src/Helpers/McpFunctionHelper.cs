@@ -254,11 +254,11 @@ namespace RaltaVik.Helpers
             if (function.ReturnFields?.Count > 0)
 			    functionCode.AppendLine($"        {sReturn} sReturn = default({sReturn});");
 
-            functionCode.AppendLine("        if (ZaldeVel.Instance.Connection != null)");
+            functionCode.AppendLine("        if (ConnectionHelper.Instance.Connection != null)");
             functionCode.AppendLine("        {");
             string sql = function.SqlQuery.Replace("\"","\"\"");
             functionCode.AppendLine($"            string sSql = @\"{sql}\";");
-            functionCode.AppendLine("            IDbCommand command = ZaldeVel.Instance.Connection.CreateCommand();");
+            functionCode.AppendLine("            IDbCommand command = ConnectionHelper.Instance.Connection.CreateCommand();");
             functionCode.AppendLine("            command.CommandText = sSql;");
             functionCode.AppendLine("");
             foreach (var param in function.InputParameters)

@@ -4,16 +4,16 @@ using ZallaFen.DBConnection;
 
 namespace RaltaVik.Helpers
 {
-    public class ZaldeVel
+    public class ConnectionHelper
     {
-        private static ZaldeVel instance;
+        private static ConnectionHelper instance;
         private static readonly object lockObj = new object();
         private static bool isInitialized = false;
         private IDbConnection _connection;
         private McpConfig _config;
 
         private string _configFilePath = "";
-        private ZaldeVel(string configPath = "")
+        private ConnectionHelper(string configPath = "")
         {
             _configFilePath = McpConfigHelper.GetConfigFilePath(configPath);
             if (File.Exists(_configFilePath))
@@ -37,14 +37,14 @@ namespace RaltaVik.Helpers
                 {
                     if (!isInitialized)
                     {
-                        instance = new ZaldeVel(configPath);
+                        instance = new ConnectionHelper(configPath);
                         isInitialized = true;
                     }
                 }
             }
         }
 
-        public static ZaldeVel Instance
+        public static ConnectionHelper Instance
         {
             get
             {
